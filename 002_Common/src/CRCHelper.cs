@@ -1,0 +1,1 @@
+using System; using System.Collections.Generic; using System.IO; using System.Linq; using System.Text; namespace Common { public class CRCHelper { public static string Claculate(Stream stream) { CRC32 crc32 = new CRC32(); String hash = String.Empty; foreach (byte b in crc32.ComputeHash(stream)) hash += b.ToString("x2").ToLower(); return hash; } } }

@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+
+
+namespace Common.DTO
+{
+    [DataContract]
+    public class DTOContainer 
+    {
+
+    }
+}

@@ -1,0 +1,1 @@
+using System; using System.Collections.Generic; using System.Linq; using System.Runtime.Serialization; using System.Text; namespace Common { [DataContract] public class FaultMessage { [DataMember] public string Message { get; set; } public FaultMessage(string message) { Message = message; } public override string ToString() { return Message; } } }

@@ -1,0 +1,72 @@
+#pragma warning disable 1591
+
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using EnterpriseFramework.Notification.Serializers;
+using System.ServiceModel.Channels;
+using System.ServiceModel;
+using System.Xml.Schema;
+
+
+namespace EnterpriseFramework.Notification.Elements
+{
+	[XmlSchemaProvider(null, IsAny=true)]
+	public class Identifier : ISerializableElement, IXmlSerializable
+	{
+		public UniqueId Value {
+			get;
+			set;
+		}
+
+		public AddressHeader AddressHeader {
+			// Builds the Identifier reference header that a subscription manager address carries.
+			get { return AddressHeader.CreateAddressHeader("Identifier", "http://schemas.xmlsoap.org/ws/2004/08/eventing", Value.ToString()); }
+		}
+
+		/// <summary>
+		/// A new identifier is a random GUID with a "uuid:" prefix.
+		/// </summary>
+		public Identifier() {
+			Value = new UniqueId("uuid:" + Guid.NewGuid());
+		}
+
+		internal Identifier(UniqueId id) {
+			Value = id;
+		}
+
+		internal Identifier(string id) {
+			Value = new UniqueId(id);
+		}
+
+        internal Identifier(Identifier id) {
+            Value = id.Value;
+        }
+
+		internal Identifier(XmlReader reader) {
+			SerializerFactory.CreateReader(this).Read(reader);
+		}
+
+		internal Identifier(EndpointAddress epa) {
+			// Throws if the address has no Identifier header, because the header found here is
+			// used without a check.
+			AddressHeader header = epa.Headers.FindHeader("Identifier", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			SerializerFactory.CreateReader(this).Read(header.GetAddressHeaderReader());
+		}
+
+		#region IXmlSerializable Members
+
+		XmlSchema IXmlSerializable.GetSchema() {
+			return null;
+		}
+
+		void IXmlSerializable.ReadXml(XmlReader reader) {
+			SerializerFactory.CreateReader(this).Read(reader);
+		}
+
+		void IXmlSerializable.WriteXml(XmlWriter writer) {
+			SerializerFactory.CreateWriter(this).Write(writer);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,198 @@
+#pragma warning disable 1591
+
+using System;
+using System.Xml;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using EnterpriseFramework.Notification.Elements;
+
+
+namespace EnterpriseFramework.Notification.Serializers.Internal
+{
+	/// <summary>
+	/// Reads and writes a SubscriptionManager as a WS-Addressing 1.0 endpoint reference whose
+	/// element is named SubscriptionManager in the eventing namespace.
+	/// </summary>
+	internal class SubscriptionManagerSerializer : IElementSerializer, IElementReader, IElementWriter
+	{
+		private SubscriptionManager _mng;
+
+		internal SubscriptionManagerSerializer(ISerializableElement element) {
+			_mng = (SubscriptionManager)element;
+		}
+
+		public void Read(XmlReader reader) {
+			// The whole element, including its start and end tags, is consumed by
+			// EndpointAddress.ReadFrom, so the reader ends after it.
+			_mng.EndpointAddress = EndpointAddress.ReadFrom(AddressingVersion.WSAddressing10, reader, "SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+		}
+
+		public void Write(XmlWriter writer) {
+			// A null address writes nothing at all, not even an empty element, so a reader of this
+			// output sees no SubscriptionManager child.
+			if(_mng.EndpointAddress != null)
+				_mng.EndpointAddress.WriteTo(AddressingVersion.WSAddressing10, writer, "SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+		}
+	}
+
+	/// <summary>
+	/// Reads and writes a stored Subscription element with its manager, EndTo, delivery, expiry and
+	/// filter children, in that order on write.
+	/// </summary>
+	internal class SubscriptionSerializer : IElementSerializer, IElementReader, IElementWriter
+	{
+		private Subscription sub;
+
+		internal SubscriptionSerializer(ISerializableElement element) {
+			sub = (Subscription)element;
+		}
+
+		public void Read(XmlReader reader) {
+			reader.ReadStartElement("Subscription", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+
+			// Children are accepted in any order; each branch must consume its whole element,
+			// because an unmatched child element is never skipped and the loop would not advance.
+			while(reader.NodeType != XmlNodeType.EndElement) {
+                if (reader.IsStartElement("SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing")) {
+					sub.Manager = new SubscriptionManager(reader);
+				}
+				else if(reader.IsStartElement("EndTo", "http://schemas.xmlsoap.org/ws/2004/08/eventing")) {
+					// This overload reads the EndTo element by whatever name the reader is
+					// positioned on, so it relies on the IsStartElement check above.
+					sub.EndTo = EndpointAddress.ReadFrom(AddressingVersion.WSAddressing10, reader);
+				}
+                else if (reader.IsStartElement("Delivery", "http://schemas.xmlsoap.org/ws/2004/08/eventing")) {
+					sub.Delivery = new Delivery(reader);
+				}
+				else if(reader.IsStartElement("Expires", "http://schemas.xmlsoap.org/ws/2004/08/eventing")) {
+					// Expiry is read as a plain DateTime; a duration string here would fail to
+					// parse.
+					sub.Expires = reader.ReadElementContentAsDateTime();
+				}
+				else if(reader.IsStartElement("Filter", "http://schemas.xmlsoap.org/ws/2004/08/eventing")) {
+					// The filter is read into the existing Filter instance, so Filter must be
+					// non-null before Read is called.
+					SerializerFactory.CreateReader(sub.Filter).Read(reader);
+				}
+				// Skips whitespace and comments so the loop test sees the next element or the
+				// closing tag.
+				reader.MoveToContent();
+			}
+
+			reader.ReadEndElement();
+		}
+
+		public void Write(XmlWriter writer) {
+			writer.WriteStartElement("wse", "Subscription", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+
+			if(sub.Manager != null)
+				SerializerFactory.CreateWriter(sub.Manager).Write(writer);
+			
+			if(sub.EndTo != null)
+				sub.EndTo.WriteTo(AddressingVersion.WSAddressing10, writer, "EndTo", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+
+			if(sub.Delivery != null)
+				SerializerFactory.CreateWriter(sub.Delivery).Write(writer);
+
+			// DateTime.MinValue means no expiry was set and the element is left out.
+			if(sub.Expires != DateTime.MinValue)
+				writer.WriteElementString("Expires", "http://schemas.xmlsoap.org/ws/2004/08/eventing", XmlConvert.ToString(sub.Expires, XmlDateTimeSerializationMode.Utc));
+
+			if(sub.Filter != null)
+				SerializerFactory.CreateWriter(sub.Filter).Write(writer);
+
+			writer.WriteEndElement();
+		}
+	}
+
+	internal class SupportedDeliveryModeSerializer : IElementSerializer, IElementReader, IElementWriter
+	{
+		private SupportedDeliveryMode _mode;
+
+		internal SupportedDeliveryModeSerializer(ISerializableElement element) {
+			_mode = (SupportedDeliveryMode)element;
+		}
+
+		/// <summary>
+		/// Each text item inside the element is added as one mode; the Mode child tags written by
+		/// Write are not matched by name here.
+		/// </summary>
+		public void Read(XmlReader reader) {
+			reader.ReadStartElement("SupportedDeliveryMode", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+
+			while(reader.NodeType != XmlNodeType.EndElement) {
+				_mode.Modes.Add(reader.ReadContentAsString());
+				reader.MoveToContent();
+			}
+
+			reader.ReadEndElement();
+		}
+
+		public void Write(XmlWriter writer) {
+			writer.WriteStartElement("wse", "SupportedDeliveryMode", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			if(_mode.Modes != null && _mode.Modes.Count > 0) {
+				foreach(string mode in _mode.Modes) {
+					writer.WriteElementString("Mode", mode);
+				}
+			}
+			writer.WriteEndElement();
+		}
+
+	}
+
+	/// <summary>
+	/// Same layout as SupportedDeliveryMode, with Dialect children instead of Mode children.
+	/// </summary>
+	internal class SupportedDialectSerializer : IElementSerializer,IElementReader, IElementWriter
+	{
+		private SupportedDialect _dialect;
+
+		internal SupportedDialectSerializer(ISerializableElement element) {
+			_dialect = (SupportedDialect)element;
+		}
+
+		public void Read(XmlReader reader) {
+			reader.ReadStartElement("SupportedDialect", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+
+			while(reader.NodeType != XmlNodeType.EndElement) {
+				_dialect.Dialects.Add(reader.ReadContentAsString());
+				reader.MoveToContent();
+			}
+
+			reader.ReadEndElement();
+		}
+
+		public void Write(XmlWriter writer) {
+			writer.WriteStartElement("wse", "SupportedDialect", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			
+			if(_dialect.Dialects != null && _dialect.Dialects.Count > 0) {
+				foreach(string dialect in _dialect.Dialects) {
+					writer.WriteElementString("Dialect", dialect);
+				}
+			}
+			
+			writer.WriteEndElement();
+		}
+	}
+
+	/// <summary>
+	/// Unsubscribe has no content; only the empty element is read and written.
+	/// </summary>
+	internal class UnsubscribeSerializer : IElementSerializer, IElementReader, IElementWriter
+	{
+		internal UnsubscribeSerializer(ISerializableElement element) {
+		}
+
+		public void Read(XmlReader reader) {
+			reader.ReadStartElement("Unsubscribe", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			reader.ReadEndElement();
+		}
+
+		public void Write(XmlWriter writer) {
+			writer.WriteStartElement("wse", "Unsubscribe", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			writer.WriteEndElement();
+		}
+	}
+
+
+}

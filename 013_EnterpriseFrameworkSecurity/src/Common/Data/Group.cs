@@ -1,0 +1,13 @@
+using System;
+using EnterpriseFramework.Entity.ChangeTracker;
+using EnterpriseFramework.Entity.Projection;
+using EnterpriseFramework.Security.Management.Validator;
+
+namespace EnterpriseFramework.Security.Common.Data
+{
+    [Serializable]
+    public class Group : Actor
+    {
+        
+    }
+}

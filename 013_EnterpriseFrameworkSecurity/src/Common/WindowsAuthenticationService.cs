@@ -1,0 +1,6 @@
+namespace EnterpriseFramework.Security.Common
+{
+    public partial class WindowsAuthenticationService : IAuthenticationService
+    {
+    }
+}

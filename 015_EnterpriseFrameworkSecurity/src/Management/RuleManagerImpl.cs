@@ -1,0 +1,56 @@
+using EnterpriseFramework.Security.Common.Data;
+using EnterpriseFramework.Security.Management;
+using EnterpriseFramework.Client.ServiceProvider;
+using Common.sec;
+using Common.sec.DTO;
+
+namespace EnterpriseFramework.Security.Management
+{
+    internal class RuleManagerImpl : ManagerBase, IRuleManager
+    {
+        #region IRuleManager Members
+
+        /// <summary>
+        /// Validation runs before the remote call, so an object the validator rejects never reaches
+        /// the service.
+        /// </summary>
+        public void Create(Rule rule)
+        {
+            FailNullOrEmptyArgument(rule);
+            rule.Accept(Repository.Instance.CreationValidator);
+            ServiceProvider.AnonymousCall<IRuleService>("Create", MapSecurityDataType.Map(rule));
+        }
+
+        public void Delete(Rule ruleIdOrName)
+        {
+            FailNullOrEmptyArgument(ruleIdOrName);
+            ruleIdOrName.Accept(Repository.Instance.DeleteValidator);
+            ServiceProvider.AnonymousCall<IRuleService>("Delete", MapSecurityDataType.Map(ruleIdOrName));
+        }
+
+        public void Update(Rule ruleIdOrName, params string[] properties)
+        {
+            FailNullOrEmptyArgument(ruleIdOrName, properties);
+            ruleIdOrName.Accept(Repository.Instance.UpdateValidator);
+            ServiceProvider.AnonymousCallWithParams<IRuleService>("Update", MapSecurityDataType.Map(ruleIdOrName), properties);
+        }
+
+        /// <summary>
+        /// Assigning to the parameter replaces only the local reference, so the caller's Rule is
+        /// not updated with the data read.
+        /// </summary>
+        public void Read(Rule ruleIdOrName)
+        {
+            FailNullOrEmptyArgument(ruleIdOrName);
+            ruleIdOrName.Accept(Repository.Instance.ReadValidator);
+            ruleIdOrName = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRuleService, RuleDTO>("Read", MapSecurityDataType.Map(ruleIdOrName)));
+        }
+
+        public Rule[] List()
+        {
+            return MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRuleService, RuleContainer>("List"));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace EnterpriseFramework.Security.TextTemplate
+{
+    public class TextTemplateException : Exception
+    {
+        public string Condition { get; internal set; }
+
+        public TextTemplateException(string msg, Exception ex) : base(msg, ex) {}
+    }
+}

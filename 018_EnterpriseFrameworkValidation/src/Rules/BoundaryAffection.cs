@@ -1,0 +1,12 @@
+namespace EnterpriseFramework.Validation.Rules
+{
+    /// <summary>
+    /// Whether a bound is ignored, included or excluded.
+    /// </summary>
+    public enum BoundaryAffection
+    {
+        Ignore,
+        Inclusive,
+        Exclusive
+    }
+}

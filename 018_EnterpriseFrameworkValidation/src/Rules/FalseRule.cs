@@ -1,0 +1,13 @@
+namespace EnterpriseFramework.Validation.Rules
+{
+    /// <summary>
+    /// Rule whose result is always false.
+    /// </summary>
+    public class FalseRule : FactRule
+    {
+        public FalseRule()
+        {
+            FactResult = false;
+        }
+    }
+}

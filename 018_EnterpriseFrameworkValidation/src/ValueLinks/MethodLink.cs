@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace EnterpriseFramework.Validation.ValueLinks
+{
+    internal abstract class MethodLink : MemberValueRetriever
+    {
+        /// <summary>
+        /// Only a ReturnLink takes its name as MethodName; ParameterLink sets it from the owning
+        /// method.
+        /// </summary>
+        public MethodLink(string name, Type[] parameterTypes)
+            : base(name)
+        {
+            ParameterTypes = parameterTypes;
+            if (this is ReturnLink) MethodName = name;
+        }
+
+        public string MethodName
+        {
+            get;
+            set;
+        }
+
+        protected internal static Type[] GetParameterTypes(MethodInfo mi)
+        {
+            List<Type> types = new List<Type>();
+            foreach (ParameterInfo pi in mi.GetParameters()) types.Add(pi.ParameterType);
+            return types.ToArray();
+        }
+
+        /// <summary>
+        /// The cast fails for a constructor parameter, whose Member is a ConstructorInfo.
+        /// </summary>
+        protected internal static Type[] GetParameterTypes(ParameterInfo pi)
+        {
+            return GetParameterTypes((MethodInfo)pi.Member);
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+
+namespace MelroVan
+{
+    public static class ConvertHelper
+    {
+        /// <summary>
+        /// Converts an object to another specified type using the specified IFormatProvider interface.
+        /// </summary>
+        /// <param name="value">The object to convert</param>
+        /// <param name="conversionType">The type to convert to</param>
+        /// <returns>Returns an object of System.Type conversionType whose value is equivalent to value.</returns>
+        public static object ChangeType(object value, Type conversionType) {
+			object retVal = null;
+			try {
+				retVal=Convert.ChangeType(value,conversionType);
+			}catch{
+			
+				if(conversionType==null){ 
+					throw new ArgumentNullException("conversionType"); 
+				}
+		
+				// Null converts to null for reference types and fails for value types.
+				if(value==null) {
+					if(conversionType.IsValueType) {
+						throw new InvalidCastException("Cannot Cast Null To ValueType");
+					}
+					return null;
+				}
+
+				// The converter is looked up from the source value, so only conversions the source
+				// type's converter supports succeed.
+				System.ComponentModel.TypeConverter typeConverter= System.ComponentModel.TypeDescriptor.GetConverter(value);
+				if(typeConverter==null) {
+					throw new InvalidCastException("Cannot Cast Null To  Target Type");
+				}
+
+				if(!typeConverter.CanConvertTo(conversionType)) {
+					throw new InvalidCastException("Cannot Cast Null To  Target Type");
+				}
+				return typeConverter.ConvertTo(value,conversionType);		
+			}
+
+			return retVal;
+		}
+
+        /// <summary>
+        /// Returns an empty string for null and DBNull instead of throwing.
+        /// </summary>
+        public static string ToString(object value)
+        {
+            object retVal = null;
+            try
+            {
+                // Conversion of null succeeds here and returns null, so the empty-string fallback
+                // is only reached when Convert throws.
+                retVal = Convert.ChangeType(value, typeof(string)) as string;
+            }
+            catch
+            {
+                if (value == null)
+                {
+                    return string.Empty;
+                }
+                if (value is DBNull) return string.Empty;
+
+                System.ComponentModel.TypeConverter typeConverter = System.ComponentModel.TypeDescriptor.GetConverter(value);
+                if (typeConverter == null)
+                {
+                    throw new InvalidCastException("Cannot Cast Null To  Target Type");
+                }
+
+                if (!typeConverter.CanConvertTo(typeof(string)))
+                {
+                    throw new InvalidCastException("Cannot Cast Null To  Target Type");
+                }
+                return typeConverter.ConvertToString(value);
+            }
+
+            return (string)retVal;
+        }
+    }
+}

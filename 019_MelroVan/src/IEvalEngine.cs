@@ -1,0 +1,7 @@
+namespace MelroVan
+{
+    public interface IEvalEngine
+    {
+        object Compute(IVariableContainer variables, string expression);
+    }
+}

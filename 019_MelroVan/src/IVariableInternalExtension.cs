@@ -1,0 +1,8 @@
+namespace MelroVan
+{
+    public interface IVariableInternalExtension
+    {
+        void SetVariableValue(string name,string path,object value);
+        object CallMethod(string method);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+using MelroVan.Resources;
+using System.Reflection;
+using System.Security.Cryptography;
+using MelroVan.Security;
+namespace MelroVan.License
+{
+    interface ILicenseInfo
+    {
+        bool IsCorrectEdition();
+        bool IsCorrectMachine();
+        bool Contains( Assembly assembly);
+    }
+}

@@ -1,0 +1,10 @@
+using MelroVan.Resources;
+using System.IO.Compression;
+
+namespace MelroVan.License
+{
+    public interface ILicenseProvider
+    {
+        string ReadLicense();
+    }
+}

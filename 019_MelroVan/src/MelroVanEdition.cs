@@ -1,0 +1,9 @@
+namespace MelroVan
+{
+    public enum MelroVanEdition
+    {
+        Express,
+        Professional,
+        Enterprise
+    }
+}

@@ -1,0 +1,17 @@
+using System.Security.Cryptography;
+namespace MelroVan.Security
+
+{
+    public interface ISecurityKeyProvider
+    {
+        RSACryptoServiceProvider RSA
+        {
+            get;
+        }
+        bool HasPrivateKey
+        {
+            get;
+        }
+    }
+
+}

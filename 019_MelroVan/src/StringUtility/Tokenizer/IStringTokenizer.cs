@@ -1,0 +1,10 @@
+using MelroVan.StringUtility.Tokenizer.Detectors;
+namespace MelroVan.StringUtility.Tokenizer
+{
+    public interface IStringTokenizer
+    {
+        StringToken Next();
+        StringToken[] Tokenize();
+    }
+    
+}

@@ -1,0 +1,27 @@
+namespace Log4net.Common
+{
+    using System.ServiceModel;
+
+    /// <summary>
+    /// Reads the aspect filter from the remote logging service; a null result means the setting
+    /// could not be fetched.
+    /// </summary>
+    public class Log4netSettingReader
+    {
+        public AspectFilter GetFilterSetting()
+        {
+            try
+            {
+                // The empty name selects the client endpoint configuration for this contract from
+                // the application config file.
+                ChannelFactory<ILog4netWcfAppender> channelFactory = new ChannelFactory<ILog4netWcfAppender>("");
+                ILog4netWcfAppender proxy = channelFactory.CreateChannel();
+                return proxy.GetAspectFilterSetting(new WcfUtils.ServiceContext());
+            }
+            catch
+            {
+                return null;
+            }
+        }
+    }
+}
