@@ -38,20 +38,24 @@ namespace EnterpriseFramework.Notification
         /// <summary>
         /// The Action URIs must match the WS-Eventing 2004/08 names exactly for dispatch to work.
         /// </summary>
+        [XmlSerializerFormat(Style = OperationFormatStyle.Document)]
         [OperationContract(Action = "http://schemas.xmlsoap.org/ws/2004/08/eventing/Subscribe", ReplyAction = "http://schemas.xmlsoap.org/ws/2004/08/eventing/SubscribeResponse")]        
         [FaultContract(typeof(SupportedDeliveryMode))]
         [FaultContract(typeof(SupportedDialect))]
         [TransactionFlow(TransactionFlowOption.Allowed)]
         SubscribeResponse Subscribe(SubscribeRequest request);
 
+        [XmlSerializerFormat(Style = OperationFormatStyle.Document)]
         [OperationContract(Action = "http://schemas.xmlsoap.org/ws/2004/08/eventing/GetStatus", ReplyAction = "http://schemas.xmlsoap.org/ws/2004/08/eventing/GetStatusResponse")]
         [TransactionFlow(TransactionFlowOption.Allowed)]
         StatusResponse GetStatus(StatusRequest request);
 
+        [XmlSerializerFormat(Style = OperationFormatStyle.Document)]
         [OperationContract(Action = "http://schemas.xmlsoap.org/ws/2004/08/eventing/Renew", ReplyAction = "http://schemas.xmlsoap.org/ws/2004/08/eventing/RenewResponse")]
         [TransactionFlow(TransactionFlowOption.Allowed)]
         RenewResponse Renew(RenewRequest request);
 
+        [XmlSerializerFormat(Style = OperationFormatStyle.Document)]
         [OperationContract(Action = "http://schemas.xmlsoap.org/ws/2004/08/eventing/Unsubscribe", ReplyAction = "http://schemas.xmlsoap.org/ws/2004/08/eventing/UnsubscribeResponse")]
         [TransactionFlow(TransactionFlowOption.Allowed)]
         UnsubscribeResponse Unsubscribe(UnsubscribeRequest request);

@@ -93,16 +93,16 @@ namespace EnterpriseFramework.Notification
 
                 using (ChannelFactory<IUniversalOneWay> factory = new ChannelFactory<IUniversalOneWay>(scheme, to))
                 {
-                    IOutputChannel channel = null;
+                    IUniversalOneWay channel = null;
 
                     //-- Notify Backoffice
                     try
                     {
                         Message message = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, "http://schemas.xmlsoap.org/ws/2004/08/eventing/SubscriptionEnd", cancel.SubscriptionEnd);
-                        channel = (IOutputChannel)factory.CreateChannel();
-                        channel.Send(message);
+                        channel = factory.CreateChannel();
+                        channel.Write(message);
                     }
-                    finally { if (channel != null) channel.Close(); }
+                    finally { if (channel != null) ((ICommunicationObject)channel).Close(); }
                 }
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }

@@ -154,7 +154,7 @@ namespace EnterpriseFramework.Notification
             if (string.Compare(uricode.AbsoluteUri, "http://schemas.xmlsoap.org/ws/2004/08/eventing/DeliveryFailure", true) == 0) return SubscriptionEndCode.DeliveryFailure;
             else if (string.Compare(uricode.AbsoluteUri, "http://schemas.xmlsoap.org/ws/2004/08/eventing/SourceCanceling", true) == 0) return SubscriptionEndCode.SourceCanceling;
             else if (string.Compare(uricode.AbsoluteUri, "http://schemas.xmlsoap.org/ws/2004/08/eventing/SourceShuttingDown", true) == 0) return SubscriptionEndCode.SourceShuttingDown;
-            else if (string.Compare(uricode.AbsoluteUri, "http://schemas.xmlsoap.org/ws/2004/08/eventing/Expiration", true) == 0) return SubscriptionEndCode.Expiration;
+            else if (string.Compare(uricode.AbsoluteUri, "http://schemas.xmlsoap.org/ws/2004/08/eventing/Expiration", true) == 0) return SubscriptionEndCode.TimeoutExpiration;
             else throw new FaultException("Invalid code request for cancelation");
         }
         #endregion        

@@ -6,6 +6,7 @@ namespace EnterpriseFramework.Notification
     using EnterpriseFramework.Notification.Repository;
     using EnterpriseFramework.Notification.StrategyFramework;
     using System.ServiceModel.Channels;
+    using System.Xml.Linq;
 
     [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
     internal class SubscriptionManagerService : ApplicableStrategy<SubscriptionRepositoryManager>,
@@ -27,6 +28,7 @@ namespace EnterpriseFramework.Notification
         /// </summary>
         public SubscribeResponse Subscribe(SubscribeRequest request)
         {
+            request.SubscriptionTopic = request.SubscriptionTopic ?? IncomingHeader("SubscriptionTopic", "http://EnterpriseFramework/schemas/ws/2004/08/notification");
             return _mng.Subscribe(request);
         }
 
@@ -35,6 +37,7 @@ namespace EnterpriseFramework.Notification
         /// </summary>
         public StatusResponse GetStatus(StatusRequest request)
         {
+            request.Identifier = IncomingIdentifier(request.Identifier);
             return _mng.GetStatus(request);
         }
 
@@ -43,6 +46,7 @@ namespace EnterpriseFramework.Notification
         /// </summary>
         public RenewResponse Renew(RenewRequest request)
         {
+            request.Identifier = IncomingIdentifier(request.Identifier);
             return _mng.Renew(request);
         }
 
@@ -51,8 +55,27 @@ namespace EnterpriseFramework.Notification
         /// </summary>
         public UnsubscribeResponse Unsubscribe(UnsubscribeRequest request)
         {
+            request.Identifier = IncomingIdentifier(request.Identifier);
             return _mng.Unsubscribe(request);
         }
         #endregion
+
+        /// <summary>
+        /// Text of a header of the incoming message, or null without it. Mono's XmlSerializer
+        /// formatter writes the requests' message headers but does not read them back, so the
+        /// operations take them from the message; on .NET this is the value already read.
+        /// </summary>
+        private static string IncomingHeader(string name, string ns)
+        {
+            MessageHeaders headers = OperationContext.Current.IncomingMessageHeaders;
+            int index = headers.FindHeader(name, ns);
+            return (index < 0) ? null : ((XElement)XNode.ReadFrom(headers.GetReaderAtHeader(index))).Value;
+        }
+
+        private static Identifier IncomingIdentifier(Identifier read)
+        {
+            string id = IncomingHeader("Identifier", Namespaces.WSEventing);
+            return (id == null) ? read : new Identifier(id);
+        }
     }
 }

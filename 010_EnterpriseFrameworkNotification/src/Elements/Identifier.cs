@@ -2,6 +2,7 @@
 
 using System;
 using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using EnterpriseFramework.Notification.Serializers;
 using System.ServiceModel.Channels;
@@ -51,7 +52,12 @@ namespace EnterpriseFramework.Notification.Elements
 			// Throws if the address has no Identifier header, because the header found here is
 			// used without a check.
 			AddressHeader header = epa.Headers.FindHeader("Identifier", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
-			SerializerFactory.CreateReader(this).Read(header.GetAddressHeaderReader());
+			// The header's text is the identifier. It is taken from the header as written, since
+			// Mono's AddressHeader wraps the value in one more element and its reader starts before it.
+			XDocument written = new XDocument();
+			using(XmlWriter writer = written.CreateWriter())
+				header.WriteAddressHeader(writer);
+			Value = new UniqueId(written.Root.Value);
 		}
 
 		#region IXmlSerializable Members

@@ -29,6 +29,9 @@ namespace EnterpriseFramework.Notification.DeliveryEngines
                 {
                     IUniversalOneWay channel = channelFactory.CreateChannel();
 
+                    // The event keeps the To of the notification manager it came to; Mono's channel sends
+                    // it unchanged, so it is addressed to the subscriber here.
+                    firestate.Message.Headers.To = ea.Uri;
                     channel.Write(firestate.Message);
                 }
             }

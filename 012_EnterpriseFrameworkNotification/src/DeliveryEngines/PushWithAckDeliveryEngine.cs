@@ -25,6 +25,9 @@ namespace EnterpriseFramework.Notification.DeliveryEngines
                 {
                     IUniversalRequestReply channel = channelFactory.CreateChannel();
 
+                    // The event keeps the To of the notification manager it came to; Mono's channel sends
+                    // it unchanged, so it is addressed to the subscriber here.
+                    fire.Message.Headers.To = ea.Uri;
                     channel.Write(fire.Message);
                 }
             }

@@ -39,10 +39,13 @@ namespace EnterpriseFramework.Notification.FilterEvaluators
 
             try
             {
-                XPathMessageFilter xmlFilter =
-                    new XPathMessageFilter(filter.Query, xmlnsManager);
+                // The query is evaluated over the envelope as XPathMessageFilter.Match(buffer) does,
+                // since Mono implements none of XPathMessageFilter's Match methods.
+                XmlDocument envelope = new XmlDocument();
+                using (XmlWriter writer = envelope.CreateNavigator().AppendChild())
+                    buffer.CreateMessage().WriteMessage(writer);
 
-                return xmlFilter.Match(buffer);
+                return (bool)envelope.CreateNavigator().Evaluate("boolean(" + filter.Query + ")", xmlnsManager);
             }
             catch (Exception)
             {

@@ -139,8 +139,10 @@ namespace EnterpriseFramework.Notification.Repository
                 ResourceDescriptorWatcher res = Context.Watchers.Remove(rd.SubscriptionId);
                 if (res == null)
                     return null;
-                else
-                    return res.Subscription;
+
+                // Its timer stops with it, or the removed subscription would still end as expired.
+                res.StopTimer();
+                return res.Subscription;
             }
             finally
             {
@@ -165,6 +167,7 @@ namespace EnterpriseFramework.Notification.Repository
                 foreach (ResourceDescriptorWatcher w in list)
                 {
                     Context.Watchers.Remove(w.ResourceDescriptor.SubscriptionId);
+                    w.StopTimer();
                     ret.Add(w.Subscription);
                 }
 
@@ -286,10 +289,19 @@ namespace EnterpriseFramework.Notification.Repository
 
             _timer.Timer.Stop();
             DateTime tempDateTime = ((DateTime)this.ResourceDescriptor.Expires).ToLocalTime();
-            if (tempDateTime != DateTime.MinValue || tempDateTime != DateTime.MaxValue)
+            if (tempDateTime != DateTime.MinValue && tempDateTime != DateTime.MaxValue)
             {
                 _timer.Timer.Renew(tempDateTime);
             }
+        }
+
+        /// <summary>
+        /// Stops the expiry timer of a subscription that leaves the repository.
+        /// </summary>
+        public void StopTimer()
+        {
+            if (_timer != null)
+                _timer.Timer.Stop();
         }
 
         /// <summary>
@@ -305,7 +317,7 @@ namespace EnterpriseFramework.Notification.Repository
             _timer.Create();
             // ToLocalTime treats a value of Unspecified kind as UTC.
             DateTime tempDateTime = this.ResourceDescriptor.Expires.ToLocalTime();
-            if (tempDateTime != DateTime.MinValue || tempDateTime != DateTime.MaxValue)
+            if (tempDateTime != DateTime.MinValue && tempDateTime != DateTime.MaxValue)
             {
                 _timer.Timer.Start(tempDateTime, this);
             }

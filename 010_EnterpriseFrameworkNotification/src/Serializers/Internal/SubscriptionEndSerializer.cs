@@ -29,6 +29,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			// Code
 			string sc = 
 				reader.ReadElementString("Code", Namespaces.WSEventing );
+			end.Code = (SubscriptionEndCode)System.Enum.Parse(typeof(SubscriptionEndCode), sc);
 
 			// locale
 			reader.MoveToContent();

@@ -1,7 +1,9 @@
 #pragma warning disable 1591
 
 using System;
+using System.Collections.Generic;
 using System.Xml;
+using System.Xml.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using EnterpriseFramework.Notification.Elements;
@@ -15,6 +17,8 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 	/// </summary>
 	internal class SubscriptionManagerSerializer : IElementSerializer, IElementReader, IElementWriter
 	{
+		private const string WSAddressing10 = "http://www.w3.org/2005/08/addressing";
+
 		private SubscriptionManager _mng;
 
 		internal SubscriptionManagerSerializer(ISerializableElement element) {
@@ -22,16 +26,42 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 		}
 
 		public void Read(XmlReader reader) {
-			// The whole element, including its start and end tags, is consumed by
-			// EndpointAddress.ReadFrom, so the reader ends after it.
-			_mng.EndpointAddress = EndpointAddress.ReadFrom(AddressingVersion.WSAddressing10, reader, "SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			// The whole element, including its start and end tags, is consumed, so the reader ends
+			// after it. Read by hand, since Mono's EndpointAddress.ReadFrom cannot read reference
+			// parameters; each one is kept with its text, as the Identifier is.
+			reader.ReadStartElement("SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			Uri address = new Uri(reader.ReadElementString("Address", WSAddressing10));
+			List<AddressHeader> headers = new List<AddressHeader>();
+			if(reader.IsStartElement("ReferenceParameters", WSAddressing10) && !reader.IsEmptyElement) {
+				reader.ReadStartElement();
+				while(reader.IsStartElement()) {
+					XElement parameter = (XElement)XNode.ReadFrom(reader);
+					headers.Add(AddressHeader.CreateAddressHeader(parameter.Name.LocalName, parameter.Name.NamespaceName, parameter.Value));
+				}
+				reader.ReadEndElement();
+			}
+			while(reader.IsStartElement())
+				reader.Skip();
+			reader.ReadEndElement();
+			_mng.EndpointAddress = new EndpointAddress(address, headers.ToArray());
 		}
 
 		public void Write(XmlWriter writer) {
 			// A null address writes nothing at all, not even an empty element, so a reader of this
 			// output sees no SubscriptionManager child.
-			if(_mng.EndpointAddress != null)
-				_mng.EndpointAddress.WriteTo(AddressingVersion.WSAddressing10, writer, "SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			// Written by hand as a WS-Addressing 1.0 endpoint reference, since Mono's
+			// EndpointAddress.WriteTo leaves out the reference parameters that carry the Identifier.
+			if(_mng.EndpointAddress != null) {
+				writer.WriteStartElement("wse", "SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+				writer.WriteElementString("wsa", "Address", WSAddressing10, _mng.EndpointAddress.Uri.AbsoluteUri);
+				if(_mng.EndpointAddress.Headers.Count > 0) {
+					writer.WriteStartElement("wsa", "ReferenceParameters", WSAddressing10);
+					foreach(AddressHeader header in _mng.EndpointAddress.Headers)
+						header.WriteAddressHeader(writer);
+					writer.WriteEndElement();
+				}
+				writer.WriteEndElement();
+			}
 		}
 	}
 
