@@ -30,7 +30,7 @@ namespace EnterpriseFramework.Entity
             {
                 // At step i the five-character window covers indexes i-5 to i-1, so i is the first
                 // index after the operator.
-                for (int i =5; i <= HoleFilterExpression.Length -5; i++)
+                for (int i =5; i <= HoleFilterExpression.Length; i++)
                 {
                     strCheckBinaryOp = HoleFilterExpression.Substring(i - 5, 5).ToUpper();
                     if (strCheckBinaryOp == " AND ")
@@ -43,7 +43,7 @@ namespace EnterpriseFramework.Entity
                 }
 
                 // Second pass over the whole text, using the start position left by the AND pass.
-                for (int i = 4; i <= HoleFilterExpression.Length - 4; i++)
+                for (int i = 4; i <= HoleFilterExpression.Length; i++)
                 {
                     strCheckBinaryOp = HoleFilterExpression.Substring(i - 4, 4).ToUpper();
                     if (strCheckBinaryOp == " OR ")

@@ -53,7 +53,7 @@ namespace EnterpriseFramework.Entity
                 {
                     foreach (ObjectLockKey clsKey in objectStateTypeholder.Keys)
                     {
-                        if ((clsKey.ObjectKey == obj.TargetType) && (clsKey.ContextId == contextId))
+                        if (Equals(clsKey.ObjectKey, obj.TargetType) && Equals(clsKey.ContextId, contextId))
                         {
                             ObjectStateHelper collectObj = (ObjectStateHelper)objectStateTypeholder[clsKey];
                             rslt = false;
@@ -68,7 +68,7 @@ namespace EnterpriseFramework.Entity
                     {
                         // Unboxing to long holds because SetState only stores TargetId in this
                         // table.
-                        if (((long)clsKey.ObjectKey == obj.TargetId) && (clsKey.ContextId == contextId))
+                        if (((long)clsKey.ObjectKey == obj.TargetId) && Equals(clsKey.ContextId, contextId))
                         {
                             ObjectStateHelper collectObj = (ObjectStateHelper)objectStateInstanceholder[clsKey];
                             rslt = false;
@@ -97,7 +97,7 @@ namespace EnterpriseFramework.Entity
                 // Keys throws InvalidOperationException.
                 foreach (ObjectLockKey clsKey in new ArrayList(objectStateTypeholder.Keys))
                 {
-                    if ((clsKey.ObjectKey == obj.TargetType) && (clsKey.ContextId == contextId))
+                    if (Equals(clsKey.ObjectKey, obj.TargetType) && Equals(clsKey.ContextId, contextId))
                     {
 
                         objectStateTypeholder.Remove(clsKey);
@@ -108,7 +108,7 @@ namespace EnterpriseFramework.Entity
             {
                 foreach (ObjectLockKey clsKey in new ArrayList(objectStateInstanceholder.Keys))
                 {
-                    if (((long)clsKey.ObjectKey == obj.TargetId) && (clsKey.ContextId == contextId))
+                    if (((long)clsKey.ObjectKey == obj.TargetId) && Equals(clsKey.ContextId, contextId))
                     {
                         objectStateInstanceholder.Remove(clsKey);
                     }

@@ -44,10 +44,9 @@ namespace EnterpriseFramework.Entity
             PropertyInfo pi = obj.GetType().GetProperty(name);
             if (pi == null)
                 pi = obj.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic);
-            if (pi == null)
+            if (pi == null && obj is AttributeExtendHandler)
             {
-               // Reached only when reflection finds nothing. Then obj must be an
-               // AttributeExtendHandler, or the cast throws InvalidCastException.
+               // Reached only when reflection finds nothing on an AttributeExtendHandler.
                Property prop = ((AttributeExtendHandler)obj).Properties[name] as Property;
             }
             if (pi == null && throwException)

@@ -235,7 +235,8 @@ namespace EnterpriseFramework.Entity.Common.Base
                         else
                             if (realObject != null)
                             {
-                                var State = realObject.GetType().GetProperty("State");
+                                // Wrapper rows such as BindableDTO hold their state in RowState.
+                                var State = realObject.GetType().GetProperty("State") ?? realObject.GetType().GetProperty("RowState");
                                 EntityState entityState = EntityState.Unchanged;
 
                                 switch (persistType)

@@ -171,7 +171,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
             }
         }
 
-        private void bindEntity_PropertyChanging(object sender, BaseEntity.PropertyChangingCancelEventArgs e)
+        private void bindEntity_PropertyChanging(object sender, PropertyChangingCancelEventArgs e)
         {
             fireOnPropertyChanging(sender, e);
 
@@ -205,7 +205,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
         }
 
         public event PropertyChangedEventHandler OnPropertyChanged;
-        public event EventHandler<BaseEntity.PropertyChangingCancelEventArgs> OnPropertyChanging;
+        public event EventHandler<PropertyChangingCancelEventArgs> OnPropertyChanging;
 
         private void CollectChanges(BindableDTO row)
         {
@@ -260,7 +260,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
             fireOnPropertyChange(sender, e);
         }
 
-        private void fireOnPropertyChanging(object sender, BaseEntity.PropertyChangingCancelEventArgs e)
+        private void fireOnPropertyChanging(object sender, PropertyChangingCancelEventArgs e)
         {
             var c = sender as BindableDTO;
 
@@ -527,8 +527,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
             var bxInsert = new PersistenceBox();
             bxInsert.Validate += new PersistenceBox.PakageValidateEventHandler(ppakage.Validate);
 
-            // For an extender row, only the extender's own changes go into the box, and that box
-            // is never added to the package.
+            // For an extender row, only the extender's own changes go into the box.
             if (currObject is ExtenderDTO)
             {
                 var xd = (currObject as ExtenderDTO);
@@ -537,6 +536,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
                 {
                     makeListOfChanges(bxInsert, item, false);
                 }
+                ppakage.AddBox(bxInsert);
             }
             else
             {
@@ -1045,9 +1045,8 @@ namespace EnterpriseFramework.Entity.SmartCommon
 
         private void fireAfterEditEvent(BindableDTO currentItem)
         {
-            // Fires only if the row is already back to Unchanged; bindEntity_PropertyChanged calls
-            // this right after setting Modified, so from there nothing is raised.
-            if (currentItem.RowState == EntityState.Unchanged)
+            // Fires for the row bindEntity_PropertyChanged has just set Modified.
+            if (currentItem.RowState == EntityState.Modified)
             {
                 if (OnAfterEditRow != null)
                 {

@@ -151,7 +151,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
             Property prop = recorder.FindProperty(propertyName);
             Object currentValue = recorder.PropertyProvider.ReadValue(prop);
             PropertyHistoryItem[] hisys = recorder.GetChangeHistory(propertyName);
-            if (hisys.Length != 0 || IsChanged(hisys[0].Value, currentValue))
+            if (hisys.Length != 0)
             {
                 recorder.ClearHistory(propertyName);
                 SetPropertyValue(obj, propertyName, hisys[0].Value);
@@ -283,7 +283,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
             PropertyHistoryItem[] hisys = recorder.GetChangeHistory(propertyName);
             // An empty history, left by ClearHistory, always receives the current value as its new
             // baseline.
-            if (hisys.Length == 0 || IsChanged(hisys[hisys.Length - 1], currentValue))
+            if (hisys.Length == 0 || IsChanged(hisys[hisys.Length - 1].Value, currentValue))
             {
                 recorder.AddValue(propertyName, currentValue);
             }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Security;
 using EnterpriseFramework.Entity.Synchronization;
 using EnterpriseFramework.Entity.Common.Base;
+using EnterpriseFramework.BaseArchitect.DDD.Common.BaseEntity;
 
 namespace EnterpriseFramework.Entity.ChangeTracker
 {
@@ -86,14 +87,14 @@ namespace EnterpriseFramework.Entity.ChangeTracker
                         Object extenderState = be.Extender.ExtenderProvider.ReadValue(stateProp);
 
                         // Clearing a value marks the row Deleted; an empty or zero previous value,
-                        // or a state of 0, marks it New; otherwise it is marked Modified unless
-                        // the state is already 1.
+                        // or a state of 0, marks it Inserted; otherwise it is marked Updated unless
+                        // the state is already 1. DataSource reads these codes as 1, 2 and 3.
                         if (value == null)
                             be.Extender.ExtenderProvider.WriteValue(stateProp, (Int32)EntityState.Deleted);
                         else if (!(currentValue != null && !currentValue.Equals(0)) || (extenderState.Equals(0)))
-                            be.Extender.ExtenderProvider.WriteValue(stateProp, (Int32)EntityState.New);
+                            be.Extender.ExtenderProvider.WriteValue(stateProp, (Int32)EntityState.Inserted);
                         else if (extenderState.ToString() != "1")
-                            be.Extender.ExtenderProvider.WriteValue(stateProp, (Int32)EntityState.Modified);
+                            be.Extender.ExtenderProvider.WriteValue(stateProp, (Int32)EntityState.Updated);
                         be.Extender.ExtenderProvider.WriteValue(p2, value);
                         string drop = _name + "_RealObject";
                         Property dp = be.Extender.ExtenderProvider.Properties[drop] as Property;
@@ -581,9 +582,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
             }
             set
             {
-                PropertyChangingCancelEventArgs args = new PropertyChangingCancelEventArgs(Name);
-                args.ProposedValue = value;
-                args.CurrentValue = _currentValue;
+                PropertyChangingCancelEventArgs args = new PropertyChangingCancelEventArgs(Name, _currentValue, value);
                 _container.ProcessValueChanging(this, args);
                 _trackableEntity.ProcessValueChanging(this, args);
                 // A PropertyChanging handler can cancel the edit; the value then stays as it was

@@ -72,7 +72,7 @@ namespace EnterpriseFramework.Entity.Projection
                         {
                             objEntity.GetType().GetProperty("Key").SetValue(objEntity, Identity.Instance.Key, new object[0]);
                         }
-                        object copied = new FromEntityObject(this.Policy).Copy(sourceValue, objEntity);
+                        object copied = new EF6FromEntityObject(this.Policy).Copy(sourceValue, objEntity);
                         sourceValue = copied;
                     }
                 }
@@ -90,7 +90,7 @@ namespace EnterpriseFramework.Entity.Projection
                         {
                             mapped.GetType().GetProperty("Key").SetValue(mapped, Identity.Instance.Key, new object[0]);
                         }
-                        converted = new FromDataTransferObject(this.Policy).Copy(sourceValue, mapped);
+                        converted = new EF6FromDataTransferObject(this.Policy).Copy(sourceValue, mapped);
                     }
                     else
                     {

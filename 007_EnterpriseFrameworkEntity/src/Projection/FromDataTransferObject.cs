@@ -95,9 +95,9 @@ namespace EnterpriseFramework.Entity.Projection
                     var propertyName = "EntityKey";
                     // A key that is ignored by policy is skipped only when the target has no
                     // property of that name.
-                    if (Projection.Property.ReadPropertyInfo(target, key, false) == null && this.IsIgnored(key))
+                    if (Property.ReadPropertyInfo(target, key, false) == null && this.IsIgnored(key))
                         continue;
-                    var targetProperty = Projection.Property.ReadPropertyInfo(target, propertyName, false);
+                    var targetProperty = Property.ReadPropertyInfo(target, propertyName, false);
                     // Targets without an EntityKey property are passed over without error.
                     if (targetProperty == null)
                         continue;
@@ -128,16 +128,16 @@ namespace EnterpriseFramework.Entity.Projection
                     var entityKey = new EntityKey(attr.Container, key, value);
                     var propertyName = (string)null;
                     propertyName = (string)attr.ReferenceEntityType.Name + "Reference";
-                    if (Projection.Property.ReadPropertyInfo(target, propertyName, false) == null
+                    if (Property.ReadPropertyInfo(target, propertyName, false) == null
                         && (IsIgnored(key) ))
                         continue;
-                    var targetProperty = Projection.Property.ReadPropertyInfo(target, propertyName, false);
+                    var targetProperty = Property.ReadPropertyInfo(target, propertyName, false);
                     if (targetProperty == null)
                         continue;
                     // The reference object read here must exist. ReadPropertyInfo is called with
                     // true for "EntityKey" on it.
                     var entityRefence = targetProperty.GetValue(target, null);
-                    Projection.Property.ReadPropertyInfo(entityRefence, "EntityKey", true).SetValue(entityRefence, entityKey, null);
+                    Property.ReadPropertyInfo(entityRefence, "EntityKey", true).SetValue(entityRefence, entityKey, null);
                 }
             }
         }        

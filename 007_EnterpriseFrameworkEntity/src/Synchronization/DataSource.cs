@@ -8,13 +8,10 @@ using System.Reflection;
 
 
 using EnterpriseFramework.Entity;
-using EnterpriseFramework.Utility;
 using EnterpriseFramework.Entity.Common.Base;
 using EnterpriseFramework.Entity.Projection;
 
 using EnterpriseFramework.Entity.ChangeTracker;
-using EnterpriseFramework.Utility.Extensibility;
-using EnterpriseFramework.Entity.CoreData;
 using EnterpriseFramework.Entity.Common;
 namespace EnterpriseFramework.Entity.Synchronization
 {

@@ -9,14 +9,11 @@ using Common;
 using EnterpriseFramework.BaseArchitect.DDD.Common.BaseEntity;
 using EnterpriseFramework.Entity.ChangeTracker;
 using EnterpriseFramework.Entity.Common.Base;
-using EnterpriseFramework.Entity.Common.Security;
 using EnterpriseFramework.Entity.Projection;
 using EnterpriseFramework.Entity.Synchronization;
 using EnterpriseFramework.Validation;
-using EnterpriseFramework.Validation.Common.Validation;
 using EnterpriseFramework.Validation.Engine;
 using Common.ValidationNotification;
-using EnterpriseFramework.Entity.Transform;
 
 namespace Common.DTO
 {
@@ -151,7 +148,7 @@ namespace Common.DTO
             var v = new ObjectAttributeValidator();
             _validationErrorList = new Dictionary<string, string>();
             v.Validated += v_Validated;
-            if (((BaseDTO) DTO).State == EntityState.Delete || ((BaseDTO) DTO).State == EntityState.Unchanged)
+            if (((BaseDTO) DTO).State == EntityState.Deleted || ((BaseDTO) DTO).State == EntityState.Unchanged)
                 return true;
             var isValid = v.Validate(DTO);
             return isValid;
