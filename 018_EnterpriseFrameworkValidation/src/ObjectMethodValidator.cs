@@ -165,6 +165,8 @@ namespace EnterpriseFramework.Validation
             e = ValidateCore(target, provider.GetModelSource(retriever), retriever);
             //e maybe null even CanBeValidated returned true.
             _result = retriever.Value;
+            // The link keeps what the invoked method threw; Exceptions is where callers read it.
+            if (retriever.Exception != null) AddException(retriever.Exception);
             MethodInvoked = true;
             if (e!=null && e.ValidationResult == false) ReturnValueValidationResult = false;
         }

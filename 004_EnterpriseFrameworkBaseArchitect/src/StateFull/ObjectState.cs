@@ -9,6 +9,11 @@ namespace EnterpriseFramework.BaseArchitect.DDD.Common.StateFull
 		/// <summary>
 		/// Garbage is a state separate from Deleted.
 		/// </summary>
-		Garbage
+		Garbage,
+		/// <summary>
+		/// Other names of Added and Deleted, read by Helper.IsNewEntity and EntityTransfer.
+		/// </summary>
+		New = Added,
+		Delete = Deleted
 	}
 }

@@ -16,6 +16,7 @@ namespace EnterpriseFramework.Validation.Modeler
     {
         ValueAccessContext _valueContext;
         ValidationRule _root;
+        ValidationRule _ignoreNull;
         List<RuleModelAttribute> _list;
         RuleTreeBuilder _treeBuilder;
         Dictionary<ValidationRule, RuleModelAttribute> _reg;
@@ -25,7 +26,8 @@ namespace EnterpriseFramework.Validation.Modeler
         }
         /// <summary>
         /// Steps run in order: drop disabled entries and sort by priority, create the root, attach
-        /// unowned rules, expand groupers, then collapse a bare startup root.
+        /// unowned rules, expand groupers, collapse a bare startup root, then put the tree under an
+        /// IgnoreNull Or when one is given.
         /// </summary>
         internal void Build(Object[] allAttributes)
         {
@@ -48,6 +50,24 @@ namespace EnterpriseFramework.Validation.Modeler
                 }
             }
             replaceRoot();
+            attachIgnoreNull();
+        }
+        /// <summary>
+        /// The IgnoreNull Or takes the built tree as its second operand: a null value passes, any
+        /// other value must pass the whole tree, and with no other rule it passes.
+        /// </summary>
+        private void attachIgnoreNull()
+        {
+            if (_ignoreNull == null)
+                return;
+            ValidationRule rest = _root;
+            if (_root is StartupRule)
+            {
+                ValidationRule[] rules = (_root as IAggregatedRule).Rules;
+                rest = rules.Length == 0 ? _treeBuilder.Fact.True(this) : rules[0];
+            }
+            _treeBuilder.Group.Group((IAggregatedRuleManager)_ignoreNull, rest);
+            _root = _ignoreNull;
         }
         /// <summary>
         /// A startup root with more than one child is wrapped into an And group so all top-level
@@ -64,8 +84,8 @@ namespace EnterpriseFramework.Validation.Modeler
             }
         }
         /// <summary>
-        /// An IgnoreNull attribute replaces the startup root, so every other top-level rule is
-        /// grouped under its Or node.
+        /// An IgnoreNull attribute is kept aside; the other rules are built under the startup root,
+        /// which attachIgnoreNull then puts under the IgnoreNull Or node.
         /// </summary>
         private void createRoot()
         {
@@ -76,7 +96,7 @@ namespace EnterpriseFramework.Validation.Modeler
             if (ig != null)
             {
                 _list.Remove(ig);
-                attrRoot = createRuleOf(ig);
+                _ignoreNull = createRuleOf(ig);
             }
             _root = attrRoot;
         }

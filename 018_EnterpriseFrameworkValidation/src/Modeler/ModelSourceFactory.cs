@@ -30,7 +30,8 @@ namespace EnterpriseFramework.Validation.Modeler
                     // this branch.
                     if (retriever is ReturnLink)
                     {
-                        return new AttributeBasedModelSource(mi);
+                        // Return-value rules are declared as [return: ...] attributes.
+                        return new AttributeBasedModelSource(mi.ReturnTypeCustomAttributes);
                     }
                     else if (retriever is ParameterLink)
                     {

@@ -41,7 +41,7 @@ namespace EnterpriseFramework.Validation.Rules
 			}
 			else
 			{
-				return _reference.CompareTo(obj);
+				return Compare(_reference, obj);
 			}
 		}
 	}

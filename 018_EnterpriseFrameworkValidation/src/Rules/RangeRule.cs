@@ -78,25 +78,25 @@ namespace EnterpriseFramework.Validation.Rules
              */
             int rs = 0;
 
-            if (Lower.Mode != BoundaryAffection.None)
+            if (Lower.Mode != BoundaryAffection.Ignore)
             {
                 // The bound is compared against the value, so rs above zero means the value lies
                 // below the lower limit. Example: lower 10 exclusive rejects 10 and 9 and accepts
                 // 11.
-                rs = Lower.Target.CompareTo(target);
+                rs = Compare(Lower.Target, target);
                 if (rs > 0) return false;
                 if (Lower.Mode == BoundaryAffection.Exclusive && rs == 0) return false;
             }
-            if (Upper.Mode != BoundaryAffection.None)
+            if (Upper.Mode != BoundaryAffection.Ignore)
             {
                 // rs below zero means the value exceeds the upper limit. Example: upper 20
                 // inclusive accepts 20 and rejects 21.
-                rs = Upper.Target.CompareTo(target);
+                rs = Compare(Upper.Target, target);
                 if (rs < 0) return false;
                 if (Upper.Mode == BoundaryAffection.Exclusive && rs == 0) return false;
             }
 
-            // With both modes None every value is in range.
+            // With both modes Ignore every value is in range.
             return true;
         }
 

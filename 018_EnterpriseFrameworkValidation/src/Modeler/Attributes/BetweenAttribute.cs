@@ -51,6 +51,8 @@ namespace EnterpriseFramework.Validation.Modeler.Attributes
             long upperBound = 0;
             long.TryParse(_upper.ToString(), out upperBound);
             GreaterThan = upperBound;
+            // The messages with an exclusive lower bound read it from Minimum.
+            Minimum = upperBound;
             orEqualUper = _equalUpper;
             long lowerBound = 0;
             long.TryParse(_lower.ToString(), out lowerBound);
@@ -58,7 +60,7 @@ namespace EnterpriseFramework.Validation.Modeler.Attributes
             orEqualLower = _equalLower;
             // Both bounds must hold, so Between(1, 10) with default flags accepts 1 through 10.
             IAggregatedRuleManager ander = ruleBuilder.Group.And(this);
-            ruleBuilder.Group.GroupAll(ander, smaller, grater);
+            ruleBuilder.Group.GroupAll(ander, new ValidationRule[] { smaller, grater });
             return (ValidationRule)ander;
         }
     }

@@ -34,6 +34,8 @@ namespace EnterpriseFramework.Validation.Modeler.Attributes
             long lo = 0;
             long.TryParse(_object.ToString(), out lo);
             GreaterThan = lo;
+            // The messages of BaseEntity, BaseDTO and BindableDTO read the bound from Minimum.
+            Minimum = lo;
             orEqualUper = _equal;
             // Lower bound only; the upper side is ignored.
             return ruleBuilder.ValueBase.Range(this, new Bound((_equal) ? BoundaryAffection.Inclusive : BoundaryAffection.Exclusive,_object),new Bound(BoundaryAffection.Ignore, null));

@@ -18,7 +18,7 @@ namespace EnterpriseFramework.Validation.Modeler.Attributes
             : base(id)
         {
             ErrorCode = 110;
-            // A long key; comparing with a value of another numeric type may throw in CompareTo.
+            // A long key; the comparer compares it by value with a member of any numeric type.
             Key = 0L;
         }
 

@@ -31,6 +31,8 @@ namespace EnterpriseFramework.Validation.Modeler.Attributes
             long lo = 0;
             long.TryParse(_object.ToString(), out lo);
             smallerthan = lo;
+            // The messages of BaseEntity, BaseDTO and BindableDTO read the bound from Minimum.
+            Minimum = lo;
             orEqualLower = _equal;
             // Upper bound only; the lower side is ignored.
             return ruleBuilder.ValueBase.Range(this,new Bound(BoundaryAffection.Ignore, null),new Bound((_equal) ? BoundaryAffection.Inclusive : BoundaryAffection.Exclusive,_object));

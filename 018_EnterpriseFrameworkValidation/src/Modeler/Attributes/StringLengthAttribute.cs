@@ -8,15 +8,10 @@ namespace EnterpriseFramework.Validation.Modeler.Attributes
     /// </summary>
     public class StringLengthAttribute : RangeCheckerAttribute, IContextValueProvider
     {
-
         /// <summary>
-        /// Hides the long Minimum and Maximum of the base; the range uses these int values, both 0
-        /// unless set.
+        /// The limits are the base's Minimum and Maximum, both 0 unless set, so the messages built
+        /// from IRuleModelReference read the same values the range uses.
         /// </summary>
-        public int Minimum { get; set; }
-
-        public int Maximum { get; set; }
-
         public StringLengthAttribute()
             : this(null)
         {
