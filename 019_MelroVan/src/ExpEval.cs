@@ -35,7 +35,7 @@ namespace MelroVan
         {
             // Loads the assembly file and creates the named type. The cast throws
             // InvalidCastException if that type does not implement IEvalEngine.
-            object obj = System.Activator.CreateComInstanceFrom(assemblyName, typeName).Unwrap();
+            object obj = System.Activator.CreateInstanceFrom(assemblyName, typeName).Unwrap();
             return (IEvalEngine)obj;
         }
     }

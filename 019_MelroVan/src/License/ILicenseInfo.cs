@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using MelroVan.Resources;
 using System.Reflection;
 using System.Security.Cryptography;
 using MelroVan.Security;

@@ -1,4 +1,3 @@
-using MelroVan.Resources;
 using System.IO.Compression;
 
 namespace MelroVan.License

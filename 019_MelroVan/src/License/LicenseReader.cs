@@ -35,7 +35,7 @@ namespace MelroVan.License
         {
             get
             {
-                return _ssLic.GetString();
+                return StringUtil.GetString(_ssLic);
             }
         }
 

@@ -150,7 +150,7 @@ namespace MelroVan.StringUtility.Tokenizer
                     det._removeQuote = false;
                 }
                 sb.Append(token.Value);
-                if (separator != null && i < count - 2)
+                if (separator != null && i < count - 1)
                     sb.Append(separator);
                 if (det != null)
                     det._removeQuote = lastQuote;

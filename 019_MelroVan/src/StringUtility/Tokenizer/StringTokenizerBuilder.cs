@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MelroVan.StringUtility.Tokenizer.Detectors;
 using MelroVan.License;
 using System.Security.Permissions;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelroVan.StringUtility.Tokenizer.Detectors;
-using MelroVan.Resources;
 namespace MelroVan.StringUtility.Tokenizer
 {
     class StringTokenizerImpl:IStringTokenizer

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MelroVan.StringUtility.Tokenizer.Detectors;
 
 namespace MelroVan.StringUtility.Tokenizer
 {
