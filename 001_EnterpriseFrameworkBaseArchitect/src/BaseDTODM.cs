@@ -8,8 +8,23 @@ namespace EnterpriseFramework.BaseArchitect.DDD.SL.Common.DTO
     {
         private ObjectState _ObjectState;
 
-        [DataMember]
-        public override long Key { get; set; }
+        /// <summary>
+        /// The serializer skips overriding properties, so the key crosses in this field.
+        /// </summary>
+        [DataMember(Name = "Key")]
+        private long _Key;
+
+        public override long Key
+        {
+            get
+            {
+                return _Key;
+            }
+            set
+            {
+                _Key = value;
+            }
+        }
 
         /// <summary>
         /// DataMember sends the tracking state with the record across the service boundary, so the

@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Linq;
 
 using EnterpriseFramework.Entity.Common.Base;
 
@@ -40,6 +41,12 @@ namespace EnterpriseFramework.Entity.SmartCommon
             // The provider needs its master row before any tracked write, because seState reads
             // MasterRow.Key.
             _provider.MasterRow = masterRow;
+            // Attributes without a stored value get the row's default model, which seState needs
+            // and through which the row hears of state changes.
+            var handler = _provider as AttributeExtendHandler;
+            if (handler != null)
+                foreach (var property in handler.GetAllProperties().Where(p => p.ExtenderObjectModel == null))
+                    handler.RegisteDefaultExtenderObjectModel(bindableRow, property.Name);
             if (ExtenderAdded != null)
                 ExtenderAdded(this, EventArgs.Empty);
         }

@@ -379,6 +379,8 @@ namespace EnterpriseFramework.Entity.SmartCommon
                     base.InsertItem(removedItems.Value, removedItems.Key);
 
                 removedItems.Key.RejectChange();
+                // A restored row is no longer pending deletion, so it can be deleted again.
+                _removedItems.Remove(removedItems.Key);
             }
 
             // This always returns false, whether or not a row was found.
@@ -416,7 +418,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
 
         public void RejectChanges()
         {
-            foreach (KeyValuePair<BindableDTO, int> item in _removedItems)
+            foreach (KeyValuePair<BindableDTO, int> item in _removedItems.ToList())
             {
                 RestoreDeleted(item.Key.Key);
             }

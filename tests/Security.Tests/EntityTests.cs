@@ -1,10 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using Common.DTO;
 using EnterpriseFramework.BaseArchitect.DDD.Common.BaseEntity;
 using EnterpriseFramework.Entity;
+using EnterpriseFramework.Entity.ChangeTracker;
 using EnterpriseFramework.Entity.Common.Base;
 using EnterpriseFramework.Entity.Projection;
+using EnterpriseFramework.Entity.SmartCommon;
+using EnterpriseFramework.Entity.Synchronization;
+using EnterpriseFramework.BaseArchitect.DDD.DL.Common;
+using EnterpriseFramework.Validation.Modeler.Attributes;
 using Xunit;
 using Ef4 = System.Data.Objects.DataClasses;
 using Ef6 = System.Data.Entity.Core.Objects.DataClasses;
@@ -79,6 +86,49 @@ namespace Security.Tests
         {
             return new AssemblerConvertionResult { ForcePersistantState = Force, Result = { target, Shared } };
         }
+    }
+
+    public class OrderRow : BaseDTO
+    {
+        public override long Key { get; set; }
+        [PropertyChangeTrack] public string Title { get; set; }
+    }
+    public class LineRow : BaseDTO
+    {
+        public override long Key { get; set; }
+        [PropertyChangeTrack] public long OrderId { get; set; }
+        [PropertyChangeTrack] public int Qty { get; set; }
+    }
+
+    public class ItemDto : BaseDTO
+    {
+        public override long Key { get; set; }
+        public string Name { get; set; }
+    }
+    public class ItemRow : BindableDTO
+    {
+        private string _name;
+        public override string ParentKeyName { get { return null; } }
+        public override long ParentKey { get; set; }
+        public override long Key { get; set; }
+        public override object Clone() { return MemberwiseClone(); }
+        [PropertyVisibility, NotEmptyString, StringLength(Maximum = 3)]
+        public string Name { get { return _name; } set { SetPropertyValue("Name", ref _name, value); } }
+    }
+    /// <summary>Converts a row into its DTO; other rows (extender values) are kept as they are.</summary>
+    public class ItemAssembler : ISmartDataSourceAssembler
+    {
+        public AssemblerConvertionResult Convert(object source, object target)
+        {
+            var dto = target as ItemDto;
+            if (dto != null)
+            {
+                dto.Key = ((ItemRow)source).Key;
+                dto.Name = ((ItemRow)source).Name;
+            }
+            return new AssemblerConvertionResult { Result = { dto ?? source } };
+        }
+        public bool ReLoad(SmartDataSource parentDS, BindableDTO bindableDTO, System.Collections.IList relatedDS, string prop) { return true; }
     }
 
     public class EntityTests
@@ -217,6 +267,183 @@ namespace Security.Tests
             var parts = new FilterExpressions("a=1 AND b='x' or c=3");
             Assert.Equal(new[] { "a=1", "b='x'", "c=3" },
                 Enumerable.Range(0, parts.Count).Select(i => parts.Item(i).Expression));
+        }
+    
+        [Fact]
+        public void TrackableEntity_TracksDirtyStateOldValuesHistoryAcceptAndReject()
+        {
+            var line = new LineRow { Qty = 5 };
+            var row = new TrackableEntity(line);
+            var qty = row.GetProperty("Qty");
+            qty.Value = 7;
+            qty.Value = 7;
+            Assert.Equal(PropertyValueState.Dirty, qty.State);
+            Assert.Equal(5, qty.OldValue);
+            Assert.Equal(EntityState.Modified, row.RowState);
+            Assert.Contains("Qty", row.GetDirtyProperties());
+            qty.Value = 9;
+            Assert.Equal(new object[] { 7, 9 }, qty.GetChangeHistory().Select(h => h.HistoryValue));
+
+            row.RejectChanges();
+            Assert.Equal(new object[] { 5, 5, PropertyValueState.Unchanged }, new object[] { line.Qty, qty.Value, qty.State });
+            qty.Value = 8;
+            row.AcceptChanges();
+            Assert.False(qty.HasOldValue);
+            row.RejectChanges();
+            Assert.Equal(8, line.Qty);
+        }
+
+        [Fact]
+        public void EntityChangeTracker_RejectsAfterItsHistoryIsCleared()
+        {
+            var line = new LineRow { Qty = 5 };
+            var tracker = new EntityChangeTracker();
+            tracker.Track(line, line.GetType());
+            tracker.ClearHistory(line);
+            tracker.RejectChanges(line);
+            Assert.Equal(5, line.Qty);
+        }
+
+        static DataSource Orders()
+        {
+            var ds = new DataSource(BindableEntity.CreateList(new object[] { new OrderRow { Key = 1, Title = "b" }, new OrderRow { Key = 2, Title = "a" } }), null);
+            ds.CreateReference("lnkLines", "OrderId", new List<LineRow> { new LineRow { Key = 11, OrderId = 1, Qty = 1 }, new LineRow { Key = 12, OrderId = 1, Qty = 2 } }, typeof(LineRow));
+            return ds;
+        }
+
+        [Fact]
+        public void DataSource_EditsMasterAndDetailRowsIntoASavePackage()
+        {
+            var ds = Orders();
+            var lines = ds.GetRelation(1L, "lnkLines");
+            Assert.Equal(new[] { 11L, 12L }, lines.Select(l => (long)l.RealObjectId));
+            Assert.Equal(EntityState.Temporary, ds.GetRelation(ds[1], "lnkLines").Single().RowState);
+
+            lines[0].SetPropertyValue("Qty", 5);
+            var added = (BindableEntity)lines.AddNew();
+            lines.RemoveAt(1);
+            ds[1].SetPropertyValue("Title", "c");
+            var order = (BindableEntity)ds.AddNew();
+            Assert.Equal(1L, ((LineRow)added.UnderlayEntity).OrderId);
+            Assert.Equal(new[] { EntityState.Modified, EntityState.New, EntityState.Modified, EntityState.New },
+                new[] { lines[0].RowState, added.RowState, ds[1].RowState, order.RowState });
+
+            var boxes = ds.GetChanges().PersitEnities;
+            Assert.Equal(3, boxes.Count);
+            Assert.Equal(new object[] { lines[0].UnderlayEntity }, boxes[0].ModifyEnities);
+            Assert.Equal(new object[] { added.UnderlayEntity }, boxes[0].NewEnities);
+            Assert.Equal(12L, ((LineRow)boxes[0].DeletedEnities.Single()).Key);
+            Assert.Equal(new object[] { ds[1].UnderlayEntity }, boxes[1].ModifyEnities);
+            Assert.Equal(new object[] { order.UnderlayEntity }, boxes[2].NewEnities);
+            Assert.Equal(EntityState.Inserted, ((OrderRow)order.UnderlayEntity).State);
+
+            ds.AcceptChanges();
+            Assert.False(ds.HasChanges());
+            Assert.Equal(EntityState.Original, order.RowState);
+        }
+
+        [Fact]
+        public void DataSource_SortsSearchesFiltersAndRejects()
+        {
+            var ds = Orders();
+            var title = TypeDescriptor.GetProperties(ds[0])["Title"];
+            ((IBindingList)ds).ApplySort(title, ListSortDirection.Ascending);
+            Assert.Equal(new[] { "a", "b" }, ds.Select(r => r.GetPropertyValue("Title")));
+            Assert.Equal(1, ((IBindingList)ds).Find(title, "b"));
+            ds.Filter = "me.Title = 'b' or Title = 'c'";
+            Assert.Equal("b", ds.Single().GetPropertyValue("Title"));
+            ds.RemoveFilter();
+
+            ds[0].SetPropertyValue("Title", "x");
+            ds.RemoveAt(1);
+            ds.AddNew();
+            ds.RejectChanges();
+            Assert.Equal(new object[] { "a", "b" }, ds.Select(r => r.GetPropertyValue("Title")).OrderBy(t => t));
+            Assert.All(ds, r => Assert.Equal(EntityState.Original, r.RowState));
+        }
+    
+        static SmartDataSource Items(List<BindableDTO> rows, List<string> events)
+        {
+            var ds = new SmartDataSource(typeof(ItemRow), typeof(ItemDto), rows, new ItemAssembler());
+            ds.OnBeforeEditRow += (s, e) => events.Add("edit " + e.Row.Key);
+            ds.OnAfterEditRow += (s, e) => events.Add("edited " + e.Row.Key);
+            ds.OnBeforeNewRow += (s, e) => events.Add("new");
+            ds.OnAfterNewRow += (s, e) => events.Add("added");
+            ds.OnBeforeDeleteRow += (s, e) => events.Add("delete " + e.Row.Key);
+            ds.OnAfterDeleteRow += (s, e) => events.Add("deleted " + e.Row.Key);
+            return ds;
+        }
+
+        static List<BindableDTO> ItemRows()
+        {
+            return new List<BindableDTO> { new ItemRow { Key = 1, Name = "a", UnderlayEntity = new ItemDto() }, new ItemRow { Key = 2, Name = "b", UnderlayEntity = new ItemDto() } };
+        }
+
+        [Fact]
+        public void SmartDataSource_TracksRowsEventsAndChangesThenAccepts()
+        {
+            var events = new List<string>();
+            var rows = ItemRows();
+            var ds = Items(rows, events);
+            ((ItemRow)rows[0]).Name = "c";
+            var added = (ItemRow)ds.AddNew();
+            ds.Remove(rows[1]);
+            Assert.Equal(new[] { "edit 1", "edited 1", "new", "added", "delete 2", "deleted 2" }, events);
+            Assert.Equal(new[] { EntityState.Modified, EntityState.NewVolatile, EntityState.Deleted },
+                new[] { rows[0].RowState, added.RowState, rows[1].RowState });
+
+            var boxes = ds.GetChanges().PersitEnities;
+            Assert.Equal("c", ((ItemDto)boxes[0].ModifyEnities.Single()).Name);
+            Assert.Equal(added.Key, ((ItemDto)boxes[1].NewEnities.Single()).Key);
+            Assert.Equal(EntityState.Deleted, ((ItemDto)boxes[2].DeletedEnities.Single()).State);
+
+            ds.AcceptChanges();
+            Assert.All(ds, r => Assert.Equal(EntityState.Unchanged, r.RowState));
+            Assert.False(ds.HasChanges());
+        }
+
+        [Fact]
+        public void SmartDataSource_RejectsRestoresAndValidates()
+        {
+            var rows = ItemRows();
+            var ds = Items(rows, new List<string>());
+            ds.Remove(rows[1]);
+            ds.RestoreDeleted(2);
+            Assert.Equal(new[] { EntityState.Unchanged, EntityState.Unchanged }, ds.Select(r => r.RowState).ToArray());
+
+            ((ItemRow)rows[0]).Name = "c";
+            ds.AddNew();
+            ds.Remove(rows[1]);
+            ds.RejectChanges();
+            Assert.Equal(new object[] { "a", "b" }, ds.Select(r => ((ItemRow)r).Name).OrderBy(n => n));
+            Assert.All(ds, r => Assert.Equal(EntityState.Unchanged, r.RowState));
+
+            var row = (ItemRow)rows[0];
+            row.Name = "";
+            Assert.False(row.Validate(row));
+            Assert.Contains("(Name)", row["Name"]);
+            row.Name = "long";
+            Assert.False(row.Validate(row));
+            Assert.Contains("3", row.Error);
+        }
+
+        [Fact]
+        public void AttributeExtender_ColumnsAreReadWrittenAndSaved()
+        {
+            var ds = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), new ItemAssembler());
+            var row = ds.Single();
+            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
+            handler.RegisterAttribute("Color", typeof(string), null);
+            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, "Color") };
+            row.Extender.Register(handler, row, row);
+
+            var color = TypeDescriptor.GetProperties(row)["Color"];
+            color.SetValue(row, "red");
+            Assert.Equal("red", color.GetValue(row));
+            Assert.Equal(EntityState.NewVolatile, row.RowState);
+
+            var value = (PropertyEntityValue)ds.GetChanges().PersitEnities.Single().NewEnities.Single();
+            Assert.Equal(new object[] { "Color", "red", row.Key }, new object[] { value.PropertyValue_Name, value.PropertyValue_Value, value.ParentKey });
         }
     }
 }
