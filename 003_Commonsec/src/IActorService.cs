@@ -11,7 +11,7 @@ namespace Common.sec
     /// call.
     /// </summary>
     [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IActorService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IActorService : Common.IService2, IDisposable
         {
             /// <summary>
             /// Allowed transaction flow lets a caller's transaction span this call, so a failed

@@ -10,7 +10,7 @@ namespace Common.sec
         /// Identifiers here are ints, unlike the Guid identifiers of actors.
         /// </summary>
         [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IApplicationService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IApplicationService : Common.IService2, IDisposable
         {
             [OperationContract]
             ApplicationDTO Read(ApplicationDTO applicationDTO, ServiceContext context);

@@ -12,7 +12,7 @@ namespace Common.sec
     /// params must stay last.
     /// </summary>
     [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IOperationService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IOperationService : Common.IService2, IDisposable
         {
             [OperationContract]
             OperationDTO Read(OperationDTO operationDTO, ServiceContext context);

@@ -11,7 +11,7 @@ namespace Common.sec
     /// All checks and listings take ServiceContext last.
     /// </summary>
     [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-    public interface IPermissionService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+    public interface IPermissionService : Common.IService2, IDisposable
     {
         /// <summary>
         /// Narrows the permissions to one actor within one application.

@@ -12,7 +12,7 @@ namespace Common.sec
         /// Office writes allow transaction flow; reads and lists do not.
         /// </summary>
         [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IRepositoryOfficeService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IRepositoryOfficeService : Common.IService2, IDisposable
         {
             [OperationContract]
             [TransactionFlow(TransactionFlowOption.Allowed)]

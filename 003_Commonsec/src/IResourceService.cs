@@ -13,7 +13,7 @@ namespace Common.sec
     /// exist.
     /// </summary>
     [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IResourceService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IResourceService : Common.IService2, IDisposable
         {
             [OperationContract]
             ResourceContainer List(ServiceContext context);

@@ -12,7 +12,7 @@ namespace Common.sec
     /// Roles are deleted through an ActorContainer, so roles travel as actors in these calls.
     /// </summary>
     [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IRoleService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IRoleService : Common.IService2, IDisposable
         {
             [OperationContract]
             void Create(RoleDTO roleDTO, ServiceContext context);

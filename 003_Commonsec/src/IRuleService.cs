@@ -7,7 +7,7 @@ namespace Common.sec
 {
     // Define a service contract.
     [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IRuleService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IRuleService : Common.IService2, IDisposable
         {
             /// <summary>
             /// Unlike most services here, rules are deleted one DTO at a time, not through a

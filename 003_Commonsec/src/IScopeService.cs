@@ -9,7 +9,7 @@ namespace Common.sec
 {
 
         [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IScopeService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IScopeService : Common.IService2, IDisposable
         {
             /// <summary>
             /// Scopes are read and listed per application through ListByApplication.

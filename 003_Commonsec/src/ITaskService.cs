@@ -6,7 +6,7 @@ using WcfUtils;
 namespace Common.sec
 {
         [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface ITaskService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface ITaskService : Common.IService2, IDisposable
         {
             /// <summary>
             /// Returns the new task's int identifier.

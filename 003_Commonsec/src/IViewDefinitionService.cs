@@ -7,7 +7,7 @@ namespace Common.sec
 {
 
         [ServiceContract(Namespace = "http://www.enterpriseframework.org/samples/2008/01")]
-        public interface IViewDefinitionService : EnterpriseFramework.Entity.Common.IService2, IDisposable
+        public interface IViewDefinitionService : Common.IService2, IDisposable
         {
             [OperationContract]
             ViewDefinitionDTO Read(ViewDefinitionDTO viewDefinitionDTO, ServiceContext context);
@@ -22,7 +22,7 @@ namespace Common.sec
             ViewDefinitionContainer List(ServiceContext context);
 
             [OperationContract]
-            void Create(ViewDefinitionDTO viewDefinitionDTO, ServiceContext context);
+            long Create(ViewDefinitionDTO viewDefinitionDTO, ServiceContext context);
 
             [OperationContract]
             void Delete(Common.sec.DTO.ViewDefinitionContainer container, ServiceContext context);

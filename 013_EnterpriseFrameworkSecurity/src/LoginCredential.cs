@@ -6,7 +6,6 @@ using System.Security.Principal;
 using System.Collections;
 using System.Web;
 using EnterpriseFramework.Security.Common;
-using EnterpriseFramework.Security.Common.BusinessObjects;
 using EnterpriseFramework.Entity.Common.Base;
 using System.Security.Cryptography;
 using System.Web.Script.Serialization;
@@ -162,7 +161,7 @@ namespace EnterpriseFramework.Security
         #region constructor
         public LoginCredential()
         {
-            LanguageType = LanguageType.Farsi;
+            LanguageType = LanguageType.Persian;
         }
 
         public LoginCredential(string authenticationType, string name) : this()

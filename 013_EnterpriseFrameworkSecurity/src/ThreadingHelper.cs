@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace EnterpriseFramework.Security
 {
@@ -7,9 +8,12 @@ namespace EnterpriseFramework.Security
         [DllImport("Kernel32", EntryPoint = "GetCurrentThreadId", ExactSpelling = true)]
         public static extern int GetCurrentWin32ThreadId();
 
+        /// <summary>
+        /// The managed id of the current thread: Kernel32 is not there under Mono on Linux.
+        /// </summary>
         static public int GetThreadId()
         {
-            return GetCurrentWin32ThreadId();
+            return Thread.CurrentThread.ManagedThreadId;
         }
     }
 }

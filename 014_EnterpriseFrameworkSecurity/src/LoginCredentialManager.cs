@@ -279,7 +279,7 @@ namespace EnterpriseFramework.Security
                 case CallBackType.UserLeave:
                     UserLeave(e.person);
                     break;
-                case CallBackType.UserForceLeave:
+                case CallBackType.userForceLeave:
                     UserForceLeave();
                     break;
             }

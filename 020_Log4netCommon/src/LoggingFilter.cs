@@ -305,7 +305,7 @@ namespace Log4net.Common
 
             // Inside a service call the server-side token is used; otherwise the local login.
             if (WcfUtils.ServerContext.IsServerValid) cred = WcfUtils.ServerContext.Current.Token;
-            else cred = EnterpriseFramework.Security.LoginCredentialManager.CurrentLogin;
+            else cred = EnterpriseFramework.Security.LoginCredential.CurrentLogin;
 
             bool match = false;
 

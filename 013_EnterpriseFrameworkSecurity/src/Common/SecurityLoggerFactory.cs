@@ -1,3 +1,5 @@
+using EnterpriseFramework.Security.Common.Data;
+
 namespace EnterpriseFramework.Security.Common
 {
   public static  class SecurityLoggerFactory

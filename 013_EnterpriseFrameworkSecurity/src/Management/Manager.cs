@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Security.Principal;
-using EnterpriseFramework.Security.Management.Repository;
 using EnterpriseFramework.Security.Common.Data;
 
 namespace EnterpriseFramework.Security.Management

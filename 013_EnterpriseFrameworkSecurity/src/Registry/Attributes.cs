@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using EnterpriseFramework.Security.Application.Launching;
 
 namespace EnterpriseFramework.Security.Registry
 {

@@ -111,7 +111,7 @@ namespace EnterpriseFramework.Security.Management
                 condition = "it.IsActive = True";
 
 
-            using (var channel = ClientUtils.ChannelProvider.CreateChannel<IRepositoryOfficeService>(""))
+            using (var channel = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<IRepositoryOfficeService>(""))
                 return MapSecurityDataType.GetArrayFromContainer(
                     channel.GetOfficeListByUser(condition, MapSecurityDataType.Map(userId), null)
                 );
@@ -126,7 +126,7 @@ namespace EnterpriseFramework.Security.Management
         /// <param name="action">Action</param>
         public void Manage(ManagerAction action, EnterpriseFramework.Security.Common.Data.Office office, params EnterpriseFramework.Security.Common.Data.User[] users)
         {
-            if (action == ManagerAction.Add)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IRepositoryOfficeService>("ManageOfficeWithUsers", true,
                     MapSecurityDataType.Map(office), MapSecurityDataType.GetContainerFromArray(users));
             else
@@ -140,7 +140,7 @@ namespace EnterpriseFramework.Security.Management
 
         public void Manage(ManagerAction action, EnterpriseFramework.Security.Common.Data.User user, params EnterpriseFramework.Security.Common.Data.Office[] offices)
         {
-            if (action == ManagerAction.Add)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IRepositoryOfficeService>("ManageUserWithOffices", true,
                     MapSecurityDataType.Map(user), MapSecurityDataType.GetContainerFromArray(offices));
             else

@@ -5,10 +5,11 @@ namespace EnterpriseFramework.Security.Management
 	using System.Linq;
 	using System.Web.Script.Serialization;
 	using EnterpriseFramework.Client.ServiceProvider;
+	using EnterpriseFramework.Security.Common;
 	using EnterpriseFramework.Security.Common.Data;
 	using EnterpriseFramework.Security.Management.Validator;
-	using Common.sec;
-	using Common.sec.DTO;
+	using global::Common.sec;
+	using global::Common.sec.DTO;
 
 	/// <summary>
 	/// Permission manager that calls the remote permission service. It answers CheckPermission from

@@ -1,7 +1,6 @@
 namespace EnterpriseFramework.Security.Management
 {
 	using EnterpriseFramework.Security.Common.Data;
-	using EnterpriseFramework.Security.Common.Visitor;
 	using EnterpriseFramework.Security.Management.Validator;
 	using EnterpriseFramework.Security.Management;
 

@@ -5,7 +5,8 @@ namespace EnterpriseFramework.Security.Management
 	using System.Web.Script.Serialization;
 	using System.Linq;
 	using EnterpriseFramework.Client.ServiceProvider;
-	using Common.sec;
+	using global::Common.sec;
+	using global::Common.sec.DTO;
 	using EnterpriseFramework.Security.Common.Data;
 
 	/// <summary>
@@ -91,6 +92,50 @@ namespace EnterpriseFramework.Security.Management
 			FailNullOrEmptyArgument(resourceId, properties);
 			resourceId.Accept(Repository.Instance.UpdateValidator);
 			ServiceProvider.AnonymousCallWithParams<IResourceService>("Update", MapSecurityDataType.Map(resourceId), properties);
+		}
+
+		/// <summary>
+		/// Resources form a hierarchy through the ParentId of use-case resources: Assign makes the
+		/// child point at the parent, Release clears it.
+		/// </summary>
+		public void Manage(ManagerAction action, Resource resourceParent, Resource resourceChild)
+		{
+			FailNullOrEmptyArgument(resourceParent, resourceChild);
+			var child = (UsecaseResource)resourceChild;
+			child.ParentId = action == ManagerAction.Assign ? (int?)resourceParent.ID : null;
+			Update(child, "ParentId");
+		}
+
+		/// <summary>
+		/// The resource's node first, then the nodes below it, each linked to its parents and
+		/// children.
+		/// </summary>
+		public ResourceHierarchy[] ListResourceHierarchy(Resource resource)
+		{
+			FailNullOrEmptyArgument(resource);
+			var usecases = ReLoadList().OfType<UsecaseResource>().ToArray();
+			var nodes = usecases.ToDictionary(r => r.ID, r => new ResourceHierarchy(r));
+			foreach (var r in usecases)
+			{
+				if (r.ParentId.HasValue && nodes.ContainsKey(r.ParentId.Value))
+				{
+					nodes[r.ParentId.Value].AddChilds(nodes[r.ID]);
+					nodes[r.ID].AddParents(nodes[r.ParentId.Value]);
+				}
+			}
+			var result = new List<ResourceHierarchy>();
+			if (nodes.ContainsKey(resource.ID))
+				collectHierarchy(nodes[resource.ID], result);
+			return result.ToArray();
+		}
+
+		private static void collectHierarchy(ResourceHierarchy node, List<ResourceHierarchy> result)
+		{
+			if (result.Contains(node))
+				return;
+			result.Add(node);
+			foreach (var child in node.Childs)
+				collectHierarchy(child, result);
 		}
 
 		/// <summary>

@@ -1,11 +1,12 @@
 namespace EnterpriseFramework.Security.Management
 {
 	using System;
+	using System.Linq;
+	using global::Common.sec.DTO;
 	using System.Web.Script.Serialization;
 	using EnterpriseFramework.Client.ServiceProvider;
-	using Common.sec;
+	using global::Common.sec;
 	using EnterpriseFramework.Security.Common.Data;
-	using EnterpriseFramework.Security.Common.Exception;
 
 	/// <summary>
 	/// Looks up resources by their natural keys and fills in their IDs.
@@ -86,6 +87,26 @@ namespace EnterpriseFramework.Security.Management
 				res.ID = result[1];
 			}
 			return result != null;
+		}
+
+		/// <summary>
+		/// The service reads use cases only in its full list, so the one with the same namespace
+		/// and name is taken from there. On success it sets ApplicationID, ID and ParentId on res.
+		/// </summary>
+		public bool TryReadUsecase(UsecaseResource res)
+		{
+			Validator.ArgumentNullCheck.IfNullFail(res);
+			Validator.ArgumentNullCheck.IfEmptyFail(res.Name);
+			Validator.ArgumentNullCheck.IfEmptyFail(res.Namespace);
+			var found = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IResourceService, ResourceContainer>("List"))
+				.OfType<UsecaseResource>().FirstOrDefault(r => r.Namespace == res.Namespace && r.Name == res.Name);
+			if (found != null)
+			{
+				res.ApplicationID = found.ApplicationID;
+				res.ID = found.ID;
+				res.ParentId = found.ParentId;
+			}
+			return found != null;
 		}
 	}
 }

@@ -6,6 +6,7 @@ using System.Linq;
 using Common.sec;
 using Common.sec.DTO;
 using EnterpriseFramework.Client.ServiceProvider;
+using static EnterpriseFramework.Security.Management.MapSecurityDataType;
 using WcfUtils.ClientUtils;
 
 
@@ -67,7 +68,7 @@ namespace EnterpriseFramework.Security.Management
                 Role role = Map(roleDTO);
                 // Type is set on each role after mapping, which suggests the DTO mapping does not
                 // carry it.
-                role.Type = ActorType.ROLE;
+                role.Type = ActorType.Role;
                 roles.Add(role);
             }
 
@@ -105,7 +106,7 @@ namespace EnterpriseFramework.Security.Management
 
             // Both branches make the same call and differ only in the leading flag: true for ADD,
             // and false for any other action.
-            if (action == ManagerAction.ADD)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { true, Map(childActor), GetContainerFromArray(parentRoles) });
             else
                 ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { false, Map(childActor), GetContainerFromArray(parentRoles) });
@@ -120,7 +121,7 @@ namespace EnterpriseFramework.Security.Management
             {
                 childActor.Accept(Repository.Instance.ReadValidator);
             }
-            if (action == ManagerAction.ADD)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IRoleService>("ManageRoleWithActors", new object[] { true, Map(parentRole), GetContainerFromArray(childActors) });
             else
                 ServiceProvider.AnonymousCall<IRoleService>("ManageRoleWithActors", new object[] { false, Map(parentRole), GetContainerFromArray(childActors) });

@@ -1,7 +1,7 @@
 using EnterpriseFramework.Security.Common.Data;
-using EnterpriseFramework.Security.Management.Exceptions;
 using EnterpriseFramework.Security.Management.Validator;
 using EnterpriseFramework.Client.ServiceProvider;
+using static EnterpriseFramework.Security.Management.MapSecurityDataType;
 
 namespace EnterpriseFramework.Security.Management
 {

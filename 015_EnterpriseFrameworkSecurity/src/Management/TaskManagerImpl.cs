@@ -4,6 +4,7 @@ using EnterpriseFramework.Security.Management.Validator;
 using Common.sec;
 using Common.sec.DTO;
 using EnterpriseFramework.Client.ServiceProvider;
+using static EnterpriseFramework.Security.Management.MapSecurityDataType;
 
 
 namespace EnterpriseFramework.Security.Management
@@ -73,7 +74,7 @@ namespace EnterpriseFramework.Security.Management
                 operation.Accept(Repository.Instance.ReadValidator);
             // ADD sends true. Every other action sends false, which makes the service handle it as
             // the alternative case to adding.
-            if (action == ManagerAction.ADD)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { true, Map(taskIdOrInfo), GetContainerFromArray(operationsIdOrInfo) });
             else
                 ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { false, Map(taskIdOrInfo), GetContainerFromArray(operationsIdOrInfo) });

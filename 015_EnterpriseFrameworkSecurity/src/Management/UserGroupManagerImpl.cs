@@ -65,7 +65,7 @@ namespace EnterpriseFramework.Security.Management
 
             if (actorId is User || actorId is Group)
             {
-                using (var channel = ClientUtils.ChannelProvider.CreateChannel<IActorService>(""))
+                using (var channel = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<IActorService>(""))
                 {
                     return MapSecurityDataType.Map(channel.Read(MapSecurityDataType.Map(actorId), null));
                 }
@@ -159,7 +159,7 @@ namespace EnterpriseFramework.Security.Management
         {
             FailNullOrEmptyArgument(user);
             user.Accept(Repository.Instance.ReadValidator);
-            using (var channel = ClientUtils.ChannelProvider.CreateChannel<IActorService>(""))
+            using (var channel = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<IActorService>(""))
             {
                 return MapSecurityDataType.GetArrayFromContainer(
                     channel.ListGroupsByUser(MapSecurityDataType.Map(user), null));
@@ -180,7 +180,7 @@ namespace EnterpriseFramework.Security.Management
             foreach (User user in users)
                 (user as Actor).Accept(Repository.Instance.ReadValidator);
 
-            if (action == ManagerAction.Add)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IActorService>("ManageGroupWithUsers", true,
                     MapSecurityDataType.Map(group), MapSecurityDataType.GetContainerFromArray(users));
             else
@@ -197,7 +197,7 @@ namespace EnterpriseFramework.Security.Management
             foreach (Group item in groups)
                 (item as Actor).Accept(Repository.Instance.ReadValidator);
 
-            if (action == ManagerAction.Add)
+            if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IActorService>("ManageUserWithGroups", true,
                     MapSecurityDataType.Map(user), MapSecurityDataType.GetContainerFromArray(groups));
             else

@@ -15,11 +15,11 @@ namespace EnterpriseFramework.Security.PermissionControl
 					s = new StrictStrategy(predicate);
 					break;
 
-				case OverridenMode.UserOveride:
+				case OverridenMode.ExceptionByUser:
 					s = new UserOverrideStrategy();
 					break;
 
-                case OverridenMode.NoOveride:
+                case OverridenMode.Shallow:
                     s = new ShallowStrategy();
 				    break;
 

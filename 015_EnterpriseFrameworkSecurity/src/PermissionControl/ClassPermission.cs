@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using EnterpriseFramework.Security.Common.Data;
 using System.Diagnostics;
-using EnterpriseFramework.Security.Diagnostics.Context;
 using EnterpriseFramework.Security.Registry;
 
 namespace EnterpriseFramework.Security.PermissionControl
@@ -19,12 +18,12 @@ namespace EnterpriseFramework.Security.PermissionControl
 
 	    public static MissingAttitudeMode MissingAttitudeMode
 	    {
-	        get { return MissingAttitudeMode.Strict; }
+	        get { return MissingAttitudeMode.Pessimistic; }
 	    }
 
 		public static bool DefaultAccess
 		{
-			get { return MissingAttitudeMode == MissingAttitudeMode.Strict; }
+			get { return MissingAttitudeMode == MissingAttitudeMode.Pessimistic; }
 		}
 
 		#endregion
@@ -126,7 +125,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         
         public static MissingAttitudeMode MissingAttitudeMode
         {
-            get { return MissingAttitudeMode.Strict; }
+            get { return MissingAttitudeMode.Pessimistic; }
         }
 
         public HumanWorkflowPermission(IWorkflowAddress address)
@@ -134,7 +133,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         {
             _humanWorkflowApplication = Management.RegistryStatics.HumanWorkflowApplication;
             _address = address;
-            Policy = new PermissionPolicy(OverridenMode.Strict, MissingAttitudeMode.Allow);
+            Policy = new PermissionPolicy(OverridenMode.Strict, MissingAttitudeMode.Optimistic);
         }
 
         public bool[] CheckAccess(ILoginCredential credential, Operation[] requestedList)
@@ -150,7 +149,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         {
             var list = new bool[length];
             for (var i = 0; i < length; i++)
-                list[i] = Policy.MissingAttitude == MissingAttitudeMode.Allow;
+                list[i] = Policy.MissingAttitude == MissingAttitudeMode.Optimistic;
             return list;
         }
     }

@@ -25,13 +25,13 @@ namespace EnterpriseFramework.Security.PermissionControl
 		private OverridenMode getOverride(IAggregateStrategy strategy)
 		{
             if (strategy is ShallowStrategy)
-                return OverridenMode.NoOveride;
+                return OverridenMode.Shallow;
 			else if (strategy is StrictStrategy)
-				return OverridenMode.UserOveride;
+				return OverridenMode.ExceptionByUser;
 			else if (strategy is UserOverrideStrategy)
 				return OverridenMode.Strict;
             else
-				return OverridenMode.Default;
+				return OverridenMode.Custom;
 		}
 
         private void init(IAggregateStrategy strategy, PermissionPolicy policy, Operation[] requestedList)

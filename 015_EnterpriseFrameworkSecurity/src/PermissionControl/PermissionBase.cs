@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using EnterpriseFramework.Security.Common;
 using EnterpriseFramework.Security.Common.Data;
 using Repository = EnterpriseFramework.Security.Management.Repository;
 using EnterpriseFramework.Security.Registry;
 using System.Reflection;
-using EnterpriseFramework.Security.Diagnostics.Context;
-using EnterpriseFramework.Security.Registry.PermissionProviders;
 
 namespace EnterpriseFramework.Security.PermissionControl
 {
@@ -33,7 +32,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         {
             // initializations
             _defaultScope = "Default";
-            this.Policy = new PermissionPolicy(OverridenMode.UserOveride, MissingAttitudeMode.Strict);
+            this.Policy = new PermissionPolicy(OverridenMode.ExceptionByUser, MissingAttitudeMode.Pessimistic);
             init(appId.Namespace, appId.Name, appId.Version);
         }
 

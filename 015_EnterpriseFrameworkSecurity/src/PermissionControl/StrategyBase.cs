@@ -32,7 +32,7 @@ namespace EnterpriseFramework.Security.PermissionControl
 				if (pr == null)
 				{
 					var r = new PermissionResult();
-					r.Access = Context.Policy.MissingAttitude == MissingAttitudeMode.Allow;
+					r.Access = Context.Policy.MissingAttitude == MissingAttitudeMode.Optimistic;
 					r.Actor = Guid.Empty;
 					r.OperationName = op.Name;
 					returnList.Add(r);

@@ -16,12 +16,12 @@ namespace EnterpriseFramework.Security.PermissionControl
 
         public static MissingAttitudeMode MissingAttitudeMode
         {
-            get { return MissingAttitudeMode.Strict; }
+            get { return MissingAttitudeMode.Pessimistic; }
         }
 
         public bool DefaultAccess
 		{
-			get { return Policy.MissingAttitude == MissingAttitudeMode.Allow; }
+			get { return Policy.MissingAttitude == MissingAttitudeMode.Optimistic; }
 		}
 
         public bool CheckDemand(ILoginCredential credential, string resourceName)

@@ -43,7 +43,7 @@ namespace EnterpriseFramework.Security.PermissionControl
                     Applications.Add(appName, tmp);
                 }
                 else
-                    return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Allow;
+                    return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Optimistic;
             }
             else
                 tmp = Applications[appName] as UseCasePermission;
@@ -71,7 +71,7 @@ namespace EnterpriseFramework.Security.PermissionControl
                     Applications.Add(appName, tmp);
                 }
                 else
-                    return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Allow;
+                    return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Optimistic;
             }
             else
                 tmp = Applications[appName] as UseCasePermission;
@@ -92,7 +92,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         {
             var app = UseCaseSecurityHelper.securityApplications.Where(itm => itm.Name == applicationName).FirstOrDefault();
             if (!(app != null && !string.IsNullOrWhiteSpace(app.Name)))
-                return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Allow;
+                return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Optimistic;
             
             return new UseCasePermission(new ApplicationIdentifier(app.Name, app.Namespace, app.Version))
                     .CheckDemand(officeId, currentLogin, resourceName);
@@ -109,7 +109,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         {
             var app = UseCaseSecurityHelper.securityApplications.Where(itm => itm.Name == applicationName).FirstOrDefault();
             if (!(app != null && !string.IsNullOrWhiteSpace(app.Name)))
-                return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Allow;
+                return UseCasePermission.MissingAttitudeMode == MissingAttitudeMode.Optimistic;
 
             return new UseCasePermission(new ApplicationIdentifier(app.Name,app.Namespace, app.Version))
                     .CheckDemand(currentLogin, resourceName);

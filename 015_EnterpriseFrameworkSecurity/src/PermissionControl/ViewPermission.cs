@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using EnterpriseFramework.Security.Common;
 using EnterpriseFramework.Security.Common.Data;
-using EnterpriseFramework.Security.Data;
-using EnterpriseFramework.Security.Exceptions;
-using EnterpriseFramework.Security.SecurityFacade;
 using EnterpriseFramework.Security.View;
 
 
@@ -13,11 +10,11 @@ namespace EnterpriseFramework.Security.PermissionControl
 {
     /// <summary>
     /// Resolves a demand per view operation and pushes each allow or deny onto the matching screen
-    /// element; the static mode is always Permitted, while instances get a Blocked policy.
+    /// element; the static mode is always Optimistic, while instances get a Pessimistic policy.
     /// </summary>
     public class ViewPermission : PermissionBase
     {
-        static public MissingAttitudeMode MissingAttitudeMode { get { return Common.Data.MissingAttitudeMode.Permitted; } }
+        static public MissingAttitudeMode MissingAttitudeMode { get { return MissingAttitudeMode.Optimistic; } }
         IViewDefinition _viewDefinition;
         OperationEx[] _ops;
         OperationEx[] _opsGridex;
@@ -25,7 +22,7 @@ namespace EnterpriseFramework.Security.PermissionControl
             : base(appId)
         {
             // Previous demands are included, and an operation with no stored grant is blocked.
-            Policy = new PermissionPolicy(OverridenMode.IncludePreviousDemands, MissingAttitudeMode.Blocked);
+            Policy = new PermissionPolicy(OverridenMode.Custom, MissingAttitudeMode.Pessimistic);
             _viewDefinition = definition;
 
             // Order matters: ApplyResults indexes the results array by position in _ops, so
@@ -36,7 +33,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         public ViewPermission(IApplicationIdentifier appId)
             : base(appId)
         {
-            Policy = new PermissionPolicy(OverridenMode.IncludePreviousDemands, MissingAttitudeMode.Blocked);
+            Policy = new PermissionPolicy(OverridenMode.Custom, MissingAttitudeMode.Pessimistic);
 
             // _viewDefinition is never assigned by this constructor, so the view definition is
             // null when it is passed here.
@@ -122,7 +119,7 @@ namespace EnterpriseFramework.Security.PermissionControl
                 InstanceIdentifier = _viewDefinition.InstanceIdentifier
             };
 
-            var result = CheckAccessCore(login, Application, res, _ops);
+            var result = CheckAccessCore(login, Application, res, _ops, null);
 
             // Results are already applied here, so Demand applies them a second time.
             ApplyResults(result);
@@ -172,7 +169,7 @@ namespace EnterpriseFramework.Security.PermissionControl
                 {
                     Name = item.Name,
                     Signature = item.OperationSignature,
-                    Type = (byte)OperationType.View,
+                    Type = (byte)OperationType.VirtualMember,
                     Address = item
                 };
                 operations.Add(op);
@@ -193,7 +190,7 @@ namespace EnterpriseFramework.Security.PermissionControl
                     Description = item.DataMember,
                     Name = item.Name,
                     Signature = item.OperationSignature,
-                    Type = (byte)OperationType.View,
+                    Type = (byte)OperationType.VirtualMember,
                     Address = item
                 };
                 operations.Add(op);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using EnterpriseFramework.Security.Common.Data;
-using EnterpriseFramework.Security.Exceptions;
 
 namespace EnterpriseFramework.Security.PermissionControl.Strategies
 {
@@ -20,7 +19,7 @@ namespace EnterpriseFramework.Security.PermissionControl.Strategies
         {
             List<bool> resulst = new List<bool>();
             results = Makeup(results);
-            var CreatedItems = CreateValues(credential, results);
+            var CreatedItems = CreateValues(credential, results, null);
 
             foreach (var op in Context.RequestedList)
             {

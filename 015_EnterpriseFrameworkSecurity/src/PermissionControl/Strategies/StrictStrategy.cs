@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EnterpriseFramework.Security.Common.Data;
-using EnterpriseFramework.Security.Exceptions;
 
 namespace EnterpriseFramework.Security.PermissionControl.Strategies
 {

@@ -104,7 +104,7 @@ namespace EnterpriseFramework.Client.ServiceProvider
             ContainerType container;
             try
             {
-                var service = ClientUtils.ChannelProvider.CreateChannel<ServiceType>("");
+                var service = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<ServiceType>("");
 
                 // The checksum is followed by a trailing ServiceContext, so the target method must
                 // take (string, ServiceContext).
@@ -197,7 +197,7 @@ namespace EnterpriseFramework.Client.ServiceProvider
             LogHandler.Info(traceMessage + " Started");
             try
             {
-                var service = ClientUtils.ChannelProvider.CreateChannel<ServiceType>("");
+                var service = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<ServiceType>("");
 
                 var chclient = (ServiceType)service;
 
