@@ -1,0 +1,35 @@
+using System.Configuration;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Web.Hosting;
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// Under Mono the first touch of System.Web (WebHostingHelper.IsHosted, reached by every
+    /// ServiceContext and LoginCredential.CurrentLogin) puts System.Web's configuration system in
+    /// place, which in the test host reads machine.config only. Before any test runs, System.Web is
+    /// touched once and the test assembly's configuration is put back.
+    /// </summary>
+    internal static class MonoConfiguration
+    {
+        [ModuleInitializer]
+        internal static void KeepTestConfiguration()
+        {
+            var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            if (field == null)
+                return;
+            var own = field.GetValue(null);
+            var hosted = HostingEnvironment.IsHosted;
+            field.SetValue(null, own);
+        }
+    }
+}
