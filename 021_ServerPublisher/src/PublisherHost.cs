@@ -10,7 +10,7 @@ using Service.Publisher;
 
 namespace Server.Publisher
 {
-    class PublisherHost : RendanixServiceBase
+    partial class PublisherHost : RendanixServiceBase
     {
         public PublisherHost()
         {

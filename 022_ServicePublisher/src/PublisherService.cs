@@ -7,6 +7,7 @@ using System.ServiceModel;
 using System.Configuration;
 using Common;
 using Common.Publisher;
+using Common.Zip;
 
 namespace Service.Publisher
 {
@@ -27,6 +28,8 @@ namespace Service.Publisher
         static ConcurrentDictionary<string, ZipfileInfo> zipFileContainer = null;
 
         static object _lock = new object();
+
+        static FileWatcher.FileSystemWatcherEx fileWatcher;
 
         #region Properties
 
@@ -321,6 +324,12 @@ namespace Service.Publisher
                 var files = Directory.GetFiles(sourcePath);
 
                 CalculateCRC(files, sourcePath);
+
+                fileWatcher = new FileWatcher.FileSystemWatcherEx(sourcePath);
+                fileWatcher.EventCreated += fileWatcher_EventCreated;
+                fileWatcher.EventDeleted += fileWatcher_EventDeleted;
+                fileWatcher.EventChangedLastWrite += fileWatcher_EventChangedLastWrite;
+                fileWatcher.EnableRaisingEvents = true;
 
                 PublisherService.ZipFileLoaded = true;
             }

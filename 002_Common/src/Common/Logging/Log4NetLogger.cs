@@ -6,7 +6,6 @@ using log4net.Core;
 using log4net.Repository.Hierarchy;
 using System.Threading;
 using Common.Logging.LoggingQueues;
-using EnterpriseFramework.Security.Common.Interface;
 using EnterpriseFramework.Security;
 
 namespace Common.Logging
