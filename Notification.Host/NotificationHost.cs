@@ -1,5 +1,4 @@
 using System;
-using EnterpriseFramework.Log;
 using EnterpriseFramework.Notification.Host;
 using WcfUtils;
 
@@ -32,11 +31,17 @@ namespace Notification.Host
             }
             catch (Exception ex)
             {
-                ExceptionLogger.Log(ex);
+                // Start-up failures are logged, then rethrown so the caller sees them.
+                Common.LogHandler.Error(ex);
                 throw;
             }
             Console.WriteLine("notification services have started at {0} and {1}", subscriptionManager.Address, notificationManager.Address);
             Console.ReadLine();
+        }
+
+        public override void Log(string message)
+        {
+            Common.LogHandler.Info(message);
         }
     }
 }

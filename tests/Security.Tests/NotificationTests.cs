@@ -1,0 +1,378 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Xml;
+using EnterpriseFramework.Notification;
+using EnterpriseFramework.Notification.Builder;
+using EnterpriseFramework.Notification.Builder.Subscription.Parts;
+using EnterpriseFramework.Notification.Elements;
+using EnterpriseFramework.Notification.EventMessage;
+using EnterpriseFramework.Notification.EventMessage.Validation;
+using Xunit;
+
+namespace Security.Tests
+{
+    [MessageContract]
+    public class StockEvent : EventMessageBase
+    {
+        [MessageBodyMember]
+        public string Symbol { get; set; }
+    }
+
+    /// <summary>
+    /// Records what the notification services send to the subscribers' NotifyTo and EndTo.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    public class Sink : IUniversalOneWay, IUniversalRequestReply
+    {
+        public class Item
+        {
+            public Uri To;
+            public string Topic;
+            public SubscriptionEnd End;
+        }
+
+        readonly List<Item> _items = new List<Item>();
+
+        void IUniversalOneWay.Write(Message message) { Add(message); }
+
+        void IUniversalRequestReply.Write(Message message) { Add(message); }
+
+        void Add(Message message)
+        {
+            var item = new Item { To = message.Headers.To };
+            var topic = message.Headers.FirstOrDefault(h => h.Name == "SubscriptionTopic");
+            if (topic != null)
+                item.Topic = message.Headers.GetHeader<string>(topic.Name, topic.Namespace);
+            if (message.Headers.Action == "http://schemas.xmlsoap.org/ws/2004/08/eventing/SubscriptionEnd")
+                item.End = message.GetBody<SubscriptionEnd>();
+            lock (_items)
+            {
+                _items.Add(item);
+                Monitor.PulseAll(_items);
+            }
+        }
+
+        /// <summary>
+        /// The items that match, once there are count of them or the time is up.
+        /// </summary>
+        public List<Item> WaitFor(Func<Item, bool> match, int count, int milliseconds = 10000)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(milliseconds);
+            lock (_items)
+            {
+                TimeSpan left;
+                while (_items.Count(match) < count && (left = until - DateTime.UtcNow) > TimeSpan.Zero)
+                    Monitor.Wait(_items, left);
+                return _items.Where(match).ToList();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Starts Notification.Host as the README command does (mono Notification.Host.exe console) and
+    /// hosts the subscribers' sink here, all on localhost; a line to the host's input stops it.
+    /// </summary>
+    public class NotificationHostFixture : IDisposable
+    {
+        public const string SubscriptionManager = "net.tcp://localhost:18731/Notification/SubscriptionManager";
+        public const string NotificationManager = "net.tcp://localhost:18732/Notification/NotificationManager";
+        public const string Push = "net.tcp://localhost:18740/sink/push";
+        public const string Ack = "net.tcp://localhost:18740/sink/ack";
+        public const string End = "net.tcp://localhost:18740/sink/end";
+        public static readonly Binding Binding = new CustomBinding(new BinaryMessageEncodingBindingElement(), new TcpTransportBindingElement())
+        {
+            OpenTimeout = TimeSpan.FromSeconds(30), SendTimeout = TimeSpan.FromSeconds(30),
+            ReceiveTimeout = TimeSpan.FromSeconds(30), CloseTimeout = TimeSpan.FromSeconds(10)
+        };
+
+        public readonly Process Host;
+        public readonly string StartedLine;
+        public readonly Sink Received = new Sink();
+        readonly ServiceHost _sink;
+
+        public NotificationHostFixture()
+        {
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            var mono = Type.GetType("Mono.Runtime") != null;
+            var start = new ProcessStartInfo(mono ? "mono" : Path.Combine(bin, "Notification.Host.exe"), (mono ? "Notification.Host.exe " : "") + "console")
+            {
+                WorkingDirectory = bin, UseShellExecute = false,
+                RedirectStandardInput = true, RedirectStandardOutput = true
+            };
+            // Expiry times are compared in the host's local time.
+            start.EnvironmentVariables["TZ"] = "UTC";
+            Host = Process.Start(start);
+            var started = Task.Run(() =>
+            {
+                string line;
+                while ((line = Host.StandardOutput.ReadLine()) != null && !line.Contains("have started")) { }
+                return line;
+            });
+            Assert.True(started.Wait(60000) && started.Result != null, "Notification.Host did not start");
+            StartedLine = started.Result;
+
+            _sink = new ServiceHost(Received);
+            _sink.AddServiceEndpoint(typeof(IUniversalOneWay), Binding, Push);
+            _sink.AddServiceEndpoint(typeof(IUniversalRequestReply), Binding, Ack);
+            _sink.AddServiceEndpoint(typeof(IUniversalOneWay), Binding, End);
+            _sink.Open();
+        }
+
+        public void Dispose()
+        {
+            _sink.Abort();
+            Host.StandardInput.WriteLine();
+            if (!Host.WaitForExit(20000))
+                Host.Kill();
+        }
+    }
+
+    public class NotificationTests : IClassFixture<NotificationHostFixture>
+    {
+        const string Topic = "stock-";
+        readonly NotificationHostFixture _host;
+
+        public NotificationTests(NotificationHostFixture host)
+        {
+            _host = host;
+        }
+
+        /// <summary>
+        /// Mono's host keeps the session of an aborted client open, and takes no new ones past its
+        /// session limit, so channels are closed.
+        /// </summary>
+        static void Close(ICommunicationObject channel)
+        {
+            if (channel.State == CommunicationState.Faulted)
+                channel.Abort();
+            else
+                channel.Close();
+        }
+
+        static T Call<T>(Func<SubscriptionManagerClient, T> call)
+        {
+            var client = new SubscriptionManagerClient();
+            try { return call(client); }
+            finally { Close(client); }
+        }
+
+        static SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null)
+        {
+            var builder = new SubscribeRequestBuilder();
+            builder.AddTopic(topic);
+            builder.AddDeliveryMode(mode);
+            builder.AddEventSinkNotifyTo(notifyTo);
+            builder.AddEventSinkReportTo(NotificationHostFixture.End);
+            builder.AddExpire(expires);
+            if (symbol != null)
+                builder.AddXPathFilter(new[] { new PrefixNameSpacePair("t", "http://tempuri.org/") }, "//t:Symbol = '" + symbol + "'");
+            return Call(c => c.Subscribe(builder.Build()));
+        }
+
+        static StatusResponse GetStatus(SubscribeResponse subscription)
+        {
+            var builder = new StatusRequestBuilder();
+            builder.AddIdentifier(subscription);
+            return Call(c => c.GetStatus(builder.Build()));
+        }
+
+        static void Unsubscribe(SubscribeResponse subscription)
+        {
+            var builder = new UnsubscribeRequestBuilder();
+            builder.AddIdentifier(subscription);
+            Call(c => c.Unsubscribe(builder.Build()));
+        }
+
+        static void Fire(string topic, string symbol)
+        {
+            var message = TypedMessageConverter.Create(typeof(StockEvent), "urn:stock/price")
+                .ToMessage(new StockEvent { SubscriptionTopic = topic, Symbol = symbol }, MessageVersion.Soap12WSAddressing10);
+            var factory = new ChannelFactory<INotificationFireOperation>(NotificationHostFixture.Binding, NotificationHostFixture.NotificationManager);
+            var channel = factory.CreateChannel();
+            try { channel.FireSubscription(message); }
+            finally { Close((ICommunicationObject)channel); Close(factory); }
+        }
+
+        static void Cancel(string topic)
+        {
+            var factory = new ChannelFactory<INotificationCancelOperation>(NotificationHostFixture.Binding, NotificationHostFixture.NotificationManager);
+            var channel = factory.CreateChannel();
+            try { channel.CancelSubscription(new Uri(SubscriptionCancelReason.SourceCanceling), topic, "closing", "en-US"); }
+            finally { Close((ICommunicationObject)channel); Close(factory); }
+        }
+
+        List<Sink.Item> WaitForEnds(int count, int milliseconds, params SubscribeResponse[] subscriptions)
+        {
+            var ids = subscriptions.Select(s => s.SubscriptionManager.Identifier.Value).ToList();
+            return _host.Received.WaitFor(i => i.End != null && ids.Contains(i.End.SubscriptionManager.Identifier.Value), count, milliseconds);
+        }
+
+        [Fact]
+        public void ReadmeCommandStartsBothServicesInOneProcess()
+        {
+            Assert.False(_host.Host.HasExited);
+            Assert.Contains(NotificationHostFixture.SubscriptionManager, _host.StartedLine);
+            Assert.Contains(NotificationHostFixture.NotificationManager, _host.StartedLine);
+            var unknown = new StatusRequestBuilder();
+            unknown.AddIdentifier(new Identifier());
+            Assert.Contains("doesn't exist", Assert.ThrowsAny<FaultException>(() => Call(c => c.GetStatus(unknown.Build()))).Message);
+            Fire(Topic + Guid.NewGuid(), "IBM");
+        }
+
+        [Fact]
+        public void SubscribeStoresTheSubscriptionWithItsExpiry()
+        {
+            var before = DateTime.UtcNow;
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            Assert.Equal(new Uri(NotificationHostFixture.SubscriptionManager), subscription.SubscriptionManager.EndpointAddress.Uri);
+            Assert.StartsWith("uuid:", subscription.SubscriptionManager.Identifier.Value.ToString());
+            Assert.InRange(subscription.Expires.Value, before.AddMinutes(10), DateTime.UtcNow.AddMinutes(10));
+            Assert.Equal(subscription.Expires.Value, GetStatus(subscription).Expires.Value);
+        }
+
+        [Fact]
+        public void StatusRenewAndUnsubscribe()
+        {
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            Assert.Equal(subscription.Expires.Value, GetStatus(subscription).Expires.Value);
+
+            var renew = new RenewRequestBuilder();
+            renew.AddIdentifier(subscription.SubscriptionManager.Identifier);
+            renew.AddExpires(TimeSpan.FromMinutes(20));
+            var renewed = Call(c => c.Renew(renew.Build())).Expires.Value;
+            Assert.InRange(renewed - subscription.Expires.Value, TimeSpan.FromMinutes(9), TimeSpan.FromMinutes(11));
+            Assert.Equal(renewed, GetStatus(subscription).Expires.Value);
+
+            Unsubscribe(subscription);
+            Assert.ThrowsAny<FaultException>(() => GetStatus(subscription));
+        }
+
+        [Fact]
+        public void FiredEventReachesEachMatchingSubscriber()
+        {
+            var topic = Topic + Guid.NewGuid();
+            Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            Subscribe(topic, DeliveryMode.PushWithAck, NotificationHostFixture.Ack, TimeSpan.FromMinutes(10), "IBM");
+            Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10), "MSFT");
+            Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+
+            Fire(topic, "IBM");
+
+            Assert.Equal(2, _host.Received.WaitFor(i => i.Topic == topic, 2).Count);
+            var received = _host.Received.WaitFor(i => i.Topic == topic, 3, 1500);
+            Assert.Equal(new[] { NotificationHostFixture.Ack, NotificationHostFixture.Push }, received.Select(i => i.To.ToString()).OrderBy(to => to));
+        }
+
+        [Fact]
+        public void CancelRemovesEachSubscriptionOfTheTopicAndEndsIt()
+        {
+            var topic = Topic + Guid.NewGuid();
+            var push = Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            var ack = Subscribe(topic, DeliveryMode.PushWithAck, NotificationHostFixture.Ack, TimeSpan.FromMinutes(10));
+
+            Cancel(topic);
+
+            var ends = WaitForEnds(2, 10000, push, ack);
+            Assert.Equal(2, ends.Count);
+            Assert.All(ends, e => Assert.Equal(new Uri(NotificationHostFixture.End), e.To));
+            Assert.All(ends, e => Assert.Equal(SubscriptionEndCode.SourceCanceling, e.End.Code));
+            Assert.All(ends, e => Assert.Equal("closing", e.End.Reason));
+            Assert.ThrowsAny<FaultException>(() => GetStatus(push));
+            Assert.ThrowsAny<FaultException>(() => GetStatus(ack));
+        }
+
+        [Fact]
+        public void ExpiredSubscriptionIsRemovedAndEnded()
+        {
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromSeconds(2));
+
+            var end = Assert.Single(WaitForEnds(1, 10000, subscription));
+            Assert.Equal(SubscriptionEndCode.TimeoutExpiration, end.End.Code);
+            Assert.ThrowsAny<FaultException>(() => GetStatus(subscription));
+        }
+
+        [Fact]
+        public void FailedDeliveryRemovesAndEndsTheSubscription()
+        {
+            var topic = Topic + Guid.NewGuid();
+            var subscription = Subscribe(topic, DeliveryMode.PushWithAck, "net.tcp://localhost:18749/nobody", TimeSpan.FromMinutes(10));
+
+            Assert.ThrowsAny<FaultException>(() => Fire(topic, "IBM"));
+
+            var end = Assert.Single(WaitForEnds(1, 10000, subscription));
+            Assert.Equal(SubscriptionEndCode.DeliveryFailure, end.End.Code);
+            Assert.ThrowsAny<FaultException>(() => GetStatus(subscription));
+        }
+
+        [Fact]
+        public void UnsubscribedOrCancelledSubscriptionDoesNotExpireAfterwards()
+        {
+            var unsubscribed = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromSeconds(2));
+            var topic = Topic + Guid.NewGuid();
+            var cancelled = Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromSeconds(2));
+
+            Unsubscribe(unsubscribed);
+            Cancel(topic);
+
+            var end = Assert.Single(WaitForEnds(2, 5000, unsubscribed, cancelled));
+            Assert.Equal(SubscriptionEndCode.SourceCanceling, end.End.Code);
+        }
+
+        [Fact]
+        public void RenewalThatNeverExpiresIsTaken()
+        {
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            var renew = new RenewRequestBuilder();
+            renew.AddIdentifier(subscription.SubscriptionManager.Identifier);
+            renew.AddExpires(new DateTime(DateTime.MaxValue.Ticks, DateTimeKind.Utc));
+
+            Assert.Equal(DateTime.MaxValue, Call(c => c.Renew(renew.Build())).Expires.Value);
+            Assert.Equal(DateTime.MaxValue, GetStatus(subscription).Expires.Value);
+        }
+
+        [Fact]
+        public void SubscribeBuilderRefusesMissingRepeatedAndTooDistantParts()
+        {
+            var builder = new SubscribeRequestBuilder();
+            builder.AddTopic("stock");
+            Assert.Equal("DeliveryMode part is required.", Assert.Throws<BuildPartException>(() => builder.Build()).Message);
+            Assert.Equal("Topic is already set.", Assert.Throws<BuildPartException>(() => builder.AddTopic("bonds")).Message);
+            builder.AddDeliveryMode(DeliveryMode.Push);
+            builder.AddEventSinkNotifyTo(NotificationHostFixture.Push);
+            builder.AddEventSinkReportTo(NotificationHostFixture.End);
+            builder.AddExpire(TimeSpan.FromDays(30));
+            Assert.Equal("Expire time is too big.", Assert.Throws<BuildPartException>(() => builder.Build()).Message);
+        }
+    }
+
+    public class EventMessageValidationTests
+    {
+        class Untopical
+        {
+            public string SubscriptionTopic { get; set; }
+        }
+
+        [Fact]
+        public void ValidatesAnEventMessage()
+        {
+            Assert.Empty(new EventMessageValidator().Validate(new StockEvent { SubscriptionTopic = "stock", Symbol = "IBM" }, true).Errors);
+        }
+
+        [Fact]
+        public void RefusesMessagesWithoutTopicHeaderOrValue()
+        {
+            var validator = new EventMessageValidator();
+            Assert.Equal(2, validator.Validate(new Untopical { SubscriptionTopic = "stock" }, false).Errors.Count);
+            Assert.Throws<EventMessageValidationException>(() => validator.Validate(new StockEvent { SubscriptionTopic = " " }, true));
+            Assert.Single(validator.Result.Errors);
+        }
+    }
+}
