@@ -1,15 +1,11 @@
 using System.Configuration;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Web.Hosting;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
-namespace System.Runtime.CompilerServices
-{
-    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
-    internal sealed class ModuleInitializerAttribute : Attribute
-    {
-    }
-}
+[assembly: TestFramework("Security.Tests.MonoConfiguration", "Security.Tests")]
 
 namespace Security.Tests
 {
@@ -19,10 +15,10 @@ namespace Security.Tests
     /// place, which in the test host reads machine.config only. Before any test runs, System.Web is
     /// touched once and the test assembly's configuration is put back.
     /// </summary>
-    internal static class MonoConfiguration
+    public class MonoConfiguration : XunitTestFramework
     {
-        [ModuleInitializer]
-        internal static void KeepTestConfiguration()
+        public MonoConfiguration(IMessageSink messageSink)
+            : base(messageSink)
         {
             var field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             if (field == null)
