@@ -113,6 +113,7 @@ namespace Chatter
                 // Join is a plain service call, so a failure surfaces here as a communication
                 // exception to the caller.
                 proxy.Join(p);
+                HandleEndJoin(proxy.GetPersonList());
 
            
 

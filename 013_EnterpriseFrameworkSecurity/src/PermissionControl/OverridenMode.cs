@@ -8,6 +8,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         Strict = 1,
         ExceptionByUser = 2,
         Shallow = 3,
-        Custom = 4
+        Custom = 4,
+        IncludePreviousDemands = 5
     }
 }

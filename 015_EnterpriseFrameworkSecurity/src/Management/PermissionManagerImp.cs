@@ -134,7 +134,7 @@ namespace EnterpriseFramework.Security.Management
 						Validator.ArgumentNullCheck.IfNullOrEmptyFail((res as ViewResource).InstanceIdentifier);
 						viewInstanceIdentifier = (res as ViewResource).InstanceIdentifier;
 					}
-					else if (res is ViewResource)
+					else if (res is WorkflowResource)
 					{
 						Validator.ArgumentNullCheck.IfNullOrEmptyFail((res as WorkflowResource).Version);
 						workflowVersion = (res as WorkflowResource).Version;

@@ -20,6 +20,7 @@ namespace EnterpriseFramework.Security.PermissionControl
 					break;
 
                 case OverridenMode.Shallow:
+                case OverridenMode.IncludePreviousDemands:
                     s = new ShallowStrategy();
 				    break;
 

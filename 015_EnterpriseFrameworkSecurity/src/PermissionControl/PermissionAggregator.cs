@@ -27,9 +27,9 @@ namespace EnterpriseFramework.Security.PermissionControl
             if (strategy is ShallowStrategy)
                 return OverridenMode.Shallow;
 			else if (strategy is StrictStrategy)
-				return OverridenMode.ExceptionByUser;
-			else if (strategy is UserOverrideStrategy)
 				return OverridenMode.Strict;
+			else if (strategy is UserOverrideStrategy)
+				return OverridenMode.ExceptionByUser;
             else
 				return OverridenMode.Custom;
 		}

@@ -61,7 +61,7 @@ namespace EnterpriseFramework.Security.PermissionControl
                 throw new ArgumentException("result and list size must be the same");
             var newList = new List<T>();
             for (int i = 0; i < inputList.Length; i++)
-                if ((results[i] = !filterCondition))
+                if ((results[i] == !filterCondition))
                     newList.Add(inputList[i]);
 
             return newList.ToArray();

@@ -35,6 +35,7 @@ namespace EnterpriseFramework.Security.PermissionControl
 					r.Access = Context.Policy.MissingAttitude == MissingAttitudeMode.Optimistic;
 					r.Actor = Guid.Empty;
 					r.OperationName = op.Name;
+					r.OperationSignature = op.Signature;
 					returnList.Add(r);
 				}
 			}

@@ -22,7 +22,7 @@ namespace EnterpriseFramework.Security.PermissionControl
             : base(appId)
         {
             // Previous demands are included, and an operation with no stored grant is blocked.
-            Policy = new PermissionPolicy(OverridenMode.Custom, MissingAttitudeMode.Pessimistic);
+            Policy = new PermissionPolicy(OverridenMode.IncludePreviousDemands, MissingAttitudeMode.Pessimistic);
             _viewDefinition = definition;
 
             // Order matters: ApplyResults indexes the results array by position in _ops, so
@@ -33,7 +33,7 @@ namespace EnterpriseFramework.Security.PermissionControl
         public ViewPermission(IApplicationIdentifier appId)
             : base(appId)
         {
-            Policy = new PermissionPolicy(OverridenMode.Custom, MissingAttitudeMode.Pessimistic);
+            Policy = new PermissionPolicy(OverridenMode.IncludePreviousDemands, MissingAttitudeMode.Pessimistic);
 
             // _viewDefinition is never assigned by this constructor, so the view definition is
             // null when it is passed here.

@@ -209,12 +209,11 @@ namespace EnterpriseFramework.Security.Common.Data
             StringBuilder b = new StringBuilder();
             b.AppendFormat("Parameter Type Type:{0}", rec.GetType().ToString());
             b.AppendLine();
-            // Access.Value throws when Access is null, so a result whose access is still left to a
-            // rule cannot be written by this overload.
+            // A result whose access is still left to a rule has no Access value: "(null)" is written.
             b.AppendFormat("Has Acess:{0};" +
                            "   User OfficeId: {1}; ApplicationId{2};"
                     + "  Operation Name: {3},Operation Signature:{4}; Operation Type:{5}",
-                    rec.Access.Value.ToString(),rec.OfficeId,rec.AppliacationId.ToString(),rec.OperationName,rec.OperationSignature,rec.OperationType.ToString());
+                    rec.Access.HasValue ? rec.Access.Value.ToString() : "(null)",rec.OfficeId,rec.AppliacationId.ToString(),rec.OperationName,rec.OperationSignature,rec.OperationType.ToString());
             b.AppendLine();
             b.AppendFormat("Resource Assembly:{0};Resource Name:{1};Resource NameSpace:{2};Resource Type:{3};Rule:{4}; Rule Type:{5}; Scope Name: {6}",
                            rec.ResourceAssembly,rec.ResourceName, rec.ResourceNamespace,rec.ResourceType.ToString(), rec.Rule, rec.RuleType.ToString(), rec.ScopeName);

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization;
+using log4net.Core;
+using Log4net.Common;
+using LogServer;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class Log4netTests
+    {
+        // The aspect filter comes from the log service, and its parts admit or reject types by
+        // their Like and Unlike lists; a log4net event crosses in a LoggingEventContainer.
+        [Fact]
+        public void FilterFromLogServiceMatchesByRules()
+        {
+            var served = new AspectFilter();
+            served.ClassType.Like = "Log4netTests";
+            served.ClassType.Unlike = "*";
+            served.Layer.Unlike = "Chatter";
+            served.Application.Like = "tests";
+            served.Application.Unlike = "*";
+            var server = new LogServerHost();
+            server.Start(18742, served);
+            AspectFilter filter;
+            try
+            {
+                filter = new Log4netSettingReader().GetFilterSetting();
+            }
+            finally
+            {
+                server.Stop();
+            }
+            Assert.True(filter.ClassType.Match(typeof(Log4netTests)));
+            Assert.False(filter.ClassType.Match(typeof(ChatTests)));
+            Assert.True(filter.Layer.Match(typeof(Log4netTests)));
+            Assert.False(filter.Layer.Match(typeof(Chatter.ChatProxySingleton)));
+            Assert.True(filter.Application.Match(typeof(Log4netTests)));
+            Assert.False(filter.Application.Match(typeof(LogServerHost)));
+            Assert.True(filter.Network.Match(typeof(LogServerHost)));
+
+            var logEvent = new LoggingEvent(typeof(Log4netTests), null, "Security.Tests", Level.Warn, "disk low", new IOException("full"));
+            var serializer = new DataContractSerializer(typeof(LoggingEventContainer));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new LoggingEventContainer(logEvent));
+            stream.Position = 0;
+            var carried = (LoggingEventContainer)serializer.ReadObject(stream);
+            Assert.Equal("disk low", carried.Message);
+            Assert.Equal("WARN", carried.LogLevel);
+            Assert.Equal("Security.Tests", carried.LoggerName);
+            Assert.Equal("full", carried.Exception);
+            Assert.Equal(logEvent.TimeStamp, carried.Timestamp);
+        }
+    }
+}
