@@ -41,6 +41,16 @@ namespace Security.Tests
             Assert.False(pessimistic.Aggregator.CheckAccess(Login(), new PermissionResult[0])[0]);
         }
 
+        // ExceptionByUser: the user's own entry overrides the others; without one the others decide.
+        [Fact]
+        public void UserEntryOverridesOthers()
+        {
+            var login = Login();
+            var byUser = new PermissionAggregator(new PermissionPolicy(OverridenMode.ExceptionByUser, MissingAttitudeMode.Pessimistic), Ops, null);
+            Assert.True(byUser.Aggregator.CheckAccess(login, new[] { Entry(false, Guid.NewGuid()), Entry(true, login.User.ID) })[0]);
+            Assert.False(byUser.Aggregator.CheckAccess(login, new[] { Entry(false, Guid.NewGuid()) })[0]);
+        }
+
         // The view policy: every actor's entries count, and one grant allows.
         [Fact]
         public void IncludePreviousDemandsHasAStrategy()

@@ -12,8 +12,8 @@ namespace EnterpriseFramework.Security.PermissionControl.Strategies
     {
 
         /// <summary>
-        /// Splits entries into the user's own and everyone else's; the result always equals the
-        /// user-entry check.
+        /// Splits entries into the user's own and everyone else's; where the others deny, only the
+        /// user's own entries can allow.
         /// </summary>
         public override bool[] CheckAccess(ILoginCredential credential, PermissionResult[] results)
         {
@@ -33,14 +33,12 @@ namespace EnterpriseFramework.Security.PermissionControl.Strategies
                     CreatedItems.Where(x => x.PermissionResult.OperationName == op.Name
                        && x.PermissionResult.Actor == credential.User.ID);
 
-                // With no user-specific entries this is true, so the operation is allowed even if
-                // role entries deny it.
+                // With no user-specific entries this is true.
                 var userAccess = userPermission.All(x => x.Access);
 
-                // Both branches add the same value, so othersAccess has no effect on the result.
                 if (!othersAccess)
                 {
-                    resulst.Add(userAccess == true ? true : false);
+                    resulst.Add(userPermission.Any() && userAccess);
                     continue;
                 }
                 resulst.Add(userAccess == true ? true : false);
