@@ -33,6 +33,10 @@ namespace Common.sec.DTO
         [ProjectionMap]
         public String Content { get; set; }
 
+        [DataMember]
+        [ProjectionMap]
+        public Int16 Type { get; set; }
+
         /// <summary>
         /// Operator is an Int16 here, while PermissionResultDTO carries it as an int.
         /// </summary>

@@ -421,6 +421,7 @@ namespace EnterpriseFramework.Security.Management
                 ID = rule.ID,
                 Name = rule.Name,
                 Version = rule.Version,
+                Type = (short)rule.Type,
                 Operator = (short)rule.Operator
             };
         }
@@ -441,6 +442,7 @@ namespace EnterpriseFramework.Security.Management
                 ID = ruleDTO.ID,
                 Name = ruleDTO.Name,
                 Version = ruleDTO.Version,
+                Type = (RuleType)(byte)ruleDTO.Type,
                 Operator = (Operator)(byte)ruleDTO.Operator
             };
         }
