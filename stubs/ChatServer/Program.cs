@@ -3,6 +3,7 @@
 using System;
 using System.Configuration;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using Common.sec;
 
 namespace ChatServer
@@ -24,7 +25,9 @@ namespace ChatServer
         public void Start(int port)
         {
             _host = new ServiceHost(new ChatService());
-            _host.AddServiceEndpoint(typeof(IChatService), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + port + "/ChatService");
+            // Every client stays connected while it is online, so sessions are not throttled.
+            _host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentSessions = int.MaxValue, MaxConcurrentCalls = int.MaxValue });
+            _host.AddServiceEndpoint(typeof(IChatService), new NetTcpBinding(SecurityMode.None) { MaxConnections = int.MaxValue }, "net.tcp://localhost:" + port + "/ChatService");
             _host.Open();
         }
 
