@@ -51,9 +51,7 @@ namespace SecurityServer
             var endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(T)), binding, new EndpointAddress("net.tcp://localhost:" + port + "/" + typeof(T).Name));
             host.AddServiceEndpoint(endpoint);
             endpoint.Behaviors.Add(new CompressorMessageInspector(CompressorHelper.CompressionType.DEFLATE));
-            foreach (var operation in endpoint.Contract.Operations)
-                foreach (var type in knownTypes)
-                    operation.KnownTypes.Add(type);
+            KnownTypesSerializerBehavior.Apply(endpoint, knownTypes);
             host.Open();
             _hosts.Add(host);
         }

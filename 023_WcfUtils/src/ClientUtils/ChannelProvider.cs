@@ -147,6 +147,7 @@ namespace WcfUtils.ClientUtils
                     item.KnownTypes.Add(knowType);
                 }
             }
+            KnownTypesSerializerBehavior.Apply(factory.Endpoint, KnownTypeList);
         }
 
         public static void FixChannellFactoryAddress<T>(ChannelFactory<T> channelFactory)
