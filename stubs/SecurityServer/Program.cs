@@ -1,6 +1,5 @@
 // Stand-in for the security services' server program (not in this code): hosts the eleven
-// Common.sec contracts over net.tcp on localhost until Enter, each at its own port from the
-// configured BasePort on (Mono's net.tcp listeners share no port), with
+// Common.sec contracts over HTTP at the configured BaseAddress (localhost) until Enter, with
 // the channel behaviors the clients' ChannelProvider adds (compressed messages, known DTO types).
 using System;
 using System.Collections.Generic;
@@ -20,35 +19,37 @@ namespace SecurityServer
         public static void Main(string[] args)
         {
             var host = new SecurityServerHost();
-            var basePort = int.Parse(ConfigurationManager.AppSettings["BasePort"]);
-            host.Start(basePort);
-            Console.WriteLine("Security services stand-in has started on localhost, ports {0}-{1}", basePort, basePort + 10);
+            var baseAddress = ConfigurationManager.AppSettings["BaseAddress"];
+            host.Start(baseAddress);
+            Console.WriteLine("Security services stand-in has started at " + baseAddress);
             Console.ReadLine();
             host.Stop();
         }
 
-        public void Start(int basePort)
+        public void Start(string baseAddress)
         {
             var knownTypes = new KnownTypeResolver().GetAllKnownTypes();
-            Open<IActorService>(new ActorService(), basePort + 0, knownTypes);
-            Open<IApplicationService>(new ApplicationService(), basePort + 1, knownTypes);
-            Open<IOperationService>(new OperationService(), basePort + 2, knownTypes);
-            Open<IPermissionService>(new PermissionService(), basePort + 3, knownTypes);
-            Open<IRepositoryOfficeService>(new OfficeService(), basePort + 4, knownTypes);
-            Open<IResourceService>(new ResourceService(), basePort + 5, knownTypes);
-            Open<IRoleService>(new RoleService(), basePort + 6, knownTypes);
-            Open<IRuleService>(new RuleService(), basePort + 7, knownTypes);
-            Open<IScopeService>(new ScopeService(), basePort + 8, knownTypes);
-            Open<ITaskService>(new TaskService(), basePort + 9, knownTypes);
-            Open<IViewDefinitionService>(new ViewDefinitionService(), basePort + 10, knownTypes);
+            Open<IActorService>(new ActorService(), baseAddress, knownTypes);
+            Open<IApplicationService>(new ApplicationService(), baseAddress, knownTypes);
+            Open<IOperationService>(new OperationService(), baseAddress, knownTypes);
+            Open<IPermissionService>(new PermissionService(), baseAddress, knownTypes);
+            Open<IRepositoryOfficeService>(new OfficeService(), baseAddress, knownTypes);
+            Open<IResourceService>(new ResourceService(), baseAddress, knownTypes);
+            Open<IRoleService>(new RoleService(), baseAddress, knownTypes);
+            Open<IRuleService>(new RuleService(), baseAddress, knownTypes);
+            Open<IScopeService>(new ScopeService(), baseAddress, knownTypes);
+            Open<ITaskService>(new TaskService(), baseAddress, knownTypes);
+            Open<IViewDefinitionService>(new ViewDefinitionService(), baseAddress, knownTypes);
         }
 
-        void Open<T>(object service, int port, List<Type> knownTypes)
+        void Open<T>(object service, string baseAddress, List<Type> knownTypes)
         {
-            var binding = new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = int.MaxValue };
+            // HTTP rather than net.tcp: Mono's net.tcp listener stops taking connections after a
+            // number of short sessions such as the clients' one channel per call.
+            var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
             binding.ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max;
             var host = new StandInHost<T>(service);
-            var endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(T)), binding, new EndpointAddress("net.tcp://localhost:" + port + "/" + typeof(T).Name));
+            var endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(T)), binding, new EndpointAddress(baseAddress + typeof(T).Name));
             host.AddServiceEndpoint(endpoint);
             endpoint.Behaviors.Add(new CompressorMessageInspector(CompressorHelper.CompressionType.DEFLATE));
             KnownTypesSerializerBehavior.Apply(endpoint, knownTypes);
