@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.ServiceModel;
+using System.Threading;
+using System.Xml.Linq;
+using Common.sec.Exceptions;
+using EnterpriseFramework.Security;
+using EnterpriseFramework.Security.Common.Data;
+using EnterpriseFramework.Security.Management;
+using Xunit;
+using Task = EnterpriseFramework.Security.Common.Data.Task;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// Runs the security services' stand-in as its README command does (mono SecurityServer.exe
+    /// console), from a copy whose config serves the ports of this assembly's client endpoints
+    /// (port 8191) and refuses a second session of a user; Enter stops it.
+    /// </summary>
+    public sealed class SecurityServerFixture : IDisposable
+    {
+        readonly Process _process;
+        readonly string _home;
+
+        public SecurityServerFixture()
+        {
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            _home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "SecurityServer-" + Guid.NewGuid().ToString("N"))).FullName;
+            foreach (var file in Directory.GetFiles(bin).Where(f => f.EndsWith(".dll") || f.Contains("SecurityServer.exe")))
+                File.Copy(file, Path.Combine(_home, Path.GetFileName(file)));
+            var configPath = Path.Combine(_home, "SecurityServer.exe.config");
+            var config = XDocument.Load(configPath);
+            foreach (var setting in config.Root.Element("appSettings").Elements())
+            {
+                var key = setting.Attribute("key").Value;
+                if (key == "BaseAddress") setting.Attribute("value").Value = "http://localhost:8191/Security/";
+                if (key == "MultiSessionLogin") setting.Attribute("value").Value = "false";
+            }
+            config.Save(configPath);
+            _process = Process.Start(new ProcessStartInfo("mono", "SecurityServer.exe console")
+            {
+                WorkingDirectory = _home, UseShellExecute = false,
+                RedirectStandardInput = true, RedirectStandardOutput = true
+            });
+            var started = System.Threading.Tasks.Task.Run(() =>
+            {
+                string line;
+                while ((line = _process.StandardOutput.ReadLine()) != null && !line.Contains("has started")) { }
+                return line != null;
+            });
+            // What the stand-in writes later is read and dropped, so a full pipe never stops it.
+            started.ContinueWith(t => _process.StandardOutput.ReadToEnd());
+            if (!started.Wait(TimeSpan.FromSeconds(60)) || !started.Result)
+            {
+                Dispose();
+                throw new InvalidOperationException("The security services' stand-in did not start");
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                _process.StandardInput.WriteLine();
+                if (!_process.WaitForExit(20000)) _process.Kill();
+            }
+            finally
+            {
+                _process.Dispose();
+                Directory.Delete(_home, true);
+            }
+        }
+    }
+
+    [CollectionDefinition("SecurityServer")]
+    public class SecurityServerCollection : ICollectionFixture<SecurityServerFixture> { }
+
+    /// <summary>
+    /// The security jobs through LoginCredentialManager and Repository.Instance against the
+    /// stand-in; each test makes its own users, offices and applications.
+    /// </summary>
+    [Collection("SecurityServer")]
+    public class SecurityTests
+    {
+        static Repository R { get { return Repository.Instance; } }
+        static IRoleManager Roles { get { return R.Applications.Scopes.Roles; } }
+
+        static string Unique(string name) { return name + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        static IEnumerable<T> Set<T>(IEnumerable<T> items) { return items.OrderBy(i => i); }
+
+        static User NewUser(bool active = true, string name = null)
+        {
+            var user = new User { QualifiedName = name ?? Unique("user"), IsActive = active };
+            user.Password = user.PasswordToCypher("pw");
+            R.UserGroupDirectory.Create(user);
+            return user;
+        }
+
+        static Group NewGroup(params User[] users)
+        {
+            var group = new Group { QualifiedName = Unique("group") };
+            R.UserGroupDirectory.Create(group);
+            if (users.Length > 0) R.UserGroupDirectory.Manage(ManagerAction.Assign, group, users);
+            return group;
+        }
+
+        static Office NewOffice(bool main, params User[] users)
+        {
+            var office = new Office { Name = Unique("office"), IsActive = true, IsMain = main };
+            R.Office.Create(office);
+            if (users.Length > 0) R.Office.Manage(ManagerAction.Assign, office, users);
+            return office;
+        }
+
+        static Application NewApplication()
+        {
+            var application = new Application { Name = Unique("app"), Namespace = "Security.Tests", Version = "1.0" };
+            R.Applications.Create(application);
+            R.Applications.Scopes.Create(new Scope { ApplicationID = application.ID, QualifiedName = Scope.DefaultApplicationScope });
+            return application;
+        }
+
+        static Role NewRole(Application application)
+        {
+            var role = new Role { QualifiedName = Unique("role"), ApplicationID = application.ID };
+            Roles.Create(role);
+            return role;
+        }
+
+        [Fact]
+        public void PasswordLogin_FillsTheCredential_CountsFailures_AndLocks()
+        {
+            var application = NewApplication();
+            var user = NewUser();
+            var group = NewGroup(user);
+            Role top = NewRole(application), middle = NewRole(application), direct = NewRole(application);
+            Roles.Manage(ManagerAction.Assign, top, middle);
+            Roles.Manage(ManagerAction.Assign, new[] { middle }, group);
+            Roles.Manage(ManagerAction.Assign, direct, user);
+            Office other = NewOffice(false, user), main = NewOffice(true, user);
+            NewOffice(true);
+            var name = user.QualifiedName;
+
+            var login = LoginCredentialManager.CreateEnterpriseFrameworkLogin(name, "pw", true);
+            Assert.Same(login, LoginCredential.CurrentLogin);
+            Assert.Equal(user.ID, login.User.ID);
+            Assert.Equal(Set(new[] { group.ID, middle.ID, top.ID, direct.ID }), Set(login.RoleHierarchy));
+            Assert.Equal(Set(new[] { other.OfficeID, main.OfficeID }), Set(login.Offices.Select(o => o.OfficeID)));
+            Assert.Equal(main.OfficeID, login.CurrentOffice.OfficeID);
+
+            var withPolicy = LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(name, "pw", true);
+            Assert.Equal("allow", withPolicy.CredentialPolicyList.Single(p => p.PolicyName == "MultiSessionLogin").Result);
+            Assert.Equal(user.ID, withPolicy.LoginCredential.User.ID);
+            LoginCredentialManager.Logout();
+            Assert.Equal(user.ID, LoginCredentialManager.CreateEnterpriseFrameworkLogin(name, "pw", true, "key").User.ID);
+            Assert.Equal(user.ID, LoginCredentialManager.CreateEnterpriseFrameworkLoginByKey(name, "pw", true).User.ID);
+            LoginCredentialManager.Logout();
+
+            var unknown = Assert.Throws<AuthenticationException>(() => LoginCredentialManager.CreateEnterpriseFrameworkLogin(Unique("nobody"), "pw", false));
+            Assert.Equal(AuthenticationFailureReason.UserNotFound, unknown.Reason);
+            for (int i = 0; i < 3; i++)
+            {
+                var wrong = Assert.Throws<AuthenticationException>(() => LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(name, "wrong", false));
+                Assert.Equal(AuthenticationFailureReason.WrongPassword, wrong.Reason);
+            }
+            var locked = Assert.Throws<AuthenticationLockUserException>(() => LoginCredentialManager.CreateEnterpriseFrameworkLogin(name, "pw", false));
+            Assert.Equal(15, locked.WaitMinutes);
+        }
+
+        [Fact]
+        public void WindowsLogin_TakesTheCurrentPrincipal()
+        {
+            var identity = WindowsIdentity.GetCurrent();
+            var user = NewUser(name: identity.Name);
+            NewOffice(true, user);
+            var previous = Thread.CurrentPrincipal;
+            try
+            {
+                Thread.CurrentPrincipal = new WindowsPrincipal(identity);
+                var login = LoginCredentialManager.CreateWindowsLogin(true);
+                Assert.Equal(user.ID, login.User.ID);
+                Assert.Equal(identity.AuthenticationType, login.AuthenticationType);
+                Assert.Same(login, LoginCredential.CurrentLogin);
+
+                Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(""), new string[0]);
+                Assert.Throws<AuthenticationException>(() => LoginCredentialManager.CreateWindowsLogin(false));
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = previous;
+                LoginCredentialManager.Logout();
+            }
+        }
+
+        [Fact]
+        public void Logout_IsHeardByTheService_AndClearsLoginAndPermissionCache()
+        {
+            var user = NewUser();
+            NewOffice(true, user);
+            LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(user.QualifiedName, "pw", true);
+            Assert.Equal(user.ID, PermissionCache.Instance.GetUser().ID);
+            // The stand-in of the tests refuses a second session while the first is open.
+            Assert.Throws<Exception>(() => LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(user.QualifiedName, "pw", true));
+
+            LoginCredentialManager.Logout();
+            Assert.Null(LoginCredential.CurrentLogin);
+            Assert.Null(PermissionCache.Instance.GetUser());
+            Assert.NotNull(LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(user.QualifiedName, "pw", true).LoginCredential);
+            LoginCredentialManager.Logout();
+        }
+
+        [Fact]
+        public void RoleAndOfficeSelection_AndTheUsersDirectory()
+        {
+            var application = NewApplication();
+            var user = NewUser();
+            var role = NewRole(application);
+            Roles.Manage(ManagerAction.Assign, role, user);
+            Office main = NewOffice(true, user), second = NewOffice(false, user);
+            var login = LoginCredentialManager.CreateEnterpriseFrameworkLogin(user.QualifiedName, "pw", true);
+            try
+            {
+                LoginCredentialManager.SetLoginRole(role.ID);
+                Assert.Equal(role.ID, login.SelectedRole);
+                Assert.Throws<CredentialException>(() => LoginCredentialManager.SetLoginRole(Guid.NewGuid()));
+                LoginCredentialManager.ClearLoginRole();
+                Assert.Equal(Guid.Empty, login.SelectedRole);
+
+                login.SetCurrentOffice(second.OfficeID);
+                Assert.Equal(second.OfficeID, login.CurrentOffice.OfficeID);
+                Assert.Equal(Set(new[] { main.OfficeID, second.OfficeID }), Set(LoginCredentialManager.Offices.Select(o => o.OfficeID)));
+
+                var entry = LoginCredentialManager.Users.Single(u => u.ID_Guid == user.ID);
+                Assert.Equal(user.QualifiedName, entry.QualifiedName);
+                Assert.Same(entry, LoginCredentialManager.GetUser(user.ID));
+                Assert.Same(entry, LoginCredentialManager.GetUser(entry.ID_Long));
+                Assert.Equal(user.ID, LoginCredentialManager.GetUserGuidId(entry.ID_Long));
+            }
+            finally
+            {
+                LoginCredentialManager.Logout();
+            }
+        }
+
+        [Fact]
+        public void UsersAndGroups_AreManagedBothWays()
+        {
+            var directory = R.UserGroupDirectory;
+            User active = NewUser(), inactive = NewUser(active: false);
+            var read = (User)directory.Read(new User { QualifiedName = active.QualifiedName });
+            Assert.Equal(active.ID, read.ID);
+            read.Description = "changed";
+            directory.Update(read, "Description");
+            Assert.Equal("changed", directory.Read(new User { ID = active.ID }).Description);
+            Assert.Contains(active.ID, directory.GetUserList().Select(u => u.ID));
+            Assert.Contains(inactive.ID, directory.GetUserList().Select(u => u.ID));
+            Assert.Contains(active.ID, directory.GetUserList(true).Select(u => u.ID));
+            Assert.DoesNotContain(inactive.ID, directory.GetUserList(true).Select(u => u.ID));
+            Assert.Contains(inactive.ID, directory.GetUserList(false).Select(u => u.ID));
+            Assert.DoesNotContain(active.ID, directory.GetUserList(false).Select(u => u.ID));
+
+            Group first = NewGroup(active, inactive), second = NewGroup();
+            directory.Manage(ManagerAction.Assign, inactive, second);
+            Assert.Equal(Set(new[] { active.ID, inactive.ID }), Set(directory.List(first).Select(u => u.ID)));
+            Assert.Equal(Set(new[] { first.ID, second.ID }), Set(directory.List(inactive).Select(g => g.ID)));
+            directory.Manage(ManagerAction.Release, first, active);
+            directory.Manage(ManagerAction.Release, inactive, second);
+            Assert.Equal(new[] { inactive.ID }, directory.List(first).Select(u => u.ID));
+            Assert.Equal(new[] { first.ID }, directory.List(inactive).Select(g => g.ID));
+            Assert.Contains(second.ID, directory.GetGroupList().Select(g => g.ID));
+
+            directory.Delete(active, second);
+            Assert.Throws<FaultException<ActorNotFoundException>>(() => directory.Read(new User { ID = active.ID }));
+            Assert.DoesNotContain(second.ID, directory.GetGroupList().Select(g => g.ID));
+        }
+
+        [Fact]
+        public void Roles_AreAssignedBothWays_AndMakeAHierarchy()
+        {
+            var application = NewApplication();
+            Role parent = NewRole(application), child = NewRole(application), grandchild = NewRole(application);
+            var user = NewUser();
+            var group = NewGroup();
+            Roles.Manage(ManagerAction.Assign, parent, child, group);
+            Roles.Manage(ManagerAction.Assign, new[] { child }, grandchild);
+            Roles.Manage(ManagerAction.Assign, new[] { grandchild }, user);
+
+            Assert.Equal(Set(new[] { child.ID, group.ID }), Set(Roles.ListActorsOfRole(parent).Select(a => a.ID)));
+            Assert.Equal(Set(new[] { grandchild.ID, child.ID, parent.ID }), Set(Roles.ListHierarchy(user)));
+            Assert.Equal(new[] { parent.ID }, Roles.ListDirectParentRolesOfActor(child).Select(r => r.ID));
+            Assert.Equal(Set(new[] { child.ID, grandchild.ID }), Set(Roles.ListAllChildRolesOfRole(parent).Select(r => r.ID)));
+            Assert.Equal(Set(new[] { grandchild.ID, child.ID, parent.ID }), Set(Roles.ListAllParentRolesOfActor(user).Select(r => r.ID)));
+            var below = Roles.ListRolesOfActor(group);
+            Assert.Equal(grandchild.ID, below.Single(r => r.ID == child.ID).Childs.Single().ID);
+
+            child.Description = "changed";
+            Roles.Update(child, "Description");
+            Assert.Equal("changed", Roles.ReadAll().Single(r => r.ID == child.ID).Description);
+            Roles.Manage(ManagerAction.Release, parent, group);
+            Roles.Manage(ManagerAction.Release, new[] { grandchild }, user);
+            Assert.Equal(new[] { child.ID }, Roles.ListActorsOfRole(parent).Select(a => a.ID));
+            Assert.Empty(Roles.ListHierarchy(user));
+            Roles.Delete(grandchild);
+            Assert.DoesNotContain(grandchild.ID, Roles.ReadAll().Select(r => r.ID));
+            Assert.Equal(new[] { child.ID }, Roles.ListAllChildRolesOfRole(parent).Select(r => r.ID));
+        }
+
+        [Fact]
+        public void Offices_AndTheirUsers_AreManagedBothWays()
+        {
+            User first = NewUser(), second = NewUser();
+            Office office = NewOffice(false, first), other = NewOffice(true);
+            R.Office.Manage(ManagerAction.Assign, second, office, other);
+            Assert.Equal(Set(new[] { first.ID, second.ID }), Set(R.Office.GetUserListByOffice(office).Select(u => u.ID)));
+            Assert.Equal(Set(new[] { office.OfficeID, other.OfficeID }), Set(R.Office.GetList(second, true).Select(o => o.OfficeID)));
+
+            other.IsActive = false;
+            R.Office.Update(other);
+            Assert.Equal(new[] { office.OfficeID }, R.Office.GetList(second, true).Select(o => o.OfficeID));
+            Assert.Equal(2, R.Office.GetList(second, false).Length);
+            Assert.DoesNotContain(other.OfficeID, R.Office.GetList(true).Select(o => o.OfficeID));
+            Assert.Contains(other.OfficeID, R.Office.GetList(false).Select(o => o.OfficeID));
+
+            R.Office.Manage(ManagerAction.Release, office, first);
+            R.Office.Manage(ManagerAction.Release, second, other);
+            Assert.Equal(new[] { second.ID }, R.Office.GetUserListByOffice(office).Select(u => u.ID));
+            R.Office.Delete(office);
+            Assert.Empty(R.Office.GetList(second, false));
+        }
+
+        [Fact]
+        public void ViewDefinitions_AreCreatedReadListedUpdatedAndDeleted()
+        {
+            var views = R.ViewDefinition;
+            var view = new ViewDefinition { Name = Unique("view"), Namespace = "Security.Tests", Version = "1", ViewItems = new List<ViewItem> { new ViewItem { Name = "Title" } } };
+            views.Create(view);
+            Assert.NotEqual(0, view.ID);
+            var read = views.Read(new ViewDefinition { ID = view.ID, ViewItems = new List<ViewItem>() });
+            Assert.Equal(view.Name, read.Name);
+            Assert.Equal("Title", read.ViewItems.Single().Name);
+            Assert.Equal(view.ID, views.ReadByName(view.Name, "Security.Tests").ID);
+            Assert.Contains(view.ID, views.List().Select(v => v.ID));
+
+            view.Description = "changed";
+            views.Update(view, "Description");
+            Assert.Equal("changed", views.ReadByName(view.Name, "Security.Tests").Description);
+            views.Delete(view);
+            Assert.DoesNotContain(view.ID, views.List().Select(v => v.ID));
+            Assert.Null(views.ReadByName(view.Name, "Security.Tests"));
+        }
+    }
+}
