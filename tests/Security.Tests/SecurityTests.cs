@@ -353,5 +353,179 @@ namespace Security.Tests
             Assert.DoesNotContain(view.ID, views.List().Select(v => v.ID));
             Assert.Null(views.ReadByName(view.Name, "Security.Tests"));
         }
+
+        static ClassResource NewClass(Application application)
+        {
+            var resource = new ClassResource { ApplicationID = application.ID, Name = Unique("Invoice"), Namespace = "Sales", Assembly = "Sales.dll" };
+            R.Applications.Resources.Create(resource);
+            return resource;
+        }
+
+        static Operation NewOperation(Resource resource, string name)
+        {
+            var operation = new Operation { ResourceID = resource.ID, Name = name, Signature = name + "()", Type = (byte)OperationType.ClassMethod };
+            R.Applications.Resources.Operations.Create(operation);
+            return operation;
+        }
+
+        static Task NewTask(Scope scope, params Operation[] operations)
+        {
+            var task = new Task { Name = Unique("task"), Title = "Approving", Scope = scope };
+            task.SetOperations(new Operation[0]);
+            R.Applications.Scopes.Tasks.Create(task);
+            if (operations.Length > 0) R.Applications.Scopes.Tasks.Manage(ManagerAction.Assign, task, operations);
+            return task;
+        }
+
+        [Fact]
+        public void Applications_Scopes_Resources_Operations_Tasks_AndRules()
+        {
+            var applications = R.Applications;
+            var application = NewApplication();
+            Assert.Contains(application.ID, applications.List().Select(a => a.ID));
+            Assert.Equal(Scope.DefaultApplicationScope, applications.Read(new Application { Name = application.Name }).DefaultScope.QualifiedName);
+            application.Description = "changed";
+            applications.Update(application, "Description");
+            Assert.Equal("changed", applications.List().First(a => a.ID == application.ID).Description);
+            var sales = new Scope { ApplicationID = application.ID, QualifiedName = "Sales" };
+            applications.Scopes.Create(sales);
+            sales = applications.Scopes.List(application).Single(s => s.QualifiedName == "Sales");
+            Assert.Equal(2, applications.Scopes.List(application).Length);
+
+            var resources = applications.Resources;
+            var invoice = NewClass(application);
+            var view = new ViewResource { ApplicationID = application.ID, Name = Unique("Form"), Namespace = "Sales", InstanceIdentifier = "main" };
+            var flow = new WorkflowResource { ApplicationID = application.ID, Name = Unique("Flow"), Namespace = "Sales", Version = "2" };
+            resources.Create(view);
+            resources.Create(flow);
+            Assert.Equal(Set(new[] { invoice.ID, view.ID, flow.ID }), Set(resources.List(application).Select(r => r.ID)));
+            Assert.Equal(application.ID, applications.GetApplicaionByResource(view.Name).ID);
+            var classProbe = new ClassResource { Name = invoice.Name, Namespace = "Sales", Assembly = "Sales.dll" };
+            var viewProbe = new ViewResource { Name = view.Name, Namespace = "Sales", InstanceIdentifier = "main" };
+            var flowProbe = new WorkflowResource { Name = flow.Name, Namespace = "Sales", Version = "2" };
+            Assert.True(resources.TypedReader.TryReadClass(classProbe) && resources.TypedReader.TryReadView(viewProbe) && resources.TypedReader.TryReadWorkflow(flowProbe));
+            Assert.Equal(new[] { invoice.ID, view.ID, flow.ID }, new[] { classProbe.ID, viewProbe.ID, flowProbe.ID });
+            Assert.Equal(application.ID, flowProbe.ApplicationID);
+            Assert.False(resources.TypedReader.TryReadWorkflow(new WorkflowResource { Name = flow.Name, Namespace = "Sales", Version = "3" }));
+
+            var operations = resources.Operations;
+            Operation approve = NewOperation(invoice, "Approve"), reject = NewOperation(invoice, "Reject");
+            Assert.Equal(Set(new[] { approve.ID, reject.ID }), Set(operations.List(invoice).Select(o => o.ID)));
+            var tasks = applications.Scopes.Tasks;
+            var task = NewTask(sales, approve, reject);
+            Assert.Equal(Set(new[] { approve.ID, reject.ID }), Set(tasks.ListOperations(task).Select(o => o.ID)));
+            tasks.Manage(ManagerAction.Release, task, reject);
+            Assert.Equal(new[] { approve.ID }, tasks.ListOperations(task).Select(o => o.ID));
+            operations.Delete(approve);
+            Assert.Empty(tasks.ListOperations(task));
+            Assert.Equal(new[] { reject.ID }, operations.List(invoice).Select(o => o.ID));
+
+            var rules = R.RuleDirectory;
+            rules.Create(new Rule { Name = Unique("rule"), Content = "true", Version = "1" });
+            var rule = rules.List().Last();
+            rule.Content = "false";
+            rules.Update(rule, "Content");
+            Assert.Equal("false", rules.List().Single(r => r.ID == rule.ID).Content);
+            rules.Delete(rule);
+            Assert.DoesNotContain(rule.ID, rules.List().Select(r => r.ID));
+
+            resources.Delete(flow);
+            applications.Scopes.Delete(sales);
+            Assert.DoesNotContain(flow.ID, resources.ReLoadList().Select(r => r.ID));
+            Assert.Single(applications.Scopes.List(application));
+            applications.Delete(application);
+            Assert.DoesNotContain(application.ID, applications.List().Select(a => a.ID));
+        }
+
+        [Fact]
+        public void Permissions_ByTheirParts_AndThroughTheHierarchy()
+        {
+            var application = NewApplication();
+            var scope = R.Applications.Scopes.List(application).Single();
+            var user = NewUser();
+            var role = NewRole(application);
+            Roles.Manage(ManagerAction.Assign, role, NewGroup(user));
+            var office = NewOffice(true, user);
+            var invoice = NewClass(application);
+            Operation approve = NewOperation(invoice, "Approve"), reject = NewOperation(invoice, "Reject");
+            var permissions = R.Permissions;
+            permissions.CreatePermission(new Permission { Actor = user, Member = approve, Scope = scope, Access = true, OfficeId = office.OfficeID });
+            permissions.CreatePermission(new Permission { Actor = role, Member = NewTask(scope, reject), Scope = scope, Access = false, OfficeId = office.OfficeID });
+
+            var own = permissions.List(user).Single();
+            Assert.Equal(approve.ID, own.Member.ID);
+            Assert.Equal(invoice.ID, own.Resource.ID);
+            Assert.Equal(application.ID, own.Application.ID);
+            Assert.Equal(own.PermissionID, permissions.List(user, application).Single().PermissionID);
+            var ofRole = permissions.List(role).Single();
+            Assert.Equal(ofRole.PermissionID, permissions.List(reject).Single().PermissionID);
+            Assert.Equal(2, permissions.List(office).Length);
+            Assert.Equal(2, permissions.List(scope).Length);
+            Assert.Contains(own.PermissionID, permissions.List().Select(p => p.PermissionID));
+
+            var results = permissions.GetHierarchyPermissionOfActor(user);
+            Assert.Equal(new bool?[] { true, false }, results.OrderBy(r => r.OperationName).Select(r => r.Access));
+            var denied = results.Single(r => r.OperationName == "Reject");
+            Assert.Equal(new object[] { role.ID, "Reject()", invoice.Name, ResourceType.Class, Scope.DefaultApplicationScope, application.ID, office.OfficeID },
+                new object[] { denied.Actor, denied.OperationSignature, denied.ResourceName, denied.ResourceType, denied.ScopeName, denied.AppliacationId, denied.OfficeId });
+
+            own.Access = false;
+            permissions.ChangePermissionAccess(own);
+            Assert.False(permissions.List(user).Single().Access);
+            LoginCredentialManager.CreateEnterpriseFrameworkLogin(user.QualifiedName, "pw", true);
+            try
+            {
+                Assert.Equal("Approve", permissions.GetResourcePermissionResult(office.OfficeID, application.ID, scope.QualifiedName, new[] { invoice.Name }, new[] { "Approve()" }).Single().OperationName);
+                Assert.False(permissions.GetResourcePermission(office.OfficeID, user, application.ID, invoice.Name));
+            }
+            finally
+            {
+                LoginCredentialManager.Logout();
+            }
+            permissions.DeletePermission(own);
+            Assert.Empty(permissions.List(user));
+            Assert.Single(permissions.GetHierarchyPermissionOfActor(user));
+        }
+
+        /// <summary>
+        /// Seen wrong: the Read of the scope, role, task, rule, operation and office managers put
+        /// what it read into its own parameter only.
+        /// </summary>
+        [Fact]
+        public void Read_FillsTheCallersObject()
+        {
+            var application = NewApplication();
+            var scope = new Scope { ApplicationID = application.ID, QualifiedName = Scope.DefaultApplicationScope };
+            R.Applications.Scopes.Read(scope);
+            Assert.NotEqual(0, scope.ID);
+            Assert.Equal(Scope.DefaultApplicationScope, scope.Title);
+
+            var role = new Role { ID = NewRole(application).ID };
+            Roles.Read(role);
+            Assert.Equal(application.ID, role.ApplicationID);
+
+            var approve = NewOperation(NewClass(application), "Approve");
+            var operation = new Operation { ID = approve.ID };
+            R.Applications.Resources.Operations.Read(operation);
+            Assert.Equal("Approve()", operation.Signature);
+
+            var task = new Task { ID = NewTask(scope, approve).ID };
+            task.SetOperations(new Operation[0]);
+            R.Applications.Scopes.Tasks.Read(task);
+            Assert.Equal("Approving", task.Title);
+            Assert.Equal(approve.ID, task.GetOperations().Single().ID);
+
+            var name = Unique("rule");
+            R.RuleDirectory.Create(new Rule { Name = name, Content = "true", Version = "1" });
+            var rule = new Rule { Name = name, Version = "1" };
+            R.RuleDirectory.Read(rule);
+            Assert.Equal("true", rule.Content);
+            Assert.NotEqual(Guid.Empty, rule.ID);
+
+            var office = new Office { OfficeID = NewOffice(true).OfficeID };
+            R.Office.Read(office);
+            Assert.NotNull(office.Name);
+            Assert.True(office.IsMain);
+        }
     }
 }

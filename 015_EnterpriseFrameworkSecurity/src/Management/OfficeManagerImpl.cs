@@ -69,8 +69,10 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(officeId);
             officeId.Accept(Repository.Instance.ReadValidator);
 
-            officeId = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRepositoryOfficeService,
+            var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRepositoryOfficeService,
                 OfficeDTO>("Read", MapSecurityDataType.Map(officeId)));
+            officeId.OfficeID = read.OfficeID; officeId.Name = read.Name; officeId.OfficeRef = read.OfficeRef;
+            officeId.IsActive = read.IsActive; officeId.IsMain = read.IsMain;
         }
         #endregion
         #endregion

@@ -52,14 +52,15 @@ namespace EnterpriseFramework.Security.Management
         }
 
         /// <summary>
-        /// Like RuleManagerImpl.Read, the fetched data is assigned to the local parameter only and
-        /// is not returned.
+        /// Like RuleManagerImpl.Read, the fetched data is written into the caller's Operation.
         /// </summary>
         public void Read(Operation operationIdOrInfo)
         {
             FailNullOrEmptyArgument(operationIdOrInfo);
             operationIdOrInfo.Accept(Repository.Instance.ReadValidator);
-            operationIdOrInfo = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IOperationService, OperationDTO>("Read", MapSecurityDataType.Map(operationIdOrInfo)));
+            var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IOperationService, OperationDTO>("Read", MapSecurityDataType.Map(operationIdOrInfo)));
+            operationIdOrInfo.ID = read.ID; operationIdOrInfo.Name = read.Name; operationIdOrInfo.Description = read.Description;
+            operationIdOrInfo.Signature = read.Signature; operationIdOrInfo.Type = read.Type; operationIdOrInfo.ResourceID = read.ResourceID;
         }
     }
 }

@@ -89,9 +89,10 @@ namespace EnterpriseFramework.Security.Management
 
             roleIdOrName.Accept(Repository.Instance.ReadValidator);
 
-            // This only reassigns the local parameter. The caller's object is not filled from the
-            // service result.
-            roleIdOrName = Map(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleDTO>("Read", new object[] { Map(roleIdOrName) }));
+            // The caller's object is filled from the service result.
+            var read = Map(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleDTO>("Read", new object[] { Map(roleIdOrName) }));
+            roleIdOrName.ID = read.ID; roleIdOrName.Name = read.Name; roleIdOrName.QualifiedName = read.QualifiedName;
+            roleIdOrName.Description = read.Description; roleIdOrName.ApplicationID = read.ApplicationID; roleIdOrName.ScopeName = read.ScopeName;
         }
 
         public void Manage(ManagerAction action, Role[] parentRoles, Actor childActor)

@@ -36,14 +36,15 @@ namespace EnterpriseFramework.Security.Management
         }
 
         /// <summary>
-        /// Assigning to the parameter replaces only the local reference, so the caller's Rule is
-        /// not updated with the data read.
+        /// The data read is written into the caller's Rule.
         /// </summary>
         public void Read(Rule ruleIdOrName)
         {
             FailNullOrEmptyArgument(ruleIdOrName);
             ruleIdOrName.Accept(Repository.Instance.ReadValidator);
-            ruleIdOrName = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRuleService, RuleDTO>("Read", MapSecurityDataType.Map(ruleIdOrName)));
+            var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRuleService, RuleDTO>("Read", MapSecurityDataType.Map(ruleIdOrName)));
+            ruleIdOrName.ID = read.ID; ruleIdOrName.Name = read.Name; ruleIdOrName.Description = read.Description;
+            ruleIdOrName.Version = read.Version; ruleIdOrName.Content = read.Content; ruleIdOrName.Operator = read.Operator;
         }
 
         public Rule[] List()

@@ -24,8 +24,10 @@ namespace EnterpriseFramework.Security.Management
                 ArgumentNullCheck.IfDefaultFail(scopeIdOrName.ApplicationID);
             }
             
-            // Reassigning the parameter does not update the caller's Scope.
-            scopeIdOrName = Map(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeDTO>("Read", new object[] { Map(scopeIdOrName) }));
+            // What was read is written into the caller's Scope.
+            var read = Map(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeDTO>("Read", new object[] { Map(scopeIdOrName) }));
+            scopeIdOrName.ID = read.ID; scopeIdOrName.ApplicationID = read.ApplicationID; scopeIdOrName.QualifiedName = read.QualifiedName;
+            scopeIdOrName.Title = read.Title; scopeIdOrName.Description = read.Description;
         }
 
         public Scope[] List()

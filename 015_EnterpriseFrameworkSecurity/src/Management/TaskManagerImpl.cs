@@ -60,9 +60,10 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(taskIdOrInfo);
             taskIdOrInfo.Accept(Repository.Instance.ReadValidator);
             taskIdOrInfo.Accept(Repository.Instance.UpdateValidator);
-            // The result is assigned to the local parameter only, so the caller's Task keeps its
-            // original contents.
-            taskIdOrInfo = Map(ServiceProvider.AnonymousCallWithResult<ITaskService, TaskDTO>("Read", new object[] { Map(taskIdOrInfo) }));
+            // The result is written into the caller's Task.
+            var read = Map(ServiceProvider.AnonymousCallWithResult<ITaskService, TaskDTO>("Read", new object[] { Map(taskIdOrInfo) }));
+            taskIdOrInfo.ID = read.ID; taskIdOrInfo.Name = read.Name; taskIdOrInfo.Description = read.Description;
+            taskIdOrInfo.Title = read.Title; taskIdOrInfo.Scope = read.Scope; taskIdOrInfo.SetOperations(read.GetOperations());
         }
 
         public void Manage(ManagerAction action, Task taskIdOrInfo, params Operation[] operationsIdOrInfo)
