@@ -96,8 +96,6 @@ namespace SecurityServer
         {
             var record = S.Login(userName);
             record.Failures = 0;
-            record.LastSuccess = DateTime.Now;
-            record.LastSuccessIp = IPAddr;
             record.LoggedIn = true;
             return true;
         });
@@ -107,38 +105,22 @@ namespace SecurityServer
             var record = S.Login(userName);
             record.Failures++;
             record.LastFailure = DateTime.Now;
-            record.LastFailureIp = IPAddr;
             return true;
         });
 
-        public UserLoginReportDTO GetLoginReport(string userName, ServiceContext context) => Do(() =>
-        {
-            var record = S.Login(userName);
-            return new UserLoginReportDTO
-            {
-                UserName = userName,
-                LastSuccessLoginIp = record.LastSuccessIp,
-                LastSuccessLoginTime = record.LastSuccess,
-                LastUnsuccessLoginIp = record.LastFailureIp,
-                LastUnsuccessLoginTime = record.Failures > 0 ? record.LastFailure : (DateTime?)null,
-                LastUnsuccessLoginTimes = record.Failures,
-                IsLocked = CanLoginCore(userName) > 0 ? 1 : 0
-            };
-        });
+        public UserLoginReportDTO GetLoginReport(string userName, ServiceContext context) { throw new NotSupportedException(); }
 
         /// <summary>
         /// The minutes the user must still wait: after MaxFailedLogins failures in a row, what
         /// remains of LockMinutes since the last one; otherwise 0.
         /// </summary>
-        public double CanLogin(string userName, ServiceContext context) => Do(() => CanLoginCore(userName));
-
-        static double CanLoginCore(string userName)
+        public double CanLogin(string userName, ServiceContext context) => Do(() =>
         {
             var record = S.Login(userName);
             if (record.Failures < S.MaxFailedLogins) return 0;
             var wait = S.LockMinutes - (DateTime.Now - record.LastFailure).TotalMinutes;
             return wait > 0 ? wait : 0;
-        }
+        });
 
         /// <summary>
         /// The MultiSessionLogin policy allows a login unless the config forbids a second session
@@ -167,12 +149,8 @@ namespace SecurityServer
             return true;
         });
 
-        public bool UnlockUser(string userName, ServiceContext context) => Do(() =>
-        {
-            S.Login(userName).Failures = 0;
-            return true;
-        });
+        public bool UnlockUser(string userName, ServiceContext context) { throw new NotSupportedException(); }
 
-        public void Ping(ServiceContext context) { }
+        public void Ping(ServiceContext context) { throw new NotSupportedException(); }
     }
 }

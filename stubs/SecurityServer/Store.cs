@@ -14,9 +14,6 @@ namespace SecurityServer
     {
         public int Failures;
         public DateTime LastFailure;
-        public string LastFailureIp;
-        public DateTime? LastSuccess;
-        public string LastSuccessIp;
         public bool LoggedIn;
     }
 
