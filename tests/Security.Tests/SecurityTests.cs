@@ -19,7 +19,7 @@ namespace Security.Tests
     /// <summary>
     /// Runs the security services' stand-in as its README command does (mono SecurityServer.exe
     /// console), from a copy whose config serves the ports of this assembly's client endpoints
-    /// (port 8191) and refuses a second session of a user; Enter stops it.
+    /// (port 28191) and refuses a second session of a user; Enter stops it.
     /// </summary>
     public sealed class SecurityServerFixture : IDisposable
     {
@@ -37,7 +37,7 @@ namespace Security.Tests
             foreach (var setting in config.Root.Element("appSettings").Elements())
             {
                 var key = setting.Attribute("key").Value;
-                if (key == "BaseAddress") setting.Attribute("value").Value = "http://localhost:8191/Security/";
+                if (key == "BaseAddress") setting.Attribute("value").Value = "http://localhost:28191/Security/";
                 if (key == "MultiSessionLogin") setting.Attribute("value").Value = "false";
             }
             config.Save(configPath);
@@ -57,7 +57,7 @@ namespace Security.Tests
             if (!started.Wait(TimeSpan.FromSeconds(60)) || !started.Result)
             {
                 Dispose();
-                throw new InvalidOperationException("The security services' stand-in did not start");
+                throw new InvalidOperationException("The security services' stand-in did not start (is port 28191 free?)");
             }
         }
 
@@ -65,7 +65,7 @@ namespace Security.Tests
         {
             try
             {
-                _process.StandardInput.WriteLine();
+                if (!_process.HasExited) _process.StandardInput.WriteLine();
                 if (!_process.WaitForExit(20000)) _process.Kill();
             }
             finally
