@@ -29,7 +29,7 @@ namespace Common
                     {
                         IsAndOpertor = true;
                     }
-                    this.Add(new FilterExpressionValue(filterExp, connector.ToUpper() == "AND" ? OperatorJoinType.And : OperatorJoinType.Or));
+                    this.Add(new FilterExpressionValue(filterExp, connector.ToUpper() == "AND" ? OperatorJoinType.AND : OperatorJoinType.OR));
                     filterExp = "";
                     connector = strSplitExp.ToUpper();
                 }
@@ -42,7 +42,7 @@ namespace Common
             }
             if (filterExp != "")
             {
-                this.Add(new FilterExpressionValue(filterExp, connector.ToUpper() == "AND" ? OperatorJoinType.And : OperatorJoinType.Or));
+                this.Add(new FilterExpressionValue(filterExp, connector.ToUpper() == "AND" ? OperatorJoinType.AND : OperatorJoinType.OR));
             }
         }
 

@@ -6,9 +6,9 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
-using DynamicExpression = System.Linq.Dynamic.DynamicExpression;
+using DynamicExpression = System.Linq.Dynamic.Core.DynamicExpressionParser;
 
 namespace Common.Work
 {
