@@ -6,16 +6,12 @@ using System.Security.Principal;
 using System.Transactions; 
 using System.Xml; 
 using WcfUtils; 
-using Common.SharedEntity; 
 using EnterpriseFramework.Entity.Common; 
 using EnterpriseFramework.Entity.Common.Base; 
 using EnterpriseFramework.Validation; 
-using EnterpriseFramework.Validation.Message;
 using log4net; 
 using log4net.Config; 
 using log4net.Util.TypeConverters; 
-using General; 
-using EnterpriseFramework.BaseArchitect.DDD.Common.Entity;
 using EnterpriseFramework.Entity.SmartCommon;
 namespace Common 
 {

@@ -196,7 +196,7 @@ namespace EnterpriseFramework.Client.ServiceProvider
                 }
                 else if (!ServerContext.IsServerValid)
                 {
-                    container = (DTOContainer)SerializeHelper.DeSerialize<DTOContainer>(path, ref crc);
+                    container = (DTOContainer)SerializeHelper.DeSerialize<DTOContainer>(path, out crc);
                 }
 
                 // Both configuration lookups expect AddConfig to have run for this service type.

@@ -172,7 +172,7 @@ namespace EnterpriseFramework.Client.ServiceProvider
                 }
                 else if (!ServerContext.IsServerValid)
                 {
-                    container = (DTOContainer)SerializeHelper.DeSerialize<DTOContainer>(path, ref crc);
+                    container = (DTOContainer)SerializeHelper.DeSerialize<DTOContainer>(path, out crc);
                 }
 
                 var helperType = ProxyListConfiguration.GetHelperType(typeof(Service));
