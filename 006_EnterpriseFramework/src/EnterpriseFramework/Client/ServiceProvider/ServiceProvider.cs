@@ -112,7 +112,9 @@ namespace EnterpriseFramework.Client.ServiceProvider
                 Type[] parametersType = GetParametersType(parameters);
                 MethodInfo method = null;
 
-                method = service.GetType().GetMethod(methodName, parametersType);
+                // Looked up on the contract and its base contracts: under Mono a channel's own type
+                // shows none of the operations.
+                method = new[] { typeof(ServiceType) }.Concat(typeof(ServiceType).GetInterfaces()).Select(t => t.GetMethod(methodName, parametersType)).FirstOrDefault(m => m != null);
                 if (method == null)
                 {
                     // A null checksum leaves a null type in parametersType, and f.Name then throws
