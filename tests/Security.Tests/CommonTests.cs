@@ -1,11 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Common;
 using Common.Proxy;
 using Common.Work;
+using Common.Zip;
+using Commons;
+using EnterpriseFramework.BaseArchitect.DDD.Common.BaseEntity;
+using EnterpriseFramework.BaseArchitect.DDD.Common.StateFull;
+using EnterpriseFramework.BaseArchitect.DDD.DL.Common;
+using EnterpriseFramework.BaseArchitect.DDD.DL.Common.DomainObject;
 using Xunit;
 
 namespace Security.Tests
@@ -112,6 +121,139 @@ namespace Security.Tests
             }
             Assert.Equal(new[] { "first", "second" }, File.ReadAllLines(Path.Combine(dir, "serviceProviderLogger.txt")));
             Directory.Delete(dir, true);
+        }
+    
+        public class PickItem : IEntityKey
+        {
+            public long Key { get; set; }
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void PickListCacheReadsWhatItWroteFiltersAndUpdates()
+        {
+            var cache = PickListCache.Instance;
+            // Written for the office of no login (0); read back with the current office.
+            cache.SetCashData(new[] { new PickItem { Key = 1, Name = "Ali" }, new PickItem { Key = 2, Name = "Reza" }, new PickItem { Key = 2, Name = "Again" }, new PickItem { Key = 3, Name = "Sara" } }, 0L);
+            Assert.True(cache.IsServiceLoaded(typeof(PickItem)));
+            Assert.Equal("Reza", ((PickItem)cache.GetItem(2L, typeof(PickItem))).Name);
+
+            var criteria = new Criteria();
+            criteria.AddAndLike("Name", "a");
+            criteria.AddNotEqualTo("Key", 3);
+            Assert.Equal(new long[] { 1, 2 }, cache.GetData(typeof(PickItem), criteria).Select(i => i.Key));
+            var either = new Criteria();
+            either.AddAndStartsWith("Name", "S");
+            either.AddOREqualTo("Key", 1);
+            Assert.Equal(new long[] { 1, 3 }, cache.GetData(typeof(PickItem), either).Select(i => i.Key));
+
+            cache.UpdateCache(new[] { new PickItem { Key = 4, Name = "Nima" } }, new[] { new PickItem { Key = 1, Name = "Ali2" } }, new[] { new PickItem { Key = 2 } });
+            Assert.Equal(new[] { "Ali2", "Nima" }, cache.GetItems(new List<object> { 1, 2, 4 }, typeof(PickItem)).Cast<PickItem>().Select(i => i.Name));
+        }
+
+        /// <summary>The application's bindable list of entities, as EntityTransfer takes it.</summary>
+        public class EntityList<T> : BindingList<T>, IDataSource where T : IBaseEntity
+        {
+            public bool FireTrackingEvents { get; set; }
+            public IPropertyLoader PropertyLoader { get; set; }
+            public IBaseEntity MasterRow { get; set; }
+            public string CollectionName { get; set; }
+            public bool SingleRowChange { get; set; }
+            public bool BoundedCollection { get; set; }
+            public int ChangeSession { get { return 0; } }
+            public bool IsUniqMember(IBaseEntity entity, string propertyName) { return true; }
+            public bool IsUniqMember(IBaseEntity entity, PropertyInfo property) { return true; }
+            public string TranslateFieldName(string field) { return field; }
+            public List<IBaseEntity> GetUpdatedEntities(ObjectState state) { return this.Cast<IBaseEntity>().Where(e => e.ObjectState == state).ToList(); }
+            public int CreateNewChangeSession() { return 0; }
+            public TValue GetOriginalPropertyValue<TValue>(IBaseEntity entity, string propertyName) { return default(TValue); }
+        }
+
+        public class Line : BaseEntity
+        {
+            [PropertyVisibility] public override long Key { get; set; }
+            [PropertyVisibility] public string Text { get; set; }
+            public override object Clone() { return MemberwiseClone(); }
+        }
+
+        public class Letter : BaseEntity
+        {
+            [PropertyVisibility] public override long Key { get; set; }
+            [PropertyVisibility] public string Subject { get; set; }
+            [PropertyVisibility] public DateTime Sent { get; set; }
+            public string NotExported { get; set; }
+            [PropertyVisibility] public EntityList<Line> Lines { get; set; } = new EntityList<Line>();
+            public override object Clone() { return MemberwiseClone(); }
+        }
+
+        [Fact]
+        public void EntityTransferExportsAndImportsEntities()
+        {
+            var letter = new Letter { Key = 7, Subject = "Hello", Sent = new DateTime(2021, 3, 21), NotExported = "x" };
+            letter.Lines.Add(new Line { Key = 1, Text = "first" });
+            letter.Lines.Add(new Line { Key = 2, Text = "gone", ObjectState = ObjectState.Deleted });
+            string xml = EntityTransfer.ExportEntity(new List<IBaseEntity> { letter });
+            Assert.DoesNotContain("gone", xml);
+
+            var letters = new EntityList<Letter>();
+            var copy = (Letter)EntityTransfer.ImportEntity(letters, xml, true).Single();
+            Assert.Same(copy, letters.Single());
+            Assert.Equal(0, copy.Key);
+            Assert.Equal("Hello", copy.Subject);
+            Assert.Equal(new DateTime(2021, 3, 21), copy.Sent);
+            Assert.Null(copy.NotExported);
+            Assert.Equal("first", copy.Lines.Single().Text);
+            Assert.Equal(7, ((Letter)EntityTransfer.ImportEntity(new EntityList<Letter>(), xml, false).Single()).Key);
+        }
+    
+        [Fact]
+        public void LogHandlerWritesTheConfiguredLevelsToTheRollingFile()
+        {
+            string marker = Guid.NewGuid().ToString("N");
+            // App.config turns debug and warn off.
+            LogHandler.Debug("debug " + marker);
+            LogHandler.Warn("warn " + marker);
+            LogHandler.Info("info " + marker);
+            LogHandler.Error("error " + marker, new InvalidOperationException("broken " + marker));
+            LogHandler.Fatal("fatal " + marker);
+
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logging", AppDomain.CurrentDomain.FriendlyName + ".log");
+            var lines = new List<string>();
+            for (int i = 0; i < 100 && !lines.Any(l => l.Contains("fatal " + marker)); i++)
+            {
+                Thread.Sleep(100);
+                if (File.Exists(file))
+                    using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                        lines = reader.ReadToEnd().Split('\n').Where(l => l.Contains(marker)).ToList();
+            }
+            Assert.Equal(4, lines.Count);
+            Assert.Contains(" INFO ", lines[0]);
+            Assert.Contains(" ERROR ", lines[1]);
+            Assert.Contains("broken " + marker, lines[2]);
+            Assert.Contains(" FATAL ", lines[3]);
+        }
+
+        [Fact]
+        public void ZipHelperAndTempFiles()
+        {
+            var when = new DateTime(2021, 3, 21);
+            Assert.Equal(when, ZipHelper.Extract<DateTime>(ZipHelper.Zip(when)));
+            var bytes = System.Text.Encoding.UTF8.GetBytes(new string('a', 5000));
+            byte[] zipped = ZipHelper.Zip(bytes);
+            Assert.True(zipped.Length < 1000);
+            Assert.Equal(bytes, ZipHelper.Extract<byte[]>(zipped));
+            Assert.Throws<Exception>(() => ZipHelper.Extract<byte[]>(new byte[] { 1, 2, 3 }));
+
+            string attached = TempFileHandler.Instance.AttachFile(zipped, "txt");
+            Assert.Equal(bytes, File.ReadAllBytes(attached));
+            string temp = TempFileHandler.Instance.GetTempFile("tmp");
+            File.WriteAllText(temp, "x");
+            foreach (var path in new[] { attached, temp })
+            {
+                // The handler knows its files by name.
+                TempFileHandler.Instance.ReleaseFile(path.Substring(path.LastIndexOfAny(new[] { '/', '\\' }) + 1));
+                Assert.False(File.Exists(path));
+            }
         }
     }
 }

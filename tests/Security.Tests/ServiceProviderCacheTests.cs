@@ -50,10 +50,8 @@ namespace Security.Tests
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void ReadConfigurationSections()
         {
-            System.Configuration.ConfigurationManager.GetSection("appSettings");
-            System.Configuration.ConfigurationManager.GetSection("rendanixLog");
-            System.Configuration.ConfigurationManager.GetSection("system.serviceModel/client");
-            System.Configuration.ConfigurationManager.GetSection("system.serviceModel/bindings");
+            foreach (var section in new[] { "appSettings", "rendanixLog", "system.serviceModel/client", "system.serviceModel/bindings", "system.serviceModel/extensions" })
+                System.Configuration.ConfigurationManager.GetSection(section);
         }
 
         // The client endpoint of App.config (no name, contract IItemCacheService).

@@ -1,9 +1,11 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Configuration;
 using Common.DTO;
 using WcfUtils.ClientUtils;
 using WcfUtils.CommonUtils;
@@ -43,8 +45,10 @@ namespace Security.Tests
         [Fact]
         public void CompressedBindingHeaderBehaviorAndKnownTypes()
         {
-            var address = "net.tcp://localhost:" + FreePort() + "/HeaderEcho";
-            Binding binding = new NetTcpBinding(SecurityMode.None);
+            var address = "http://localhost:" + FreePort() + "/HeaderEcho";
+            // Built from the App.config binding (Mono's CustomBinding("compressed") stays empty).
+            var binding = new CustomBinding();
+            ((BindingsSection)ConfigurationManager.GetSection("system.serviceModel/bindings")).CustomBinding.Bindings["compressed"].ApplyConfiguration(binding);
             var host = new ServiceHost(new HeaderEcho());
             host.AddServiceEndpoint(typeof(IHeaderEcho), binding, address);
             host.Open();
@@ -60,9 +64,16 @@ namespace Security.Tests
                 host.Close(TimeSpan.FromSeconds(5));
             }
 
+            // What the binding sends is compressed (gzip).
+            var encoder = binding.Elements.Find<MessageEncodingBindingElement>().CreateMessageEncoderFactory().Encoder;
+            var bytes = encoder.WriteMessage(Message.CreateMessage(encoder.MessageVersion, "urn:a", new string('x', 2000)), 65536, BufferManager.CreateBufferManager(0, 65536));
+            Assert.Equal(new byte[] { 0x1f, 0x8b }, bytes.Array.Skip(bytes.Offset).Take(2));
+            Assert.True(bytes.Count < 1000);
+
             var knownTypes = new KnownTypeResolver().GetAllKnownTypes();
             Assert.Contains(typeof(DTOContainer), knownTypes);
             Assert.Contains(typeof(Common.sec.DTO.ActorDTO), knownTypes);
+            Assert.Contains(typeof(Security.Samples.ItemContainer), knownTypes);
             Assert.DoesNotContain(typeof(Common.Criteria), knownTypes);
         }
     }
