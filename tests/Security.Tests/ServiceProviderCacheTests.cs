@@ -12,6 +12,10 @@ using WcfUtils;
 using WcfUtils.MessageCompression;
 using Xunit;
 
+// Mono runs the test module's initializer (MonoConfiguration) only as the first test class is made,
+// while tests of other classes may already run and touch System.Web first: tests run one by one.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Security.Tests
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
@@ -42,18 +46,6 @@ namespace Security.Tests
 
     public class ServiceProviderCacheTests
     {
-        /// <summary>
-        /// Mono's configuration reads sections lazily and not safely across threads (an appSettings
-        /// read beside a first WCF client section read can come back empty), so the sections the
-        /// tests read are read once before any test runs.
-        /// </summary>
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void ReadConfigurationSections()
-        {
-            foreach (var section in new[] { "appSettings", "rendanixLog", "system.serviceModel/client", "system.serviceModel/bindings", "system.serviceModel/extensions" })
-                System.Configuration.ConfigurationManager.GetSection(section);
-        }
-
         // The client endpoint of App.config (no name, contract IItemCacheService).
         const string Address = "net.tcp://localhost:47311/ItemCache";
 
