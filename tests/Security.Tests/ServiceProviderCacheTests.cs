@@ -12,10 +12,6 @@ using WcfUtils;
 using WcfUtils.MessageCompression;
 using Xunit;
 
-// Mono runs the test module's initializer (MonoConfiguration) only as the first test class is made,
-// while tests of other classes may already run and touch System.Web first: tests run one by one.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Security.Tests
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
