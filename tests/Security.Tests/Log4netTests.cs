@@ -2,16 +2,21 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using log4net.Core;
+using EnterpriseFramework.Security;
 using Log4net.Common;
 using LogServer;
 using Xunit;
 
 namespace Security.Tests
 {
+    [Collection("SecurityServer")]
     public class Log4netTests
     {
+        readonly PermissionSeed _seed = PermissionSeed.Get();
+
         // The aspect filter comes from the log service, and its parts admit or reject types by
-        // their Like and Unlike lists; a log4net event crosses in a LoggingEventContainer.
+        // their Like and Unlike lists (the IPs part by the login's address); a log4net event
+        // crosses in a LoggingEventContainer.
         [Fact]
         public void FilterFromLogServiceMatchesByRules()
         {
@@ -39,6 +44,8 @@ namespace Security.Tests
             Assert.True(filter.Application.Match(typeof(Log4netTests)));
             Assert.False(filter.Application.Match(typeof(LogServerHost)));
             Assert.True(filter.Network.Match(typeof(LogServerHost)));
+            LoginCredentialManager.CreateEnterpriseFrameworkLoginByKey(PermissionSeed.UserName, PermissionSeed.Password, true);
+            Assert.True(filter.Ips.Match(typeof(Log4netTests)));
 
             var logEvent = new LoggingEvent(typeof(Log4netTests), null, "Security.Tests", Level.Warn, "disk low", new IOException("full"));
             var serializer = new DataContractSerializer(typeof(LoggingEventContainer));
