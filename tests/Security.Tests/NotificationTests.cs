@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -77,46 +79,70 @@ namespace Security.Tests
     }
 
     /// <summary>
-    /// Starts Notification.Host as the README command does (mono Notification.Host.exe console) and
-    /// hosts the subscribers' sink here, all on localhost; a line to the host's input stops it.
+    /// Starts Notification.Host as the README command does (mono Notification.Host.exe console), from
+    /// a copy whose config names free ports, and hosts the subscribers' sink here, all on localhost;
+    /// a line to the host's input stops it.
     /// </summary>
     public class NotificationHostFixture : IDisposable
     {
-        public const string SubscriptionManager = "net.tcp://localhost:18731/Notification/SubscriptionManager";
-        public const string NotificationManager = "net.tcp://localhost:18732/Notification/NotificationManager";
-        public const string Push = "net.tcp://localhost:18740/sink/push";
-        public const string Ack = "net.tcp://localhost:18740/sink/ack";
-        public const string End = "net.tcp://localhost:18740/sink/end";
         public static readonly Binding Binding = new CustomBinding(new BinaryMessageEncodingBindingElement(), new TcpTransportBindingElement())
         {
             OpenTimeout = TimeSpan.FromSeconds(30), SendTimeout = TimeSpan.FromSeconds(30),
             ReceiveTimeout = TimeSpan.FromSeconds(30), CloseTimeout = TimeSpan.FromSeconds(10)
         };
 
+        public readonly string SubscriptionManager, NotificationManager, Push, Ack, End, Nobody;
         public readonly Process Host;
         public readonly string StartedLine;
         public readonly Sink Received = new Sink();
         readonly ServiceHost _sink;
+        readonly string _home;
+
+        static string Address(string path)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return "net.tcp://localhost:" + port + path;
+        }
 
         public NotificationHostFixture()
         {
+            SubscriptionManager = Address("/Notification/SubscriptionManager");
+            NotificationManager = Address("/Notification/NotificationManager");
+            var sink = Address("/sink/");
+            Push = sink + "push";
+            Ack = sink + "ack";
+            End = sink + "end";
+            Nobody = Address("/nobody");
+
             var bin = AppDomain.CurrentDomain.BaseDirectory;
+            _home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "notification-" + Guid.NewGuid().ToString("N"))).FullName;
+            foreach (var file in Directory.GetFiles(bin).Where(f => f.EndsWith(".dll") || f.Contains("Notification.Host.exe")))
+                File.Copy(file, Path.Combine(_home, Path.GetFileName(file)));
+            var config = Path.Combine(_home, "Notification.Host.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config)
+                .Replace("net.tcp://localhost:18731/Notification/SubscriptionManager", SubscriptionManager)
+                .Replace("net.tcp://localhost:18732/Notification/NotificationManager", NotificationManager));
+
             var mono = Type.GetType("Mono.Runtime") != null;
-            var start = new ProcessStartInfo(mono ? "mono" : Path.Combine(bin, "Notification.Host.exe"), (mono ? "Notification.Host.exe " : "") + "console")
+            var start = new ProcessStartInfo(mono ? "mono" : Path.Combine(_home, "Notification.Host.exe"), (mono ? "Notification.Host.exe " : "") + "console")
             {
-                WorkingDirectory = bin, UseShellExecute = false,
-                RedirectStandardInput = true, RedirectStandardOutput = true
+                WorkingDirectory = _home, UseShellExecute = false,
+                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
             };
             // Expiry times are compared in the host's local time.
             start.EnvironmentVariables["TZ"] = "UTC";
             Host = Process.Start(start);
+            var errors = Host.StandardError.ReadToEndAsync();
             var started = Task.Run(() =>
             {
                 string line;
                 while ((line = Host.StandardOutput.ReadLine()) != null && !line.Contains("have started")) { }
                 return line;
             });
-            Assert.True(started.Wait(60000) && started.Result != null, "Notification.Host did not start");
+            Assert.True(started.Wait(60000) && started.Result != null, "Notification.Host did not start: " + (errors.IsCompleted ? errors.Result : ""));
             StartedLine = started.Result;
 
             _sink = new ServiceHost(Received);
@@ -132,6 +158,7 @@ namespace Security.Tests
             Host.StandardInput.WriteLine();
             if (!Host.WaitForExit(20000))
                 Host.Kill();
+            Directory.Delete(_home, true);
         }
     }
 
@@ -157,53 +184,53 @@ namespace Security.Tests
                 channel.Close();
         }
 
-        static T Call<T>(Func<SubscriptionManagerClient, T> call)
+        T Call<T>(Func<SubscriptionManagerClient, T> call)
         {
-            var client = new SubscriptionManagerClient();
+            var client = new SubscriptionManagerClient(NotificationHostFixture.Binding, new EndpointAddress(_host.SubscriptionManager));
             try { return call(client); }
             finally { Close(client); }
         }
 
-        static SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null)
+        SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null)
         {
             var builder = new SubscribeRequestBuilder();
             builder.AddTopic(topic);
             builder.AddDeliveryMode(mode);
             builder.AddEventSinkNotifyTo(notifyTo);
-            builder.AddEventSinkReportTo(NotificationHostFixture.End);
+            builder.AddEventSinkReportTo(_host.End);
             builder.AddExpire(expires);
             if (symbol != null)
                 builder.AddXPathFilter(new[] { new PrefixNameSpacePair("t", "http://tempuri.org/") }, "//t:Symbol = '" + symbol + "'");
             return Call(c => c.Subscribe(builder.Build()));
         }
 
-        static StatusResponse GetStatus(SubscribeResponse subscription)
+        StatusResponse GetStatus(SubscribeResponse subscription)
         {
             var builder = new StatusRequestBuilder();
             builder.AddIdentifier(subscription);
             return Call(c => c.GetStatus(builder.Build()));
         }
 
-        static void Unsubscribe(SubscribeResponse subscription)
+        void Unsubscribe(SubscribeResponse subscription)
         {
             var builder = new UnsubscribeRequestBuilder();
             builder.AddIdentifier(subscription);
             Call(c => c.Unsubscribe(builder.Build()));
         }
 
-        static void Fire(string topic, string symbol)
+        void Fire(string topic, string symbol)
         {
             var message = TypedMessageConverter.Create(typeof(StockEvent), "urn:stock/price")
                 .ToMessage(new StockEvent { SubscriptionTopic = topic, Symbol = symbol }, MessageVersion.Soap12WSAddressing10);
-            var factory = new ChannelFactory<INotificationFireOperation>(NotificationHostFixture.Binding, NotificationHostFixture.NotificationManager);
+            var factory = new ChannelFactory<INotificationFireOperation>(NotificationHostFixture.Binding, _host.NotificationManager);
             var channel = factory.CreateChannel();
             try { channel.FireSubscription(message); }
             finally { Close((ICommunicationObject)channel); Close(factory); }
         }
 
-        static void Cancel(string topic)
+        void Cancel(string topic)
         {
-            var factory = new ChannelFactory<INotificationCancelOperation>(NotificationHostFixture.Binding, NotificationHostFixture.NotificationManager);
+            var factory = new ChannelFactory<INotificationCancelOperation>(NotificationHostFixture.Binding, _host.NotificationManager);
             var channel = factory.CreateChannel();
             try { channel.CancelSubscription(new Uri(SubscriptionCancelReason.SourceCanceling), topic, "closing", "en-US"); }
             finally { Close((ICommunicationObject)channel); Close(factory); }
@@ -219,8 +246,8 @@ namespace Security.Tests
         public void ReadmeCommandStartsBothServicesInOneProcess()
         {
             Assert.False(_host.Host.HasExited);
-            Assert.Contains(NotificationHostFixture.SubscriptionManager, _host.StartedLine);
-            Assert.Contains(NotificationHostFixture.NotificationManager, _host.StartedLine);
+            Assert.Contains(_host.SubscriptionManager, _host.StartedLine);
+            Assert.Contains(_host.NotificationManager, _host.StartedLine);
             var unknown = new StatusRequestBuilder();
             unknown.AddIdentifier(new Identifier());
             Assert.Contains("doesn't exist", Assert.ThrowsAny<FaultException>(() => Call(c => c.GetStatus(unknown.Build()))).Message);
@@ -231,8 +258,8 @@ namespace Security.Tests
         public void SubscribeStoresTheSubscriptionWithItsExpiry()
         {
             var before = DateTime.UtcNow;
-            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
-            Assert.Equal(new Uri(NotificationHostFixture.SubscriptionManager), subscription.SubscriptionManager.EndpointAddress.Uri);
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            Assert.Equal(new Uri(_host.SubscriptionManager), subscription.SubscriptionManager.EndpointAddress.Uri);
             Assert.StartsWith("uuid:", subscription.SubscriptionManager.Identifier.Value.ToString());
             Assert.InRange(subscription.Expires.Value, before.AddMinutes(10), DateTime.UtcNow.AddMinutes(10));
             Assert.Equal(subscription.Expires.Value, GetStatus(subscription).Expires.Value);
@@ -241,7 +268,7 @@ namespace Security.Tests
         [Fact]
         public void StatusRenewAndUnsubscribe()
         {
-            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
             Assert.Equal(subscription.Expires.Value, GetStatus(subscription).Expires.Value);
 
             var renew = new RenewRequestBuilder();
@@ -259,30 +286,30 @@ namespace Security.Tests
         public void FiredEventReachesEachMatchingSubscriber()
         {
             var topic = Topic + Guid.NewGuid();
-            Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
-            Subscribe(topic, DeliveryMode.PushWithAck, NotificationHostFixture.Ack, TimeSpan.FromMinutes(10), "IBM");
-            Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10), "MSFT");
-            Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            Subscribe(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            Subscribe(topic, DeliveryMode.PushWithAck, _host.Ack, TimeSpan.FromMinutes(10), "IBM");
+            Subscribe(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10), "MSFT");
+            Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
 
             Fire(topic, "IBM");
 
             Assert.Equal(2, _host.Received.WaitFor(i => i.Topic == topic, 2).Count);
             var received = _host.Received.WaitFor(i => i.Topic == topic, 3, 1500);
-            Assert.Equal(new[] { NotificationHostFixture.Ack, NotificationHostFixture.Push }, received.Select(i => i.To.ToString()).OrderBy(to => to));
+            Assert.Equal(new[] { _host.Ack, _host.Push }, received.Select(i => i.To.ToString()).OrderBy(to => to));
         }
 
         [Fact]
         public void CancelRemovesEachSubscriptionOfTheTopicAndEndsIt()
         {
             var topic = Topic + Guid.NewGuid();
-            var push = Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
-            var ack = Subscribe(topic, DeliveryMode.PushWithAck, NotificationHostFixture.Ack, TimeSpan.FromMinutes(10));
+            var push = Subscribe(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            var ack = Subscribe(topic, DeliveryMode.PushWithAck, _host.Ack, TimeSpan.FromMinutes(10));
 
             Cancel(topic);
 
             var ends = WaitForEnds(2, 10000, push, ack);
             Assert.Equal(2, ends.Count);
-            Assert.All(ends, e => Assert.Equal(new Uri(NotificationHostFixture.End), e.To));
+            Assert.All(ends, e => Assert.Equal(new Uri(_host.End), e.To));
             Assert.All(ends, e => Assert.Equal(SubscriptionEndCode.SourceCanceling, e.End.Code));
             Assert.All(ends, e => Assert.Equal("closing", e.End.Reason));
             Assert.ThrowsAny<FaultException>(() => GetStatus(push));
@@ -292,7 +319,7 @@ namespace Security.Tests
         [Fact]
         public void ExpiredSubscriptionIsRemovedAndEnded()
         {
-            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromSeconds(2));
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));
 
             var end = Assert.Single(WaitForEnds(1, 10000, subscription));
             Assert.Equal(SubscriptionEndCode.TimeoutExpiration, end.End.Code);
@@ -303,7 +330,7 @@ namespace Security.Tests
         public void FailedDeliveryRemovesAndEndsTheSubscription()
         {
             var topic = Topic + Guid.NewGuid();
-            var subscription = Subscribe(topic, DeliveryMode.PushWithAck, "net.tcp://localhost:18749/nobody", TimeSpan.FromMinutes(10));
+            var subscription = Subscribe(topic, DeliveryMode.PushWithAck, _host.Nobody, TimeSpan.FromMinutes(10));
 
             Assert.ThrowsAny<FaultException>(() => Fire(topic, "IBM"));
 
@@ -315,9 +342,9 @@ namespace Security.Tests
         [Fact]
         public void UnsubscribedOrCancelledSubscriptionDoesNotExpireAfterwards()
         {
-            var unsubscribed = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromSeconds(2));
+            var unsubscribed = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));
             var topic = Topic + Guid.NewGuid();
-            var cancelled = Subscribe(topic, DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromSeconds(2));
+            var cancelled = Subscribe(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));
 
             Unsubscribe(unsubscribed);
             Cancel(topic);
@@ -329,7 +356,7 @@ namespace Security.Tests
         [Fact]
         public void RenewalThatNeverExpiresIsTaken()
         {
-            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, NotificationHostFixture.Push, TimeSpan.FromMinutes(10));
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
             var renew = new RenewRequestBuilder();
             renew.AddIdentifier(subscription.SubscriptionManager.Identifier);
             renew.AddExpires(new DateTime(DateTime.MaxValue.Ticks, DateTimeKind.Utc));
@@ -346,8 +373,8 @@ namespace Security.Tests
             Assert.Equal("DeliveryMode part is required.", Assert.Throws<BuildPartException>(() => builder.Build()).Message);
             Assert.Equal("Topic is already set.", Assert.Throws<BuildPartException>(() => builder.AddTopic("bonds")).Message);
             builder.AddDeliveryMode(DeliveryMode.Push);
-            builder.AddEventSinkNotifyTo(NotificationHostFixture.Push);
-            builder.AddEventSinkReportTo(NotificationHostFixture.End);
+            builder.AddEventSinkNotifyTo(_host.Push);
+            builder.AddEventSinkReportTo(_host.End);
             builder.AddExpire(TimeSpan.FromDays(30));
             Assert.Equal("Expire time is too big.", Assert.Throws<BuildPartException>(() => builder.Build()).Message);
         }

@@ -8,15 +8,6 @@ namespace Security.Tests
     {
         const string Namespace = "EnterpriseFramework.Notification.Repository";
 
-        /// <summary>
-        /// Mono lets tests run while another thread is in the module initializer (MonoConfiguration),
-        /// whose System.Web touch briefly swaps the configuration; this waits until it is done.
-        /// </summary>
-        public StrategyFrameworkTests()
-        {
-            System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(StrategyFrameworkTests).Module.ModuleHandle);
-        }
-
         class TimerStrategy : BaseSingleConfigurableStrategy<ITimerManager>
         {
             public TimerStrategy(string section) : base(true, new StrategyContext(Namespace, section)) { }
