@@ -6,6 +6,8 @@ using Xunit.Abstractions;
 using Xunit.Sdk;
 
 [assembly: TestFramework("Security.Tests.MonoConfiguration", "Security.Tests")]
+// The tests start WCF hosts of their own on localhost; under Mono they run one collection at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Security.Tests
 {
