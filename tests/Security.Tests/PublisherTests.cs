@@ -36,7 +36,7 @@ namespace Security.Tests
 
         static string Crc(byte[] data)
         {
-            return string.Concat(new CRC32().ComputeHash(data).Select(b => b.ToString("x2")));
+            return CRCHelper.Claculate(new MemoryStream(data));
         }
 
         static Process StartPublisher(string root, out int port)
