@@ -6,8 +6,8 @@ namespace EnterpriseFramework.Validation
     /// </summary>
     public static class RuleErrorCode
     {
-        public const int VALIDATION_NOT_EMPTY = 100;
-        public const int VALIDATION_NOT_NULLABLE = 101;
+        public const int VALIDATION_NOT_EMPTY = 101;
+        public const int VALIDATION_NOT_NULLABLE = 100;
         public const int VALIDATION_EQUALITY_ERROR = 102;
         public const int VALIDATION_BOUNDAERY_ERROR = 103;
         public const int VALIDATION_SMALLER_THAN = 104;

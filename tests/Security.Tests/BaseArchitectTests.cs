@@ -28,6 +28,7 @@ namespace Security.Tests
 
             [SmallerThan(10, true)] public int Level { get; set; }
             [Between(3, false, 8, true)] public int Grade { get; set; } = 5;
+            [NotEmptyString] public string Customer { get; set; }
 
             public override long Key { get; set; }
         }
@@ -63,8 +64,9 @@ namespace Security.Tests
         [Fact]
         public void ValidationMessagesShowTheirLimits()
         {
-            var person = new Person { Name = "x", Level = 20, Grade = 2, ObjectState = ObjectState.Modified };
+            var person = new Person { Name = "x", Level = 20, Grade = 2, Customer = "", ObjectState = ObjectState.Modified };
             Assert.False(person.Validate());
+            Assert.Equal("نمي تواند خالي باشد", person["Customer"]);
             Assert.Contains("2", person["Name"]);
             Assert.Contains("5", person["Name"]);
             Assert.Contains("10", person["Level"]);
