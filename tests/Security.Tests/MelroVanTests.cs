@@ -240,9 +240,9 @@ namespace Security.Tests
         {
             UserLicense.Initialize();
             LicensedLibraryAttribute demand = new LicensedLibraryAttribute(SecurityAction.Demand);
-            // The test runner's signed assemblies are on the stack and no licence lists them.
+            // The test's own unsigned assembly is the first on the stack that no licence lists.
             LicenseInitializationException ex = Assert.Throws<LicenseInitializationException>(() => demand.CreatePermission());
-            Assert.StartsWith("Invalid license file for: xunit", ex.Message);
+            Assert.StartsWith("Invalid license file for: Security.Tests,", ex.Message);
 
             // With the file provider registered for them, no licence file is found to read.
             List<Assembly> runner = new List<Assembly>();

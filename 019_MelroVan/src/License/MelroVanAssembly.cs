@@ -23,7 +23,8 @@ namespace MelroVan.License
         internal static bool IsMelroVanTrusted(Assembly asm)
         {
             Assembly self = Assembly.GetExecutingAssembly();
-            return sameas(asm.GetName().GetPublicKey(), self.GetName().GetPublicKey());
+            byte[] key = self.GetName().GetPublicKey();
+            return asm == self || (sameas(asm.GetName().GetPublicKey(), key) && key.Length > 0);
         }
 
         private static bool sameas(byte[] b1, byte[] b2)
