@@ -200,7 +200,7 @@ namespace Security.Tests
                 ISecurityKeyProvider pair = SecurityKeyFactory.CreateByFile(snk, null);
                 Assert.True(pair.HasPrivateKey);
 
-                string signed = doc("<?xml version=\"1.0\"?><License><Edition>Express</Edition></License>").SignXml(pair);
+                string signed = doc("<?xml version=\"1.0\"?><Order><Name>Tea</Name></Order>").SignXml(pair);
                 Assert.DoesNotContain("<?xml", signed);
                 XmlDigitalSignature check = doc(signed);
                 Assert.True(check.HasSignature);
@@ -208,8 +208,8 @@ namespace Security.Tests
                 ISecurityKeyProvider pub = SecurityKeyFactory.CreateBySnk(rsa.ExportCspBlob(false));
                 Assert.False(pub.HasPrivateKey);
                 Assert.True(check.ValidateXml(pub));
-                Assert.False(doc(signed.Replace("Express", "Enterprise")).ValidateXml(pub));
-                Assert.False(doc("<License/>").ValidateXml(pub));
+                Assert.False(doc(signed.Replace(">Tea<", ">Coffee<")).ValidateXml(pub));
+                Assert.False(doc("<Order/>").ValidateXml(pub));
                 Assert.Throws<MelroVanException>(() => doc("<a/>").SignXml(pub));
 
                 ISecurityKeyProvider asm = SecurityKeyFactory.CreateByFile(typeof(Assert).Assembly.Location, null);
