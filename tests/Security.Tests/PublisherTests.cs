@@ -13,7 +13,6 @@ using Common;
 using Common.Publisher;
 using Common.Zip;
 using Server.Publisher;
-using Service.Publisher;
 using Xunit;
 
 namespace Security.Tests
@@ -148,8 +147,26 @@ namespace Security.Tests
         [Fact]
         public void ListingFaultsUntilTheFirstScanEnds()
         {
-            PublisherService.ZipFileLoaded = false;
-            Assert.Throws<FaultException<OutOfServiceException>>(() => new PublisherService().GetDownloadableFilesNames(new Dictionary<string, string>()));
+            // No SourcePublishPath folder: the first scan never ends.
+            var root = Path.Combine(Path.GetTempPath(), "publisher-" + Guid.NewGuid().ToString("N"));
+            int port;
+            var process = StartPublisher(root, out port);
+            try
+            {
+                var publisher = new DuplexChannelFactory<IPublisherService>(new InstanceContext(new Receiver()),
+                    new NetTcpBinding(SecurityMode.None) { SendTimeout = TimeSpan.FromSeconds(5) },
+                    "net.tcp://localhost:" + port + "/PublisherService").CreateChannel();
+                var fault = Assert.Throws<FaultException<OutOfServiceException>>(() => publisher.GetDownloadableFilesNames(new Dictionary<string, string>()));
+                Assert.Equal("سرویس در حال بارگذاری می باشد . لطفا چند لحظه دیگر مجددا تلاش نمایید", fault.Detail.Message);
+                publisher.Ping();
+                ((IClientChannel)publisher).Abort();
+            }
+            finally
+            {
+                process.StandardInput.WriteLine();
+                Assert.True(process.WaitForExit(20000));
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact]

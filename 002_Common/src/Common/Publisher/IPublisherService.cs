@@ -17,7 +17,8 @@ namespace Common.Publisher
         List<string> GetClickOnesApplication();
 
         [OperationContract]
-        [FaultContract(typeof(OutOfServiceException))]
+        // Mono's duplex client takes as the reply only a message of the operation's reply action.
+        [FaultContract(typeof(OutOfServiceException), Action = "http://tempuri.org/IPublisherService/GetDownloadableFilesNamesResponse")]
         List<ChangeFileResult> GetDownloadableFilesNames(Dictionary<string, string> fileWithCRC);
 
         [OperationContract]
