@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Xml;
 using EnterpriseFramework.Notification;
 using EnterpriseFramework.Notification.Builder;
@@ -100,11 +97,7 @@ namespace Security.Tests
 
         static string Address(string path)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return "net.tcp://localhost:" + port + path;
+            return "net.tcp://localhost:" + Hosted.FreePort() + path;
         }
 
         public NotificationHostFixture()
@@ -117,33 +110,17 @@ namespace Security.Tests
             End = sink + "end";
             Nobody = Address("/nobody");
 
-            var bin = AppDomain.CurrentDomain.BaseDirectory;
             _home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "notification-" + Guid.NewGuid().ToString("N"))).FullName;
-            foreach (var file in Directory.GetFiles(bin).Where(f => f.EndsWith(".dll") || f.Contains("Notification.Host.exe")))
-                File.Copy(file, Path.Combine(_home, Path.GetFileName(file)));
-            var config = Path.Combine(_home, "Notification.Host.exe.config");
-            File.WriteAllText(config, File.ReadAllText(config)
-                .Replace("net.tcp://localhost:18731/Notification/SubscriptionManager", SubscriptionManager)
-                .Replace("net.tcp://localhost:18732/Notification/NotificationManager", NotificationManager));
-
-            var mono = Type.GetType("Mono.Runtime") != null;
-            var start = new ProcessStartInfo(mono ? "mono" : Path.Combine(_home, "Notification.Host.exe"), (mono ? "Notification.Host.exe " : "") + "console")
+            Host = Hosted.Start(_home, "Notification.Host.exe", config =>
             {
-                WorkingDirectory = _home, UseShellExecute = false,
-                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
-            };
-            // Expiry times are compared in the host's local time.
-            start.EnvironmentVariables["TZ"] = "UTC";
-            Host = Process.Start(start);
-            var errors = Host.StandardError.ReadToEndAsync();
-            var started = Task.Run(() =>
-            {
-                string line;
-                while ((line = Host.StandardOutput.ReadLine()) != null && !line.Contains("have started")) { }
-                return line;
-            });
-            Assert.True(started.Wait(60000) && started.Result != null, "Notification.Host did not start: " + (errors.IsCompleted ? errors.Result : ""));
-            StartedLine = started.Result;
+                foreach (var endpoint in config.Descendants("endpoint"))
+                {
+                    var address = endpoint.Attribute("address");
+                    address.Value = address.Value
+                        .Replace("net.tcp://localhost:18731/Notification/SubscriptionManager", SubscriptionManager)
+                        .Replace("net.tcp://localhost:18732/Notification/NotificationManager", NotificationManager);
+                }
+            }, out StartedLine);
 
             _sink = new ServiceHost(Received);
             _sink.AddServiceEndpoint(typeof(IUniversalOneWay), Binding, Push);
@@ -155,9 +132,7 @@ namespace Security.Tests
         public void Dispose()
         {
             _sink.Abort();
-            Host.StandardInput.WriteLine();
-            if (!Host.WaitForExit(20000))
-                Host.Kill();
+            Hosted.Stop(Host);
             Directory.Delete(_home, true);
         }
     }

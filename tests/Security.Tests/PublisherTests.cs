@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceProcess;
 using System.Threading;
-using System.Xml.Linq;
 using Common;
 using Common.Publisher;
 using Common.Zip;
@@ -40,32 +37,27 @@ namespace Security.Tests
 
         static Process StartPublisher(string root, out int port)
         {
-            var bin = AppDomain.CurrentDomain.BaseDirectory;
             var home = Directory.CreateDirectory(Path.Combine(root, "bin")).FullName;
-            foreach (var file in Directory.GetFiles(bin).Where(f => f.EndsWith(".dll") || f.Contains("Server.Publisher.exe")))
-                File.Copy(file, Path.Combine(home, Path.GetFileName(file)));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var configPath = Path.Combine(home, "Server.Publisher.exe.config");
-            var config = XDocument.Load(configPath);
-            foreach (var setting in config.Root.Element("appSettings").Elements())
-                if (setting.Attribute("key").Value.EndsWith("Path"))
-                    setting.Attribute("value").Value = Path.Combine(root, setting.Attribute("key").Value);
-            var endpoint = config.Descendants("endpoint").Single();
-            endpoint.Attribute("address").Value = "net.tcp://localhost:" + port + "/PublisherService";
-            config.Save(configPath);
-            var start = new ProcessStartInfo("mono", "Server.Publisher.exe console")
+            port = Hosted.FreePort();
+            var address = "net.tcp://localhost:" + port + "/PublisherService";
+            string started;
+            return Hosted.Start(home, "Server.Publisher.exe", config =>
             {
-                WorkingDirectory = home, UseShellExecute = false,
-                RedirectStandardInput = true, RedirectStandardOutput = true
-            };
-            var process = Process.Start(start);
-            string line;
-            while ((line = process.StandardOutput.ReadLine()) != null && !line.Contains("has started")) { }
-            Assert.NotNull(line);
-            return process;
+                foreach (var setting in config.Root.Element("appSettings").Elements())
+                    if (setting.Attribute("key").Value.EndsWith("Path"))
+                        setting.Attribute("value").Value = Path.Combine(root, setting.Attribute("key").Value);
+                config.Descendants("endpoint").Single().Attribute("address").Value = address;
+            }, out started);
+        }
+
+        /// <summary>
+        /// Stops the publisher as Enter does, and checks that it ends cleanly.
+        /// </summary>
+        static void StopPublisher(Process process, string root)
+        {
+            Assert.True(Hosted.Stop(process));
+            Assert.Equal(0, process.ExitCode);
+            Directory.Delete(root, true);
         }
 
         static List<ChangeFileResult> WaitForScan(IPublisherService publisher, Dictionary<string, string> client)
@@ -137,10 +129,7 @@ namespace Security.Tests
             }
             finally
             {
-                process.StandardInput.WriteLine();
-                Assert.True(process.WaitForExit(20000));
-                Assert.Equal(0, process.ExitCode);
-                Directory.Delete(root, true);
+                StopPublisher(process, root);
             }
         }
 
@@ -163,9 +152,7 @@ namespace Security.Tests
             }
             finally
             {
-                process.StandardInput.WriteLine();
-                Assert.True(process.WaitForExit(20000));
-                Directory.Delete(root, true);
+                StopPublisher(process, root);
             }
         }
 

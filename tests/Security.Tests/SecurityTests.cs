@@ -6,7 +6,6 @@ using System.Linq;
 using System.Security.Principal;
 using System.ServiceModel;
 using System.Threading;
-using System.Xml.Linq;
 using Common.sec.Exceptions;
 using EnterpriseFramework.Security;
 using EnterpriseFramework.Security.Common.Data;
@@ -28,45 +27,24 @@ namespace Security.Tests
 
         public SecurityServerFixture()
         {
-            var bin = AppDomain.CurrentDomain.BaseDirectory;
             _home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "SecurityServer-" + Guid.NewGuid().ToString("N"))).FullName;
-            foreach (var file in Directory.GetFiles(bin).Where(f => f.EndsWith(".dll") || f.Contains("SecurityServer.exe")))
-                File.Copy(file, Path.Combine(_home, Path.GetFileName(file)));
-            var configPath = Path.Combine(_home, "SecurityServer.exe.config");
-            var config = XDocument.Load(configPath);
-            foreach (var setting in config.Root.Element("appSettings").Elements())
+            string started;
+            _process = Hosted.Start(_home, "SecurityServer.exe", config =>
             {
-                var key = setting.Attribute("key").Value;
-                if (key == "BaseAddress") setting.Attribute("value").Value = "http://localhost:28191/Security/";
-                if (key == "MultiSessionLogin") setting.Attribute("value").Value = "false";
-            }
-            config.Save(configPath);
-            _process = Process.Start(new ProcessStartInfo("mono", "SecurityServer.exe console")
-            {
-                WorkingDirectory = _home, UseShellExecute = false,
-                RedirectStandardInput = true, RedirectStandardOutput = true
-            });
-            var started = System.Threading.Tasks.Task.Run(() =>
-            {
-                string line;
-                while ((line = _process.StandardOutput.ReadLine()) != null && !line.Contains("has started")) { }
-                return line != null;
-            });
-            // What the stand-in writes later is read and dropped, so a full pipe never stops it.
-            started.ContinueWith(t => _process.StandardOutput.ReadToEnd());
-            if (!started.Wait(TimeSpan.FromSeconds(60)) || !started.Result)
-            {
-                Dispose();
-                throw new InvalidOperationException("The security services' stand-in did not start (is port 28191 free?)");
-            }
+                foreach (var setting in config.Root.Element("appSettings").Elements())
+                {
+                    var key = setting.Attribute("key").Value;
+                    if (key == "BaseAddress") setting.Attribute("value").Value = "http://localhost:28191/Security/";
+                    if (key == "MultiSessionLogin") setting.Attribute("value").Value = "false";
+                }
+            }, out started);
         }
 
         public void Dispose()
         {
             try
             {
-                if (!_process.HasExited) _process.StandardInput.WriteLine();
-                if (!_process.WaitForExit(20000)) _process.Kill();
+                Hosted.Stop(_process);
             }
             finally
             {

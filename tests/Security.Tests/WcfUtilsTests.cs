@@ -1,8 +1,6 @@
 using System;
 using System.Configuration;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
@@ -33,19 +31,10 @@ namespace Security.Tests
             }
         }
 
-        internal static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [Fact]
         public void CompressedBindingHeaderBehaviorAndKnownTypes()
         {
-            var address = "http://localhost:" + FreePort() + "/HeaderEcho";
+            var address = "http://localhost:" + Hosted.FreePort() + "/HeaderEcho";
             // Built from the App.config binding (Mono's CustomBinding("compressed") stays empty).
             var binding = new CustomBinding();
             ((BindingsSection)ConfigurationManager.GetSection("system.serviceModel/bindings")).CustomBinding.Bindings["compressed"].ApplyConfiguration(binding);
