@@ -8,6 +8,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Threading;
 using System.Xml;
+using EnterpriseFramework.Client.ServiceProvider;
 using EnterpriseFramework.Notification;
 using EnterpriseFramework.Notification.Builder;
 using EnterpriseFramework.Notification.Builder.Subscription.Parts;
@@ -147,23 +148,13 @@ namespace Security.Tests
             _host = host;
         }
 
-        /// <summary>
-        /// Mono's host keeps the session of an aborted client open, and takes no new ones past its
-        /// session limit, so channels are closed.
-        /// </summary>
-        static void Close(ICommunicationObject channel)
-        {
-            if (channel.State == CommunicationState.Faulted)
-                channel.Abort();
-            else
-                channel.Close();
-        }
-
+        // Mono's host keeps the session of an aborted client open, and takes no new ones past its
+        // session limit, so channels are closed.
         T Call<T>(Func<SubscriptionManagerClient, T> call)
         {
             var client = new SubscriptionManagerClient(NotificationHostFixture.Binding, new EndpointAddress(_host.SubscriptionManager));
             try { return call(client); }
-            finally { Close(client); }
+            finally { ServiceProvider.CloseChannel(client); }
         }
 
         SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null)
@@ -200,7 +191,7 @@ namespace Security.Tests
             var factory = new ChannelFactory<INotificationFireOperation>(NotificationHostFixture.Binding, _host.NotificationManager);
             var channel = factory.CreateChannel();
             try { channel.FireSubscription(message); }
-            finally { Close((ICommunicationObject)channel); Close(factory); }
+            finally { ServiceProvider.CloseChannel((ICommunicationObject)channel); ServiceProvider.CloseChannel(factory); }
         }
 
         void Cancel(string topic)
@@ -208,7 +199,7 @@ namespace Security.Tests
             var factory = new ChannelFactory<INotificationCancelOperation>(NotificationHostFixture.Binding, _host.NotificationManager);
             var channel = factory.CreateChannel();
             try { channel.CancelSubscription(new Uri(SubscriptionCancelReason.SourceCanceling), topic, "closing", "en-US"); }
-            finally { Close((ICommunicationObject)channel); Close(factory); }
+            finally { ServiceProvider.CloseChannel((ICommunicationObject)channel); ServiceProvider.CloseChannel(factory); }
         }
 
         List<Sink.Item> WaitForEnds(int count, int milliseconds, params SubscribeResponse[] subscriptions)

@@ -98,7 +98,10 @@ namespace EnterpriseFramework.Client.ServiceProvider
             return parameterType.IsInstanceOfType(arg);
         }
 
-        private static void CloseChannel(ICommunicationObject channel)
+        /// <summary>
+        /// Closes the channel, or aborts it when it is faulted or its close fails.
+        /// </summary>
+        public static void CloseChannel(ICommunicationObject channel)
         {
             if (channel == null)
                 return;
