@@ -20,7 +20,12 @@ namespace Security.Tests
     {
         readonly ChatServerHost _chat = new ChatServerHost();
 
-        public ChatServerFixture() { _chat.Start(18741); }
+        public ChatServerFixture()
+        {
+            var port = Hosted.FreePort();
+            Hosted.SetClientAddress("Common.sec.IChatService", "net.tcp://localhost:" + port + "/ChatService");
+            _chat.Start(port);
+        }
 
         public void Dispose() { _chat.Stop(); }
     }

@@ -1,9 +1,11 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.ServiceModel.Configuration;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 
@@ -22,6 +24,18 @@ namespace Security.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Points the client endpoint of the contract in the tests' config at address, for the
+        /// channels made after.
+        /// </summary>
+        public static void SetClientAddress(string contract, string address)
+        {
+            var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
+            foreach (ChannelEndpointElement endpoint in client.Endpoints)
+                if (endpoint.Contract == contract)
+                    endpoint.Address = new Uri(address);
         }
 
         /// <summary>

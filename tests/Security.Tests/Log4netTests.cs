@@ -27,7 +27,9 @@ namespace Security.Tests
             served.Application.Like = "tests";
             served.Application.Unlike = "*";
             var server = new LogServerHost();
-            server.Start(18742, served);
+            var port = Hosted.FreePort();
+            Hosted.SetClientAddress("Log4net.Common.ILog4netWcfAppender", "net.tcp://localhost:" + port + "/LogService");
+            server.Start(port, served);
             AspectFilter filter;
             try
             {
