@@ -79,7 +79,7 @@ namespace Security.Tests
             }
         }
 
-        // Job 8: a login goes online in the chat; what it says reaches the other client and back.
+        // A login goes online in the chat; what it says reaches the other client and back.
         [Fact]
         public void LoginChatsWithOthers()
         {

@@ -7,7 +7,7 @@ namespace Security.Tests
 {
     public class PermissionCacheTests
     {
-        // The cache is kept per thread (ThreadingHelper.GetThreadId, which called Kernel32 before).
+        // The cache is kept per thread (by ThreadingHelper.GetThreadId, the managed thread id).
         [Fact]
         public void UserIsKeptPerThread()
         {

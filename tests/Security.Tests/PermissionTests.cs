@@ -171,7 +171,7 @@ namespace Security.Tests
             Action<Actor, ResourceMember, bool?, Rule> grant = (actor, member, access, rule) => r.Permissions.CreatePermission(
                 new Permission { Actor = actor, Member = member, Scope = scope, Access = access, Rule = rule, OfficeId = Office.OfficeID });
 
-            // Job 1 and 6: the class resource and its registered operations, from code.
+            // The class resource and its registered operations, from code.
             var ledger = DataFactory.CreateClassResource(app.ID, SourceAddressFactory.CreateClassAddress(typeof(Ledger)));
             r.Applications.Resources.Create(ledger);
             var ops = SourceAddressFactory.CreateMethodAddress(typeof(Ledger)).Select(a => DataFactory.CreateOperation(ledger.ID, a)).ToArray();
@@ -185,7 +185,7 @@ namespace Security.Tests
             r.RuleDirectory.Create(filter);
             grant(group, op("Audit"), null, filter);
 
-            // Job 2: use cases, one named as the application; another application shown to nobody.
+            // Use cases, one named as the application; another application shown to nobody.
             foreach (var name in new[] { "i9 Approve", AppName })
             {
                 var usecase = new UsecaseResource { ApplicationID = app.ID, Name = name, Namespace = "i9" };
@@ -198,7 +198,7 @@ namespace Security.Tests
             r.Applications.Create(hidden);
             r.Applications.Resources.Create(new UsecaseResource { ApplicationID = hidden.ID, Name = "i9 Hidden", Namespace = "i9" });
 
-            // Job 3: the screen, registered from its view definition provider.
+            // The screen, registered from its view definition provider.
             var view = DataFactory.CreateViewResource(app.ID, SourceAddressFactory.CreateViewAddress(typeof(LedgerForm))[0]);
             r.Applications.Resources.Create(view);
             var post = new Operation { ResourceID = view.ID, Name = "btnPost", Signature = "btnPost.Enabled", Type = (byte)OperationType.VirtualMember };
@@ -207,7 +207,7 @@ namespace Security.Tests
             grant(role, post, true, null);
             grant(group, @void, false, null);
 
-            // Job 4: the human workflow application and a workflow of it.
+            // The human workflow application and a workflow of it.
             var hwfms = new Application { Name = "Human Workflow Management System", Namespace = "http://EnterpriseFramework/HWFMS", Version = Version };
             r.Applications.Create(hwfms);
             var hwfmsScope = new Scope { ApplicationID = hwfms.ID, QualifiedName = "Default", Title = "Default" };
@@ -238,7 +238,7 @@ namespace Security.Tests
 
         static System.Reflection.MethodInfo M(string name) { return typeof(Ledger).GetMethod(name); }
 
-        // Job 1: class and method permission from what the user, its group and the group's role
+        // Class and method permission from what the user, its group and the group's role
         // were granted, under each strategy and missing-attitude mode.
         [Fact]
         public void ClassPermissionFollowsGrants()
@@ -269,7 +269,7 @@ namespace Security.Tests
             Assert.False(classPermission.CheckDemand(login, typeof(Ledger), M("Post"), "Journal", null));
         }
 
-        // Job 2: use-case permission with and without an office, and what the client layer shows.
+        // Use-case permission with and without an office, and what the client layer shows.
         [Fact]
         public void UseCasePermissionFollowsGrants()
         {
@@ -287,7 +287,7 @@ namespace Security.Tests
             Assert.Equal(PermissionSeed.AppNs, UseCaseSecurityHelper.GetSecurityApplication("I9 LEDGER").Namespace);
         }
 
-        // Job 3: the view permission sets each view item from its operation's grant, negated
+        // The view permission sets each view item from its operation's grant, negated
         // items inverted, grid items from the operation of their name.
         [Fact]
         public void ViewPermissionSetsItems()
@@ -305,7 +305,7 @@ namespace Security.Tests
             Assert.Equal("False False", values(form.Grid));
         }
 
-        // Job 4: workflow activities from the grants, an activity with no entry and an unknown
+        // Workflow activities from the grants, an activity with no entry and an unknown
         // workflow allowed (the workflow permission is optimistic).
         [Fact]
         public void HumanWorkflowPermissionFollowsGrants()
@@ -319,7 +319,7 @@ namespace Security.Tests
             Assert.Equal(new[] { true, true, true }, unknown.CheckAccess(login, requested));
         }
 
-        // Job 5: the row filter of the TextTemplate rules on an operation, $login giving the user.
+        // The row filter of the TextTemplate rules on an operation, $login giving the user.
         [Fact]
         public void RowFilterFromTextTemplateRule()
         {
@@ -332,7 +332,7 @@ namespace Security.Tests
             Assert.Equal("1=1", new TextTemplateEngineGateway(login).Execute(new PermissionResult[0]));
         }
 
-        // Job 9: with permissionLog on, checks are written to the user's security log and
+        // With permissionLog on, checks are written to the user's security log and
         // management calls to the common one.
         [Fact]
         public void SecurityLogRecordsChecks()

@@ -13,7 +13,7 @@ namespace Security.Tests
     {
         readonly PermissionSeed _seed = PermissionSeed.Get();
 
-        // Job 6: descriptors made from code (registered methods, descriptor names, view provider,
+        // Descriptors made from code (registered methods, descriptor names, view provider,
         // workflow address) are what the managers registered and read back.
         [Fact]
         public void DescriptorsFromCodeAreRegistered()
@@ -32,7 +32,7 @@ namespace Security.Tests
             Assert.False(resources.TypedReader.TryReadWorkflow(DataFactory.CreateWorkflowResource(0, SourceAddressFactory.CreateWorkflowAddress("i9.wf", "i9 Approval", "3"))));
         }
 
-        // Job 7: the application a method belongs to, from its attribute, an adapted object, or a
+        // The application a method belongs to, from its attribute, an adapted object, or a
         // resource's application.
         [Fact, ApplicationIdentifier(PermissionSeed.AppNs, PermissionSeed.AppName, PermissionSeed.Version)]
         public void ApplicationIdentityIsFound()

@@ -58,7 +58,7 @@ namespace Security.Tests
     public class SecurityServerCollection : ICollectionFixture<SecurityServerFixture>, ICollectionFixture<ChatServerFixture> { }
 
     /// <summary>
-    /// The security jobs through LoginCredentialManager and Repository.Instance against the
+    /// Logins through LoginCredentialManager and the managers of Repository.Instance, against the
     /// stand-in; each test makes its own users, offices and applications.
     /// </summary>
     [Collection("SecurityServer")]
@@ -466,8 +466,8 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// Seen wrong: the Read of the scope, role, task, rule, operation and office managers put
-        /// what it read into its own parameter only.
+        /// The Read of the scope, role, task, rule, operation and office managers fills the object
+        /// the caller passed.
         /// </summary>
         [Fact]
         public void Read_FillsTheCallersObject()

@@ -90,7 +90,7 @@ namespace Security.Tests
             Assert.False(Validator.ValidateMethodParameters(orders, place, new object[] { "pen", -1 }));
         }
 
-        // Also the fault where [return: ...] rules were never read.
+        // Each validation runs the method once and checks what it returns by its [return: ...] rules.
         [Fact]
         public void MethodIsRunAndItsReturnValueValidated()
         {
