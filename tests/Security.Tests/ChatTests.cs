@@ -20,7 +20,12 @@ namespace Security.Tests
     {
         readonly ChatServerHost _chat = new ChatServerHost();
 
-        public ChatServerFixture() { _chat.Start(18741); }
+        public ChatServerFixture()
+        {
+            var port = Hosted.FreePort();
+            Hosted.SetClientAddress("Common.sec.IChatService", "net.tcp://localhost:" + port + "/ChatService");
+            _chat.Start(port);
+        }
 
         public void Dispose() { _chat.Stop(); }
     }
@@ -74,7 +79,7 @@ namespace Security.Tests
             }
         }
 
-        // Job 8: a login goes online in the chat; what it says reaches the other client and back.
+        // A login goes online in the chat; what it says reaches the other client and back.
         [Fact]
         public void LoginChatsWithOthers()
         {
