@@ -48,6 +48,16 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void DynamicSearchNullFilters()
+        {
+            var people = new[] { new Person { Name = "Ali" }, new Person() };
+            var isNull = new FilterParameter { Key = "Name", FilterType = FilterType.IsNull };
+            Assert.Equal(new string[] { null }, people.Where(isNull.GetDynamicExpression<Person, bool>().Compile()).Select(p => p.Name));
+            var isNotNull = new FilterParameter { Key = "Name", FilterType = FilterType.IsNotNull };
+            Assert.Equal(new[] { "Ali" }, people.Where(isNotNull.GetDynamicExpression<Person, bool>().Compile()).Select(p => p.Name));
+        }
+
+        [Fact]
         public void DateHelpersServerIntegrationActionResultAppIdAndUtils()
         {
             Assert.Equal("1400/1/1", new DateTime(2021, 3, 21).GetFarsiDate());

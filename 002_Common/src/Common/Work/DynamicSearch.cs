@@ -226,7 +226,7 @@ namespace Common.Work
                     break;
 
                 case FilterType.IsNull:
-                    expr = DynamicExpression.ParseLambda(itType, resultType, string.Format("{0} = @0", key), null);
+                    expr = DynamicExpression.ParseLambda(itType, resultType, string.Format("{0} = @0", key), (object)null);
                     break;
 
                 case FilterType.LessThan:
@@ -250,7 +250,7 @@ namespace Common.Work
                     break;
 
                 case FilterType.IsNotNull:
-                    expr = DynamicExpression.ParseLambda(itType, resultType, string.Format("{0} != (@0)", key), null);
+                    expr = DynamicExpression.ParseLambda(itType, resultType, string.Format("{0} != (@0)", key), (object)null);
                     break;
                 case FilterType.Between:
                     expr = DynamicExpression.ParseLambda(itType, resultType, string.Format("{0} > (@0) and {0}<(@1)", key), this.Value1, this.Value2);
