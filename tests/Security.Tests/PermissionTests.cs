@@ -106,16 +106,20 @@ namespace Security.Tests
 
     public class FormItem : IViewItem, IViewPermissionBehavior
     {
-        public FormItem(string name, bool negate) { Name = name; Negate = negate; }
-        public string OperationSignature { get { return Name + ".Enabled"; } }
+        public FormItem(string name, bool negate) { Name = name; DataMember = name; OperationSignature = name + ".Enabled"; Negate = negate; }
+        public string OperationSignature { get; set; }
         public string Name { get; private set; }
         public IList<IViewItem> Items { get; set; }
         public IList<IViewPermissionBehavior> PermissionControl { get { return new IViewPermissionBehavior[] { this }; } }
         public bool Value { get; private set; }
-        public string DataMember { get { return Name; } }
+        public bool Result { get { return Value; } }
+        public string DataMember { get; set; }
         public void SetValue(object permissionHandler, bool value) { Value = value; }
         public bool Negate { get; set; }
         public object Owner { get { return this; } }
+        public IList<IViewPermissionBehavior> ChildBehavior { get; } = new List<IViewPermissionBehavior>();
+        public void AppendBehavior(IViewPermissionBehavior behavior) { ChildBehavior.Add(behavior); }
+        public void RemoveBehavior(IViewPermissionBehavior behavior) { ChildBehavior.Remove(behavior); }
     }
 
     class PolicyPermission : ClassPermission

@@ -6,7 +6,7 @@ namespace EnterpriseFramework.Security.View
     /// Behaviours form a tree through ChildBehavior, and Result is the outcome after SetValue has
     /// been applied.
     /// </summary>
-    public interface IViewPermissionBehavior
+    public partial interface IViewPermissionBehavior
     {
         string DataMember { get; set; }
         string OperationSignature { get; set; }

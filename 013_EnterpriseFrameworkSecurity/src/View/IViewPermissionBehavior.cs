@@ -3,7 +3,7 @@ namespace EnterpriseFramework.Security.View
     /// <summary>
     /// When Negate is true, the element applies the inverse of the permission result.
     /// </summary>
-    public interface IViewPermissionBehavior
+    public partial interface IViewPermissionBehavior
     {
         bool Negate { get; set; }
         object Owner { get; }
