@@ -34,9 +34,8 @@ namespace EnterpriseFramework.Client.ServiceProvider
             var service = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<ServiceType>("");
             try
             {
-                bool contextFirst;
-                MethodInfo method = FindOperation(typeof(ServiceType), methodName, args ?? new object[0], out contextFirst);
-                var parameters = contextFirst ? MakeFirstContextParams(args) : MakeValidParam(args);
+                object[] parameters;
+                MethodInfo method = GetMethod(typeof(ServiceType), methodName, args, out parameters);
                 try
                 {
                     object value = method.Invoke(service, parameters);
@@ -62,40 +61,6 @@ namespace EnterpriseFramework.Client.ServiceProvider
             {
                 CloseChannel(service as ICommunicationObject);
             }
-        }
-
-        /// <summary>
-        /// The operation is looked up on the contract and its base contracts (a channel's own type
-        /// does not show inherited operations). It takes the arguments in order plus a
-        /// ServiceContext, which is its last parameter or, as in the Update operations, its first.
-        /// </summary>
-        private static MethodInfo FindOperation(Type contract, string methodName, object[] args, out bool contextFirst)
-        {
-            var methods = new[] { contract }.Concat(contract.GetInterfaces())
-                .SelectMany(t => t.GetMethods())
-                .Where(m => m.Name == methodName);
-            foreach (var method in methods)
-            {
-                var parameters = method.GetParameters().Select(p => p.ParameterType).ToArray();
-                if (parameters.Length != args.Length + 1)
-                    continue;
-                contextFirst = parameters[0] == typeof(ServiceContext);
-                if (!contextFirst && parameters[parameters.Length - 1] != typeof(ServiceContext))
-                    continue;
-                var argumentTypes = contextFirst ? parameters.Skip(1).ToArray() : parameters.Take(args.Length).ToArray();
-                if (argumentTypes.Select((type, i) => ArgumentFits(type, args[i])).All(fits => fits))
-                    return method;
-            }
-            string hasParamsType = string.Join(",", args.Select(f => f == null ? "null" : f.GetType().Name));
-            string msg = string.Format("the {0} not Support Operation:\"{1}\" With Paramaters:\"{2}\"", contract.Name, methodName, hasParamsType);
-            throw new NotSupportedException(msg);
-        }
-
-        private static bool ArgumentFits(Type parameterType, object arg)
-        {
-            if (arg == null)
-                return !parameterType.IsValueType || Nullable.GetUnderlyingType(parameterType) != null;
-            return parameterType.IsInstanceOfType(arg);
         }
 
         private static void CloseChannel(ICommunicationObject channel)

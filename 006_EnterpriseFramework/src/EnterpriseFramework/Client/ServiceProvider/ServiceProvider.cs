@@ -106,23 +106,10 @@ namespace EnterpriseFramework.Client.ServiceProvider
             {
                 var service = WcfUtils.ClientUtils.ChannelProvider.CreateChannel<ServiceType>("");
 
-                // The checksum is followed by a trailing ServiceContext, so the target method must
-                // take (string, ServiceContext).
-                var parameters = MakeValidParam(crc);
-                Type[] parametersType = GetParametersType(parameters);
-                MethodInfo method = null;
-
-                // Looked up on the contract and its base contracts: under Mono a channel's own type
-                // shows none of the operations.
-                method = new[] { typeof(ServiceType) }.Concat(typeof(ServiceType).GetInterfaces()).Select(t => t.GetMethod(methodName, parametersType)).FirstOrDefault(m => m != null);
-                if (method == null)
-                {
-                    // A null checksum leaves a null type in parametersType, and f.Name then throws
-                    // while this message is being built.
-                    string hasParamsType = string.Join(",", parametersType.Select(f => f.Name));
-                    string sss = string.Format("the {0} not Support Operation:\"{1}\" With Paramaters:\"{2}\"", typeof(ServiceType).Name, methodName, hasParamsType);
-                    throw new NotSupportedException(sss);
-                }
+                // The checksum goes with a ServiceContext, so the target method must take
+                // (string, ServiceContext) or (ServiceContext, string).
+                object[] parameters;
+                MethodInfo method = GetMethod(typeof(ServiceType), methodName, new object[] { crc }, out parameters);
 
                 try
                 {
@@ -161,27 +148,43 @@ namespace EnterpriseFramework.Client.ServiceProvider
             return container;
         }
 
-        private static MethodInfo GetMethod(IService2 service, string methodName, params object[] parameters)
+        /// <summary>
+        /// Looks the operation up on the contract and its base contracts (a channel's own type does
+        /// not show inherited operations). It takes the arguments and a ServiceContext, last or, as
+        /// in the Update operations, first; parameters are given back in the order it takes them.
+        /// </summary>
+        private static MethodInfo GetMethod(Type contract, string methodName, object[] args, out object[] parameters)
         {
+            parameters = MakeValidParam(args);
             var parametersType = GetParametersType(parameters);
+            var firstContextType = GetParametersType(MakeFirstContextParams(args));
             MethodInfo method = null;
             // GetMethod throws when an entry in the type array is null. The name-only lookup is
             // then used, and it can throw AmbiguousMatchException for overloads.
-            try
+            foreach (var type in new[] { contract }.Concat(contract.GetInterfaces()))
             {
-                method = service.GetType().GetMethod(methodName, parametersType);
-            }
-            catch
-            {
-                method = service.GetType().GetMethod(methodName);
+                try
+                {
+                    method = type.GetMethod(methodName, parametersType) ?? type.GetMethod(methodName, firstContextType);
+                }
+                catch
+                {
+                    method = type.GetMethod(methodName);
+                }
+                if (method != null)
+                    break;
             }
 
             if (method == null)
             {
+                // A null argument leaves a null type in parametersType, and f.Name then throws
+                // while this message is being built.
                 string hasParamsType = string.Join(",", parametersType.Select(f => f.Name));
-                string msg = string.Format("the {0} not Support Operation:\"{1}\" With Paramaters:\"{2}\"", service.GetType().Name, methodName, hasParamsType);
+                string msg = string.Format("the {0} not Support Operation:\"{1}\" With Paramaters:\"{2}\"", contract.Name, methodName, hasParamsType);
                 throw new NotSupportedException(msg);
             }
+            if (method.GetParameters().Select(p => p.ParameterType).FirstOrDefault() == typeof(ServiceContext))
+                parameters = MakeFirstContextParams(args);
             return method;
         }
         public static ContainerType AnonymousCallWithResultAndParams<ServiceType, ContainerType>(string methodName, params object[] param)
