@@ -6,6 +6,7 @@ namespace WcfUtils.CompressionEncoder
     using System.ServiceModel.Channels;
     using System.ServiceModel.Description;
     using System.Xml;
+    using WcfUtils.MessageCompression;
 
     /// <summary>
     /// Message encoding that compresses what its inner encoding (text by default) writes, with
@@ -139,24 +140,17 @@ namespace WcfUtils.CompressionEncoder
             return contentType != null && contentType.StartsWith(ContentType, StringComparison.OrdinalIgnoreCase);
         }
 
-        private Stream CreateStream(Stream stream, CompressionMode mode)
+        private CompressorHelper.CompressionType CompressionType
         {
-            if (_compressionAlgorithm == CompressionAlgorithm.GZip)
-                return new GZipStream(stream, mode, true);
-            return new DeflateStream(stream, mode, true);
+            get { return _compressionAlgorithm == CompressionAlgorithm.GZip ? CompressorHelper.CompressionType.GZIP : CompressorHelper.CompressionType.DEFLATE; }
         }
 
         public override Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
         {
-            byte[] decompressed;
-            using (var input = new MemoryStream(buffer.Array, buffer.Offset, buffer.Count))
-            using (var zip = CreateStream(input, CompressionMode.Decompress))
-            using (var output = new MemoryStream())
-            {
-                zip.CopyTo(output);
-                decompressed = output.ToArray();
-            }
+            byte[] compressed = new byte[buffer.Count];
+            Array.Copy(buffer.Array, buffer.Offset, compressed, 0, buffer.Count);
             bufferManager.ReturnBuffer(buffer.Array);
+            byte[] decompressed = CompressorHelper.Decompress(compressed, CompressionType);
 
             byte[] inner = bufferManager.TakeBuffer(decompressed.Length);
             Array.Copy(decompressed, inner, decompressed.Length);
@@ -165,22 +159,16 @@ namespace WcfUtils.CompressionEncoder
 
         public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
         {
-            return _innerEncoder.ReadMessage(CreateStream(stream, CompressionMode.Decompress), maxSizeOfHeaders);
+            return _innerEncoder.ReadMessage(CompressorHelper.CreateStream(stream, CompressionMode.Decompress, CompressionType), maxSizeOfHeaders);
         }
 
         public override ArraySegment<byte> WriteMessage(Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
         {
             ArraySegment<byte> written = _innerEncoder.WriteMessage(message, maxMessageSize, bufferManager, 0);
-            byte[] compressed;
-            using (var output = new MemoryStream())
-            {
-                using (var zip = CreateStream(output, CompressionMode.Compress))
-                {
-                    zip.Write(written.Array, written.Offset, written.Count);
-                }
-                compressed = output.ToArray();
-            }
+            byte[] uncompressed = new byte[written.Count];
+            Array.Copy(written.Array, written.Offset, uncompressed, 0, written.Count);
             bufferManager.ReturnBuffer(written.Array);
+            byte[] compressed = CompressorHelper.Compress(uncompressed, CompressionType);
 
             byte[] result = bufferManager.TakeBuffer(compressed.Length + messageOffset);
             Array.Copy(compressed, 0, result, messageOffset, compressed.Length);
@@ -189,7 +177,7 @@ namespace WcfUtils.CompressionEncoder
 
         public override void WriteMessage(Message message, Stream stream)
         {
-            using (var zip = CreateStream(stream, CompressionMode.Compress))
+            using (var zip = CompressorHelper.CreateStream(stream, CompressionMode.Compress, CompressionType))
             {
                 _innerEncoder.WriteMessage(message, zip);
             }

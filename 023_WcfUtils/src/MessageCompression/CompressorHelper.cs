@@ -37,7 +37,7 @@ namespace WcfUtils.MessageCompression
             }
         }
 
-        private static Stream CreateStream(Stream stream, CompressionMode mode, CompressionType type)
+        internal static Stream CreateStream(Stream stream, CompressionMode mode, CompressionType type)
         {
             if (type == CompressionType.GZIP)
                 return new GZipStream(stream, mode, true);
