@@ -331,19 +331,6 @@ namespace MelroVan.Expression
         #endregion
 
         #region values
-        private static bool isNumber(object value)
-        {
-            TypeCode code = Type.GetTypeCode(value.GetType());
-            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
-        }
-
-        private static int compareNumbers(object left, object right)
-        {
-            if (left is double || left is float || right is double || right is float)
-                return Convert.ToDouble(left, CultureInfo.InvariantCulture).CompareTo(Convert.ToDouble(right, CultureInfo.InvariantCulture));
-            return Convert.ToDecimal(left, CultureInfo.InvariantCulture).CompareTo(Convert.ToDecimal(right, CultureInfo.InvariantCulture));
-        }
-
         /// <summary>
         /// Numbers compare by value whatever their types; otherwise the right side is converted to
         /// the left side's type. Strings order by ordinal.
@@ -358,8 +345,8 @@ namespace MelroVan.Expression
             if (left == null || right == null)
                 throw error("null can not be compared with '" + op.Text + "'", op);
             int c;
-            if (isNumber(left) && isNumber(right))
-                c = compareNumbers(left, right);
+            if (ConvertHelper.IsNumber(left) && ConvertHelper.IsNumber(right))
+                c = ConvertHelper.CompareNumbers(left, right);
             else
             {
                 IComparable comparable = left as IComparable;
@@ -381,8 +368,8 @@ namespace MelroVan.Expression
         {
             if (left == null || right == null)
                 return left == null && right == null;
-            if (isNumber(left) && isNumber(right))
-                return compareNumbers(left, right) == 0;
+            if (ConvertHelper.IsNumber(left) && ConvertHelper.IsNumber(right))
+                return ConvertHelper.CompareNumbers(left, right) == 0;
             if (left.Equals(right))
                 return true;
             try
@@ -408,7 +395,7 @@ namespace MelroVan.Expression
             if (value is long) return -(long)value;
             if (value is double) return -(double)value;
             if (value is float) return -(float)value;
-            if (value != null && isNumber(value)) return -Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            if (value != null && ConvertHelper.IsNumber(value)) return -Convert.ToDecimal(value, CultureInfo.InvariantCulture);
             throw error("'-' needs a number", at);
         }
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using EnterpriseFramework.Validation.Rules;
+using MelroVan;
 
 namespace EnterpriseFramework.Validation
 {
@@ -18,19 +19,9 @@ namespace EnterpriseFramework.Validation
         /// </summary>
         protected static int Compare(IComparable reference, object value)
         {
-            if (value != null && reference.GetType() != value.GetType() && IsNumber(reference) && IsNumber(value))
-            {
-                if (reference is double || reference is float || value is double || value is float)
-                    return Convert.ToDouble(reference).CompareTo(Convert.ToDouble(value));
-                return Convert.ToDecimal(reference).CompareTo(Convert.ToDecimal(value));
-            }
+            if (value != null && reference.GetType() != value.GetType() && ConvertHelper.IsNumber(reference) && ConvertHelper.IsNumber(value))
+                return ConvertHelper.CompareNumbers(reference, value);
             return reference.CompareTo(value);
-        }
-
-        private static bool IsNumber(object value)
-        {
-            TypeCode code = Convert.GetTypeCode(value);
-            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
     }
 }

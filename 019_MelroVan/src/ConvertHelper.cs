@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace MelroVan
 {
@@ -78,6 +79,26 @@ namespace MelroVan
             }
 
             return (string)retVal;
+        }
+
+        /// <summary>
+        /// True for the numeric types, SByte to Decimal.
+        /// </summary>
+        public static bool IsNumber(object value)
+        {
+            TypeCode code = Type.GetTypeCode(value.GetType());
+            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
+        }
+
+        /// <summary>
+        /// Compares two numbers by value whatever their types: as doubles where either is a double
+        /// or a float, otherwise as decimals.
+        /// </summary>
+        public static int CompareNumbers(object left, object right)
+        {
+            if (left is double || left is float || right is double || right is float)
+                return Convert.ToDouble(left, CultureInfo.InvariantCulture).CompareTo(Convert.ToDouble(right, CultureInfo.InvariantCulture));
+            return Convert.ToDecimal(left, CultureInfo.InvariantCulture).CompareTo(Convert.ToDecimal(right, CultureInfo.InvariantCulture));
         }
     }
 }
