@@ -9,8 +9,8 @@ namespace EnterpriseFramework.Entity.Common.Base
 
     /// <summary>
     /// PersistenceBox matches these names as strings ("Inserted", "Deleted", "Updated"), so
-    /// renaming a member changes how entities are routed, and no other name shares their values
-    /// (an enum value with two names may print as either).
+    /// renaming a member changes how entities are routed.
+    /// No other name shares their values (an enum value with two names may print as either).
     /// </summary>
     public enum EntityState
     {

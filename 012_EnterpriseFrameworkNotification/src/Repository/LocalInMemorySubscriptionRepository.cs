@@ -139,10 +139,12 @@ namespace EnterpriseFramework.Notification.Repository
                 ResourceDescriptorWatcher res = Context.Watchers.Remove(rd.SubscriptionId);
                 if (res == null)
                     return null;
-
-                // Its timer stops with it, or the removed subscription would still end as expired.
-                res.StopTimer();
-                return res.Subscription;
+                else
+                {
+                    // Its timer stops with it, or the removed subscription would still end as expired.
+                    res.StopTimer();
+                    return res.Subscription;
+                }
             }
             finally
             {
