@@ -71,8 +71,11 @@ namespace EnterpriseFramework.Security.Management
 
             var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRepositoryOfficeService,
                 OfficeDTO>("Read", MapSecurityDataType.Map(officeId)));
-            officeId.OfficeID = read.OfficeID; officeId.Name = read.Name; officeId.OfficeRef = read.OfficeRef;
-            officeId.IsActive = read.IsActive; officeId.IsMain = read.IsMain;
+            officeId.OfficeID = read.OfficeID;
+            officeId.Name = read.Name;
+            officeId.OfficeRef = read.OfficeRef;
+            officeId.IsActive = read.IsActive;
+            officeId.IsMain = read.IsMain;
         }
         #endregion
         #endregion

@@ -59,8 +59,12 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(operationIdOrInfo);
             operationIdOrInfo.Accept(Repository.Instance.ReadValidator);
             var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IOperationService, OperationDTO>("Read", MapSecurityDataType.Map(operationIdOrInfo)));
-            operationIdOrInfo.ID = read.ID; operationIdOrInfo.Name = read.Name; operationIdOrInfo.Description = read.Description;
-            operationIdOrInfo.Signature = read.Signature; operationIdOrInfo.Type = read.Type; operationIdOrInfo.ResourceID = read.ResourceID;
+            operationIdOrInfo.ID = read.ID;
+            operationIdOrInfo.Name = read.Name;
+            operationIdOrInfo.Description = read.Description;
+            operationIdOrInfo.Signature = read.Signature;
+            operationIdOrInfo.Type = read.Type;
+            operationIdOrInfo.ResourceID = read.ResourceID;
         }
     }
 }

@@ -91,8 +91,12 @@ namespace EnterpriseFramework.Security.Management
 
             // The caller's object is filled from the service result.
             var read = Map(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleDTO>("Read", new object[] { Map(roleIdOrName) }));
-            roleIdOrName.ID = read.ID; roleIdOrName.Name = read.Name; roleIdOrName.QualifiedName = read.QualifiedName;
-            roleIdOrName.Description = read.Description; roleIdOrName.ApplicationID = read.ApplicationID; roleIdOrName.ScopeName = read.ScopeName;
+            roleIdOrName.ID = read.ID;
+            roleIdOrName.Name = read.Name;
+            roleIdOrName.QualifiedName = read.QualifiedName;
+            roleIdOrName.Description = read.Description;
+            roleIdOrName.ApplicationID = read.ApplicationID;
+            roleIdOrName.ScopeName = read.ScopeName;
         }
 
         public void Manage(ManagerAction action, Role[] parentRoles, Actor childActor)

@@ -43,8 +43,12 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(ruleIdOrName);
             ruleIdOrName.Accept(Repository.Instance.ReadValidator);
             var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRuleService, RuleDTO>("Read", MapSecurityDataType.Map(ruleIdOrName)));
-            ruleIdOrName.ID = read.ID; ruleIdOrName.Name = read.Name; ruleIdOrName.Description = read.Description;
-            ruleIdOrName.Version = read.Version; ruleIdOrName.Content = read.Content; ruleIdOrName.Operator = read.Operator;
+            ruleIdOrName.ID = read.ID;
+            ruleIdOrName.Name = read.Name;
+            ruleIdOrName.Description = read.Description;
+            ruleIdOrName.Version = read.Version;
+            ruleIdOrName.Content = read.Content;
+            ruleIdOrName.Operator = read.Operator;
         }
 
         public Rule[] List()

@@ -26,8 +26,11 @@ namespace EnterpriseFramework.Security.Management
             
             // What was read is written into the caller's Scope.
             var read = Map(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeDTO>("Read", new object[] { Map(scopeIdOrName) }));
-            scopeIdOrName.ID = read.ID; scopeIdOrName.ApplicationID = read.ApplicationID; scopeIdOrName.QualifiedName = read.QualifiedName;
-            scopeIdOrName.Title = read.Title; scopeIdOrName.Description = read.Description;
+            scopeIdOrName.ID = read.ID;
+            scopeIdOrName.ApplicationID = read.ApplicationID;
+            scopeIdOrName.QualifiedName = read.QualifiedName;
+            scopeIdOrName.Title = read.Title;
+            scopeIdOrName.Description = read.Description;
         }
 
         public Scope[] List()

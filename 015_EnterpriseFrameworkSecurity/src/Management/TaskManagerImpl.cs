@@ -62,8 +62,12 @@ namespace EnterpriseFramework.Security.Management
             taskIdOrInfo.Accept(Repository.Instance.UpdateValidator);
             // The result is written into the caller's Task.
             var read = Map(ServiceProvider.AnonymousCallWithResult<ITaskService, TaskDTO>("Read", new object[] { Map(taskIdOrInfo) }));
-            taskIdOrInfo.ID = read.ID; taskIdOrInfo.Name = read.Name; taskIdOrInfo.Description = read.Description;
-            taskIdOrInfo.Title = read.Title; taskIdOrInfo.Scope = read.Scope; taskIdOrInfo.SetOperations(read.GetOperations());
+            taskIdOrInfo.ID = read.ID;
+            taskIdOrInfo.Name = read.Name;
+            taskIdOrInfo.Description = read.Description;
+            taskIdOrInfo.Title = read.Title;
+            taskIdOrInfo.Scope = read.Scope;
+            taskIdOrInfo.SetOperations(read.GetOperations());
         }
 
         public void Manage(ManagerAction action, Task taskIdOrInfo, params Operation[] operationsIdOrInfo)
