@@ -6,7 +6,6 @@ using System.Linq;
 using Common.sec;
 using Common.sec.DTO;
 using EnterpriseFramework.Client.ServiceProvider;
-using static EnterpriseFramework.Security.Management.MapSecurityDataType;
 using WcfUtils.ClientUtils;
 
 
@@ -41,7 +40,7 @@ namespace EnterpriseFramework.Security.Management
             // The creation validator runs after the defaults are filled in, so it sees the final
             // ID and Name.
             role.Accept(Repository.Instance.CreationValidator);
-            ServiceProvider.AnonymousCall<IRoleService>("Create", new object[] { Map(role) });
+            ServiceProvider.AnonymousCall<IRoleService>("Create", new object[] { MapSecurityDataType.Map(role) });
         }
 
         public void Delete(params Role[] roles)
@@ -54,7 +53,7 @@ namespace EnterpriseFramework.Security.Management
                 role.Accept(Repository.Instance.DeleteValidator);
             }
 
-            ServiceProvider.AnonymousCall<IRoleService>("Delete", new object[] { GetContainerFromArray(roles) });
+            ServiceProvider.AnonymousCall<IRoleService>("Delete", new object[] { MapSecurityDataType.GetContainerFromArray(roles) });
         }
 
         public IList<Role> ReadAll()
@@ -65,7 +64,7 @@ namespace EnterpriseFramework.Security.Management
 
             foreach (RoleDTO roleDTO in roleDTOs)
             {
-                Role role = Map(roleDTO);
+                Role role = MapSecurityDataType.Map(roleDTO);
                 // Type is set on each role after mapping, which suggests the DTO mapping does not
                 // carry it.
                 role.Type = ActorType.Role;
@@ -80,7 +79,7 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(role, properties);
 
             role.Accept(Repository.Instance.UpdateValidator);
-            ServiceProvider.AnonymousCallWithParams<IRoleService>("Update", new object[] { Map(role), properties });
+            ServiceProvider.AnonymousCallWithParams<IRoleService>("Update", new object[] { MapSecurityDataType.Map(role), properties });
         }
 
         public void Read(Role roleIdOrName)
@@ -90,7 +89,7 @@ namespace EnterpriseFramework.Security.Management
             roleIdOrName.Accept(Repository.Instance.ReadValidator);
 
             // The caller's object is filled from the service result.
-            var read = Map(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleDTO>("Read", new object[] { Map(roleIdOrName) }));
+            var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleDTO>("Read", new object[] { MapSecurityDataType.Map(roleIdOrName) }));
             roleIdOrName.ID = read.ID;
             roleIdOrName.Name = read.Name;
             roleIdOrName.QualifiedName = read.QualifiedName;
@@ -112,9 +111,9 @@ namespace EnterpriseFramework.Security.Management
             // Both branches make the same call and differ only in the leading flag: true for ADD,
             // and false for any other action.
             if (action == ManagerAction.Assign)
-                ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { true, Map(childActor), GetContainerFromArray(parentRoles) });
+                ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { true, MapSecurityDataType.Map(childActor), MapSecurityDataType.GetContainerFromArray(parentRoles) });
             else
-                ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { false, Map(childActor), GetContainerFromArray(parentRoles) });
+                ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { false, MapSecurityDataType.Map(childActor), MapSecurityDataType.GetContainerFromArray(parentRoles) });
         }
 
         public void Manage(ManagerAction action, Role parentRole, params Actor[] childActors)
@@ -127,16 +126,16 @@ namespace EnterpriseFramework.Security.Management
                 childActor.Accept(Repository.Instance.ReadValidator);
             }
             if (action == ManagerAction.Assign)
-                ServiceProvider.AnonymousCall<IRoleService>("ManageRoleWithActors", new object[] { true, Map(parentRole), GetContainerFromArray(childActors) });
+                ServiceProvider.AnonymousCall<IRoleService>("ManageRoleWithActors", new object[] { true, MapSecurityDataType.Map(parentRole), MapSecurityDataType.GetContainerFromArray(childActors) });
             else
-                ServiceProvider.AnonymousCall<IRoleService>("ManageRoleWithActors", new object[] { false, Map(parentRole), GetContainerFromArray(childActors) });
+                ServiceProvider.AnonymousCall<IRoleService>("ManageRoleWithActors", new object[] { false, MapSecurityDataType.Map(parentRole), MapSecurityDataType.GetContainerFromArray(childActors) });
         }
 
         public Actor[] ListActorsOfRole(Role roleIdOrName)
         {
             FailNullOrEmptyArgument(roleIdOrName);
             roleIdOrName.Accept(Repository.Instance.ReadValidator);
-            return GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, ActorContainer>("ListActorsOfRole", new object[] { Map(roleIdOrName) }));
+            return MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, ActorContainer>("ListActorsOfRole", new object[] { MapSecurityDataType.Map(roleIdOrName) }));
         }
 
         public Guid[] ListHierarchy(Actor actorIdOrName)
@@ -148,7 +147,7 @@ namespace EnterpriseFramework.Security.Management
             // disposes the channel even when the call throws.
             using (IRoleService service = ChannelProvider.CreateChannel<IRoleService>(""))
             {
-                return service.ListHierarchy(Map(actorIdOrName), null);
+                return service.ListHierarchy(MapSecurityDataType.Map(actorIdOrName), null);
             }
         }
 
@@ -157,7 +156,7 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(actorIdOrName);
             actorIdOrName.Accept(Repository.Instance.ReadValidator);
 
-            Role[] roles = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { Map(actorIdOrName) }));
+            Role[] roles = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { MapSecurityDataType.Map(actorIdOrName) }));
 
             List<RoleHierarchy> rolehier = new List<RoleHierarchy>();
 
@@ -187,7 +186,7 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(actorIdOrName, hierarchyList);
             actorIdOrName.Accept(Repository.Instance.ReadValidator);
 
-            Role[] roles = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListRolesOfActorByHierarchyListId", new object[] { Map(actorIdOrName), hierarchyList }));
+            Role[] roles = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListRolesOfActorByHierarchyListId", new object[] { MapSecurityDataType.Map(actorIdOrName), hierarchyList }));
 
             List<RoleHierarchy> rolehiers = new List<RoleHierarchy>();
 
@@ -213,7 +212,7 @@ namespace EnterpriseFramework.Security.Management
             actorIdOrName.Accept(Repository.Instance.ReadValidator);
 
             List<RoleHierarchy> rolehiers = new List<RoleHierarchy>();
-            Role[] roles = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { Map(actorIdOrName) }));
+            Role[] roles = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { MapSecurityDataType.Map(actorIdOrName) }));
 
             _levelIndex = 0;
             foreach (Role role in roles)
@@ -231,7 +230,7 @@ namespace EnterpriseFramework.Security.Management
         {
             List<RoleHierarchy> rolehiers = new List<RoleHierarchy>();
 
-            Role[] roles = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { Map(r) }));
+            Role[] roles = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { MapSecurityDataType.Map(r) }));
             foreach (Role role in roles)
             {
                 rolehiers.Add(new RoleHierarchy(role));
@@ -249,7 +248,7 @@ namespace EnterpriseFramework.Security.Management
             actorIdOrName.Accept(Repository.Instance.ReadValidator);
 
             List<RoleHierarchy> rolehiers = new List<RoleHierarchy>();
-            Role[] roles = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { Map(actorIdOrName) }));
+            Role[] roles = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectParentRolesOfActor", new object[] { MapSecurityDataType.Map(actorIdOrName) }));
 
             _levelIndex = 0;
             foreach (Role role in roles)
@@ -268,7 +267,7 @@ namespace EnterpriseFramework.Security.Management
             List<RoleHierarchy> rolehiers = new List<RoleHierarchy>();
             // Starts from the direct children of the role and then walks every deeper level
             // through loadChilds.
-            Role[] roles = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectChildRolesOfRole", new object[] { Map(roleIdOrName) }));
+            Role[] roles = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectChildRolesOfRole", new object[] { MapSecurityDataType.Map(roleIdOrName) }));
 
             _levelIndex = 0;
             foreach (Role role in roles)
@@ -297,7 +296,7 @@ namespace EnterpriseFramework.Security.Management
 
             foreach (Role r in roles)
             {
-                Role[] rc = GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectChildRolesOfRole", new object[] { Map(r) })); 
+                Role[] rc = MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("ListDirectChildRolesOfRole", new object[] { MapSecurityDataType.Map(r) })); 
                 if (rc.Length > 0)
                 {
                     foreach (Role _rchild in rc)
@@ -390,7 +389,7 @@ namespace EnterpriseFramework.Security.Management
 
         private IEnumerable<Role> findChildsOf(Role theRole)
         {
-            return GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("findChildsOf", new object[] { Map(theRole) }));
+            return MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<IRoleService, RoleContainer>("findChildsOf", new object[] { MapSecurityDataType.Map(theRole) }));
         }
     }
 }

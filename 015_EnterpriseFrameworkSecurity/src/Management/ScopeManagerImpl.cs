@@ -1,7 +1,6 @@
 using EnterpriseFramework.Security.Common.Data;
 using EnterpriseFramework.Security.Management.Validator;
 using EnterpriseFramework.Client.ServiceProvider;
-using static EnterpriseFramework.Security.Management.MapSecurityDataType;
 
 namespace EnterpriseFramework.Security.Management
 {
@@ -25,7 +24,7 @@ namespace EnterpriseFramework.Security.Management
             }
             
             // What was read is written into the caller's Scope.
-            var read = Map(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeDTO>("Read", new object[] { Map(scopeIdOrName) }));
+            var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeDTO>("Read", new object[] { MapSecurityDataType.Map(scopeIdOrName) }));
             scopeIdOrName.ID = read.ID;
             scopeIdOrName.ApplicationID = read.ApplicationID;
             scopeIdOrName.QualifiedName = read.QualifiedName;
@@ -35,7 +34,7 @@ namespace EnterpriseFramework.Security.Management
 
         public Scope[] List()
         {
-            return GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeContainer>("List", new object[0]));
+            return MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeContainer>("List", new object[0]));
         }
 
         public Scope[] List(Application applicationIdOrInfo)
@@ -43,7 +42,7 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(applicationIdOrInfo);
             applicationIdOrInfo.Accept(Repository.Instance.ReadValidator);
             
-            return GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeContainer>("ListByApplication", new object[] { Map(applicationIdOrInfo) }));
+            return MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<global::Common.sec.IScopeService,global::Common.sec.DTO.ScopeContainer>("ListByApplication", new object[] { MapSecurityDataType.Map(applicationIdOrInfo) }));
         }
 
         public void Create(Scope scope)
@@ -55,7 +54,7 @@ namespace EnterpriseFramework.Security.Management
                 scope.Title = scope.QualifiedName;
             scope.Accept(Repository.Instance.CreationValidator);
 
-            ServiceProvider.AnonymousCall<global::Common.sec.IScopeService>("Create", new object[] { Map(scope) });
+            ServiceProvider.AnonymousCall<global::Common.sec.IScopeService>("Create", new object[] { MapSecurityDataType.Map(scope) });
         }
 
         public void Delete(params Scope[] scopes)
@@ -68,7 +67,7 @@ namespace EnterpriseFramework.Security.Management
                 scope.Accept(Repository.Instance.DeleteValidator);
             }
            
-            ServiceProvider.AnonymousCall<global::Common.sec.IScopeService>("Delete", new object[] { GetContainerFromArray(scopes) });
+            ServiceProvider.AnonymousCall<global::Common.sec.IScopeService>("Delete", new object[] { MapSecurityDataType.GetContainerFromArray(scopes) });
         }
 
         public void Update(Scope scope, params string[] properties)
@@ -76,7 +75,7 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(scope, properties);
             scope.Accept(Repository.Instance.UpdateValidator);
             
-            ServiceProvider.AnonymousCallWithParams<global::Common.sec.IScopeService>("Update", new object[] { Map(scope), properties });
+            ServiceProvider.AnonymousCallWithParams<global::Common.sec.IScopeService>("Update", new object[] { MapSecurityDataType.Map(scope), properties });
         }
 
         /// <summary>

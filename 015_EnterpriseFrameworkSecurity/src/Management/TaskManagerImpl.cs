@@ -4,7 +4,6 @@ using EnterpriseFramework.Security.Management.Validator;
 using Common.sec;
 using Common.sec.DTO;
 using EnterpriseFramework.Client.ServiceProvider;
-using static EnterpriseFramework.Security.Management.MapSecurityDataType;
 
 
 namespace EnterpriseFramework.Security.Management
@@ -23,7 +22,7 @@ namespace EnterpriseFramework.Security.Management
             task.Accept(Repository.Instance.CreationValidator);
             // The ID assigned by the service is written back onto the caller's task. The task is
             // not modified before the call.
-            task.ID = ServiceProvider.AnonymousCallWithResult<ITaskService,int>("Create", new object[] { Map(task) });
+            task.ID = ServiceProvider.AnonymousCallWithResult<ITaskService,int>("Create", new object[] { MapSecurityDataType.Map(task) });
         }
 
         public void Delete(params Task[] tasks)
@@ -36,14 +35,14 @@ namespace EnterpriseFramework.Security.Management
                 task.Accept(Repository.Instance.ReadValidator);
             }
 
-            ServiceProvider.AnonymousCall<ITaskService>("Delete", new object[] { GetContainerFromArray(tasks) });
+            ServiceProvider.AnonymousCall<ITaskService>("Delete", new object[] { MapSecurityDataType.GetContainerFromArray(tasks) });
         }
 
         public Operation[] ListOperations(Task taskIdOrInfo)
         {
             FailNullOrEmptyArgument(taskIdOrInfo);
             taskIdOrInfo.Accept(Repository.Instance.ReadValidator);
-            return GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<ITaskService, OperationContainer>("ListOperations", new object[] { Map(taskIdOrInfo) }));
+            return MapSecurityDataType.GetArrayFromContainer(ServiceProvider.AnonymousCallWithResult<ITaskService, OperationContainer>("ListOperations", new object[] { MapSecurityDataType.Map(taskIdOrInfo) }));
         }
 
         public void Update(Task taskIdOrInfo, params string[] properties)
@@ -52,7 +51,7 @@ namespace EnterpriseFramework.Security.Management
             taskIdOrInfo.Accept(Repository.Instance.ReadValidator);
             // Both the read rules and the update rules must pass. The read validator runs first.
             taskIdOrInfo.Accept(Repository.Instance.UpdateValidator);
-            ServiceProvider.AnonymousCallWithParams<ITaskService>("Update", new object[] { Map(taskIdOrInfo), properties });
+            ServiceProvider.AnonymousCallWithParams<ITaskService>("Update", new object[] { MapSecurityDataType.Map(taskIdOrInfo), properties });
         }
 
         public void Read(Task taskIdOrInfo)
@@ -61,7 +60,7 @@ namespace EnterpriseFramework.Security.Management
             taskIdOrInfo.Accept(Repository.Instance.ReadValidator);
             taskIdOrInfo.Accept(Repository.Instance.UpdateValidator);
             // The result is written into the caller's Task.
-            var read = Map(ServiceProvider.AnonymousCallWithResult<ITaskService, TaskDTO>("Read", new object[] { Map(taskIdOrInfo) }));
+            var read = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<ITaskService, TaskDTO>("Read", new object[] { MapSecurityDataType.Map(taskIdOrInfo) }));
             taskIdOrInfo.ID = read.ID;
             taskIdOrInfo.Name = read.Name;
             taskIdOrInfo.Description = read.Description;
@@ -80,9 +79,9 @@ namespace EnterpriseFramework.Security.Management
             // ADD sends true. Every other action sends false, which makes the service handle it as
             // the alternative case to adding.
             if (action == ManagerAction.Assign)
-                ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { true, Map(taskIdOrInfo), GetContainerFromArray(operationsIdOrInfo) });
+                ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { true, MapSecurityDataType.Map(taskIdOrInfo), MapSecurityDataType.GetContainerFromArray(operationsIdOrInfo) });
             else
-                ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { false, Map(taskIdOrInfo), GetContainerFromArray(operationsIdOrInfo) });
+                ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { false, MapSecurityDataType.Map(taskIdOrInfo), MapSecurityDataType.GetContainerFromArray(operationsIdOrInfo) });
         }
         #endregion
     }
