@@ -583,6 +583,8 @@ namespace EnterpriseFramework.Entity.ChangeTracker
             set
             {
                 PropertyChangingCancelEventArgs args = new PropertyChangingCancelEventArgs(Name, _currentValue, value);
+                args.ProposedValue = value;
+                args.CurrentValue = _currentValue;
                 _container.ProcessValueChanging(this, args);
                 _trackableEntity.ProcessValueChanging(this, args);
                 // A PropertyChanging handler can cancel the edit; the value then stays as it was
