@@ -304,6 +304,20 @@ namespace Security.Tests
             Assert.Equal(5, line.Qty);
         }
 
+        [Fact]
+        public void EntityChangeTracker_ListsOnlyChangedPropertiesAndNothingAfterClear()
+        {
+            var line = new LineRow { OrderId = 1, Qty = 5 };
+            var tracker = new EntityChangeTracker();
+            tracker.Track(line, line.GetType());
+            line.Qty = 7;
+            var change = tracker.GetChangeHistory(line).Single();
+            Assert.Equal(new object[] { "Qty", 5, 7 }, new object[] { change.PropertyName, change.HistoryValue, change.CurrentValue });
+            tracker.ClearHistory(line);
+            Assert.Empty(tracker.GetChangeHistory(line));
+            Assert.Empty(tracker.GetChangeHistory(line, "Qty"));
+        }
+
         static DataSource Orders()
         {
             var ds = new DataSource(BindableEntity.CreateList(new object[] { new OrderRow { Key = 1, Title = "b" }, new OrderRow { Key = 2, Title = "a" } }), null);

@@ -217,7 +217,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
                 // property provider.
                 var value = Property.ReadPropertyInfo(obj, name, true).GetValue(obj, null);
                 PropertyHistoryItem[] hisys = recorder.GetChangeHistory(name);
-                if (IsChanged(hisys[hisys.Length - 1], value))
+                if (hisys.Length != 0 && IsChanged(hisys[0].Value, value))
                 {
                     foreach (var item in hisys)
                     {
@@ -242,7 +242,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
             Property prop = recorder.FindProperty(propertyName);
             Object currentValue = recorder.PropertyProvider.ReadValue(prop);
             PropertyHistoryItem[] hisys = recorder.GetChangeHistory(propertyName);
-            if (IsChanged(hisys[hisys.Length - 1], currentValue))
+            if (hisys.Length != 0 && IsChanged(hisys[0].Value, currentValue))
             {
                 foreach (var item in hisys)
                 {
