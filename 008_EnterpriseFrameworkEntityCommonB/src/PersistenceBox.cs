@@ -235,8 +235,7 @@ namespace EnterpriseFramework.Entity.Common.Base
                         else
                             if (realObject != null)
                             {
-                                // Wrapper rows such as BindableDTO hold their state in RowState.
-                                var State = realObject.GetType().GetProperty("State") ?? realObject.GetType().GetProperty("RowState");
+                                var State = realObject.GetType().GetProperty("State");
                                 EntityState entityState = EntityState.Unchanged;
 
                                 switch (persistType)
@@ -252,7 +251,10 @@ namespace EnterpriseFramework.Entity.Common.Base
                                         break;
                                 }
 
-                                State.SetValue(realObject, entityState, null);
+                                // Objects without State, such as BindableDTO rows and extender values held as
+                                // they are, keep their own RowState.
+                                if (State != null)
+                                    State.SetValue(realObject, entityState, null);
                             }
                         // Reached only after the State handling above; null items are then left
                         // out of every list.
@@ -336,7 +338,8 @@ namespace EnterpriseFramework.Entity.Common.Base
                 if (changeList != null)
                 {
                     var prop2 = realObject.GetType().GetProperty("PropertyChangeList");
-                    if (prop2 != null)
+                    // An object held as it is has its own list already (a BindableDTO's cannot be set).
+                    if (prop2 != null && realObject != entity)
                         prop2.SetValue(realObject, changeList, null);
                 }
             }

@@ -459,5 +459,25 @@ namespace Security.Tests
             var value = (PropertyEntityValue)ds.GetChanges().PersitEnities.Single().NewEnities.Single();
             Assert.Equal(new object[] { "Color", "red", row.Key }, new object[] { value.PropertyValue_Name, value.PropertyValue_Value, value.ParentKey });
         }
+
+        [Fact]
+        public void AttributeExtender_ColumnEditedAgainAfterAcceptIsSavedAgain()
+        {
+            var ds = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), null);
+            var row = ds.Single();
+            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
+            handler.RegisterAttribute("Weight", typeof(string), null);
+            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, "Weight") };
+            row.Extender.Register(handler, row, row);
+            var weight = TypeDescriptor.GetProperties(row)["Weight"];
+            weight.SetValue(row, "Weight edited");
+            ds.GetChanges();
+            ds.AcceptChanges();
+
+            weight.SetValue(row, "Weight edited again");
+            var changes = ds.GetChanges().PersitEnities.Single().ModifyEnities;
+            Assert.Equal(new object[] { "Weight edited again", EntityState.Modified },
+                new object[] { changes.OfType<PropertyEntityValue>().Single().PropertyValue_Value, row.RowState });
+        }
     }
 }
