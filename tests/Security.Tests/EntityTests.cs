@@ -304,6 +304,20 @@ namespace Security.Tests
             Assert.Equal(5, line.Qty);
         }
 
+        [Fact]
+        public void EntityChangeTracker_ListsOnlyChangedPropertiesAndNothingAfterClear()
+        {
+            var line = new LineRow { OrderId = 1, Qty = 5 };
+            var tracker = new EntityChangeTracker();
+            tracker.Track(line, line.GetType());
+            line.Qty = 7;
+            var change = tracker.GetChangeHistory(line).Single();
+            Assert.Equal(new object[] { "Qty", 5, 7 }, new object[] { change.PropertyName, change.HistoryValue, change.CurrentValue });
+            tracker.ClearHistory(line);
+            Assert.Empty(tracker.GetChangeHistory(line));
+            Assert.Empty(tracker.GetChangeHistory(line, "Qty"));
+        }
+
         static DataSource Orders()
         {
             var ds = new DataSource(BindableEntity.CreateList(new object[] { new OrderRow { Key = 1, Title = "b" }, new OrderRow { Key = 2, Title = "a" } }), null);
@@ -444,6 +458,26 @@ namespace Security.Tests
 
             var value = (PropertyEntityValue)ds.GetChanges().PersitEnities.Single().NewEnities.Single();
             Assert.Equal(new object[] { "Color", "red", row.Key }, new object[] { value.PropertyValue_Name, value.PropertyValue_Value, value.ParentKey });
+        }
+
+        [Fact]
+        public void AttributeExtender_ColumnEditedAgainAfterAcceptIsSavedAgain()
+        {
+            var ds = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), null);
+            var row = ds.Single();
+            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
+            handler.RegisterAttribute("Weight", typeof(string), null);
+            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, "Weight") };
+            row.Extender.Register(handler, row, row);
+            var weight = TypeDescriptor.GetProperties(row)["Weight"];
+            weight.SetValue(row, "Weight edited");
+            ds.GetChanges();
+            ds.AcceptChanges();
+
+            weight.SetValue(row, "Weight edited again");
+            var changes = ds.GetChanges().PersitEnities.Single().ModifyEnities;
+            Assert.Equal(new object[] { "Weight edited again", EntityState.Modified },
+                new object[] { changes.OfType<PropertyEntityValue>().Single().PropertyValue_Value, row.RowState });
         }
     }
 }
