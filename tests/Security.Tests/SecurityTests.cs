@@ -214,6 +214,36 @@ namespace Security.Tests
             LoginCredentialManager.Logout();
         }
 
+        /// <summary>
+        /// Seen wrong: after a login that was not made current and a logout, the next user's
+        /// permissions were answered from the first user's.
+        /// </summary>
+        [Fact]
+        public void Login_ReplacesTheThreadsUserAndCachedPermissions()
+        {
+            var application = NewApplication();
+            var scope = R.Applications.Scopes.List(application).Single();
+            User pam = NewUser(), quin = NewUser();
+            var office = NewOffice(true, pam, quin);
+            var invoice = NewClass(application);
+            var approve = NewOperation(invoice, "Approve");
+            R.Permissions.CreatePermission(new Permission { Actor = pam, Member = approve, Scope = scope, Access = true, OfficeId = office.OfficeID });
+            Func<PermissionResult[]> check = () => R.Permissions.CheckPermission(office.OfficeID, scope.QualifiedName, application, new Resource[] { invoice }, new[] { approve });
+
+            LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(pam.QualifiedName, "pw", false);
+            Assert.Single(check());
+            LoginCredentialManager.Logout();
+            LoginCredentialManager.CreateEnterpriseFrameworkLogin(quin.QualifiedName, "pw", true);
+            try
+            {
+                Assert.Empty(check());
+            }
+            finally
+            {
+                LoginCredentialManager.Logout();
+            }
+        }
+
         [Fact]
         public void RoleAndOfficeSelection_AndTheUsersDirectory()
         {

@@ -63,10 +63,8 @@ namespace EnterpriseFramework.Security.Management
 
         public void SetUser(User user)
         {
-            if (!UserLst.ContainsKey(GetThreadId))
-            {
-                UserLst.Add(GetThreadId, user);
-            }
+            ClearCache();
+            UserLst.Add(GetThreadId, user);
         }
         public void ClearCache()
         {
