@@ -467,6 +467,17 @@ namespace Security.Tests
             Assert.DoesNotContain(application.ID, applications.List().Select(a => a.ID));
         }
 
+        /// <summary>
+        /// Seen wrong: a task made without operations could not be created.
+        /// </summary>
+        [Fact]
+        public void Task_WithoutOperations_IsCreated()
+        {
+            var task = new Task { Name = Unique("task"), Title = "Approving", Scope = R.Applications.Scopes.List(NewApplication()).Single() };
+            R.Applications.Scopes.Tasks.Create(task);
+            Assert.Empty(R.Applications.Scopes.Tasks.ListOperations(task));
+        }
+
         [Fact]
         public void Permissions_ByTheirParts_AndThroughTheHierarchy()
         {

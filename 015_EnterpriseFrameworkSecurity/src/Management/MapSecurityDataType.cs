@@ -531,7 +531,7 @@ namespace EnterpriseFramework.Security.Management
             // with no operations yields an empty list, not null.
             taskDTO.Operations = new List<OperationDTO>();
             // Operation order is kept. A null operation maps to a null entry.
-            foreach (Operation opr in task.GetOperations())
+            foreach (Operation opr in task.GetOperations() ?? new Operation[0])
             {
                 taskDTO.Operations.Add(Map(opr));
             }
