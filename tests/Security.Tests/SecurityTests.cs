@@ -529,6 +529,19 @@ namespace Security.Tests
         }
 
         /// <summary>
+        /// Seen wrong: the caller's permission never got the ID the service gave it.
+        /// </summary>
+        [Fact]
+        public void CreatePermission_GivesTheCallersPermissionItsId()
+        {
+            var application = NewApplication();
+            var user = NewUser();
+            var permission = new Permission { Actor = user, Member = NewOperation(NewClass(application), "Approve"), Scope = R.Applications.Scopes.List(application).Single(), Access = true };
+            R.Permissions.CreatePermission(permission);
+            Assert.Equal(R.Permissions.List(user).Single().PermissionID, permission.PermissionID);
+        }
+
+        /// <summary>
         /// Seen wrong: the Read of the scope, role, task, rule, operation and office managers put
         /// what it read into its own parameter only.
         /// </summary>

@@ -237,10 +237,11 @@ namespace EnterpriseFramework.Security.Management
 				Validator.ArgumentNullCheck.IfNullOrEmptyFail(perm.Scope.QualifiedName);
 				Validator.ArgumentNullCheck.IfDefaultFail(perm.Scope.ApplicationID);
 			}
-			// The returned record replaces only the local parameter, so the caller's object keeps
-			// its previous values. The logged record is the one returned by the service.
-			perm = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IPermissionService, PermissionDTO>("CreatePermission", MapSecurityDataType.Map(perm as Permission)));
-			SecurityLoggerFactory.FileLogger.LogToFile(new List<object>() { perm }, new List<object>(), "CreatePermission");
+			// The ID the service gave is written onto the caller's object. The logged record is the
+			// one returned by the service.
+			var created = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IPermissionService, PermissionDTO>("CreatePermission", MapSecurityDataType.Map(perm as Permission)));
+			perm.PermissionID = created.PermissionID;
+			SecurityLoggerFactory.FileLogger.LogToFile(new List<object>() { created }, new List<object>(), "CreatePermission");
 		}
 
 		public void ChangePermissionAccess(params Permission[] permissions)
