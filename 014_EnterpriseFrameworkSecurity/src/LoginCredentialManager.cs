@@ -133,8 +133,8 @@ namespace EnterpriseFramework.Security
                 throw new Exception(policy.Message);
             }
 
-            OnlineHelper.Online(userName);
             Logout();
+            OnlineHelper.Online(userName);
             
             if (setCurrent)
             {
@@ -251,8 +251,8 @@ namespace EnterpriseFramework.Security
             }
 
 
-            OnlineHelper.Online(userName);
             Logout();
+            OnlineHelper.Online(userName);
             
             if (setCurrent)
             {
@@ -345,11 +345,12 @@ namespace EnterpriseFramework.Security
                 };
             }
             SecurityLoginLog.successLogin(userName, SecurityLoginLog.GetIP());
-            OnlineHelper.Online(userName);
 
+            ChatProxySingleton.Instance.ProxyCallBackEvent -= new ChatProxySingleton.ProxyCallBackEventHandler(ProxySingleton_ProxyCallBackEvent);
             ChatProxySingleton.Instance.ProxyCallBackEvent += new ChatProxySingleton.ProxyCallBackEventHandler(ProxySingleton_ProxyCallBackEvent);
 
             if (!WebHostingHelper.IsHosted) Logout();
+            OnlineHelper.Online(userName);
 
             if (setCurrent)
             {

@@ -48,6 +48,8 @@ namespace Security.Tests
             }
             lock (_heard) Assert.Contains(what, _heard);
         }
+
+        public int Count(string what) { lock (_heard) return _heard.Count(h => h == what); }
     }
 
     [Collection("SecurityServer")]
@@ -104,6 +106,32 @@ namespace Security.Tests
             {
                 LoginCredentialManager.ChatClient = null;
                 peer.Abort();
+            }
+        }
+
+        // Seen wrong: logging in again took the user offline in the chat (each login went online
+        // and then logged the same name out), and each key login added its chat handler again.
+        [Fact]
+        public void LoginAgain_StaysOnline_AndHearsOnce()
+        {
+            var ears = new ChatEars();
+            LoginCredentialManager.ChatClient = ears;
+            try
+            {
+                LoginCredentialManager.CreateEnterpriseFrameworkLogin(PermissionSeed.UserName, PermissionSeed.Password, true, "key");
+                LoginCredentialManager.CreateEnterpriseFrameworkLogin(PermissionSeed.UserName, PermissionSeed.Password, true);
+                Assert.True(ChatProxySingleton.Instance.CanOnline(PermissionSeed.UserName, ""));
+                LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(PermissionSeed.UserName, PermissionSeed.Password, true);
+                Assert.True(ChatProxySingleton.Instance.CanOnline(PermissionSeed.UserName, ""));
+                LoginCredentialManager.CreateEnterpriseFrameworkLogin(PermissionSeed.UserName, PermissionSeed.Password, true, "key");
+                Assert.Contains(PermissionSeed.UserName, ChatProxySingleton.Instance.GetPersonList().Select(p => p.UserName));
+                ChatProxySingleton.Instance.Receive(new Person { UserName = "i15peer" }, "once");
+                Assert.Equal(1, ears.Count("i15peer: once"));
+            }
+            finally
+            {
+                LoginCredentialManager.ChatClient = null;
+                LoginCredentialManager.Logout();
             }
         }
     }
