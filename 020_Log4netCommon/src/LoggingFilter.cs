@@ -61,16 +61,15 @@ namespace Log4net.Common
         }
 
         /// <summary>
-        /// Runs every part filter against the type and times the run, but the result returned is
-        /// always false.
+        /// Runs every part filter against the type and times the run; the type matches when every
+        /// part matches.
         /// </summary>
         public bool Match(Type target)
         {
             System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
             stopwatch.Start();
 
-            // Starting from false, the &= steps can never make match true.
-            bool match = false;
+            bool match = true;
 
             match &= ClassType.Match(target);
             match &= Network.Match(target);
@@ -82,7 +81,7 @@ namespace Log4net.Common
 
             long t = stopwatch.ElapsedMilliseconds;
 
-            return false;
+            return match;
         }
     }
     #endregion

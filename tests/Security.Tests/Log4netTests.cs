@@ -59,5 +59,24 @@ namespace Security.Tests
             Assert.Equal("full", carried.Exception);
             Assert.Equal(logEvent.TimeStamp, carried.Timestamp);
         }
+
+        // Seen wrong: the filter as a whole matched no type, whatever its rules.
+        [Fact]
+        public void FilterMatchesWhenEveryPartMatches()
+        {
+            var filter = new AspectFilter();
+            filter.ClassType.Like = "Log4netTests";
+            filter.ClassType.Unlike = "*";
+            LoginCredentialManager.CreateEnterpriseFrameworkLoginByKey(PermissionSeed.UserName, PermissionSeed.Password, true);
+            try
+            {
+                Assert.True(filter.Match(typeof(Log4netTests)));
+                Assert.False(filter.Match(typeof(ChatTests)));
+            }
+            finally
+            {
+                LoginCredentialManager.Logout();
+            }
+        }
     }
 }
