@@ -105,7 +105,7 @@ namespace EnterpriseFramework.Security.Management
                 parentRole.Accept(Repository.Instance.ReadValidator);
             }
 
-            // Both branches make the same call and differ only in the leading flag: true for ADD,
+            // Both branches make the same call and differ only in the leading flag: true for Assign,
             // and false for any other action.
             if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<IRoleService>("ManageActorWithRoles", new object[] { true, Map(childActor), GetContainerFromArray(parentRoles) });

@@ -73,8 +73,8 @@ namespace EnterpriseFramework.Security.Management
             taskIdOrInfo.Accept(Repository.Instance.ReadValidator);
             foreach (Operation operation in operationsIdOrInfo)
                 operation.Accept(Repository.Instance.ReadValidator);
-            // ADD sends true. Every other action sends false, which makes the service handle it as
-            // the alternative case to adding.
+            // Assign sends true. Every other action sends false, which makes the service handle it
+            // as the alternative case to assigning.
             if (action == ManagerAction.Assign)
                 ServiceProvider.AnonymousCall<ITaskService>("ManageTaskWithOperations", new object[] { true, Map(taskIdOrInfo), GetContainerFromArray(operationsIdOrInfo) });
             else

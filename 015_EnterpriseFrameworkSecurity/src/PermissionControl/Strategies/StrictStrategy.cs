@@ -34,8 +34,8 @@ namespace EnterpriseFramework.Security.PermissionControl.Strategies
                     .OrderBy(x => x.PermissionResult.Operator).ToList();
                 var HasResult = false;
 
-                // The fold starts at true only when entries exist, so an operation with no entries
-                // is denied.
+                // The fold starts at true only when entries exist. Makeup gives an operation without
+                // entries one carrying the missing-attitude default, so such an operation takes it.
                 if (f.Any())
                 {
                     HasResult = true;
