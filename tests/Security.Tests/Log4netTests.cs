@@ -61,5 +61,24 @@ namespace Security.Tests
             Assert.Equal("full", carried.Exception);
             Assert.Equal(logEvent.TimeStamp, carried.Timestamp);
         }
+
+        // The filter as a whole matches a type when every part filter matches it.
+        [Fact]
+        public void FilterMatchesWhenEveryPartMatches()
+        {
+            var filter = new AspectFilter();
+            filter.ClassType.Like = "Log4netTests";
+            filter.ClassType.Unlike = "*";
+            LoginCredentialManager.CreateEnterpriseFrameworkLoginByKey(PermissionSeed.UserName, PermissionSeed.Password, true);
+            try
+            {
+                Assert.True(filter.Match(typeof(Log4netTests)));
+                Assert.False(filter.Match(typeof(ChatTests)));
+            }
+            finally
+            {
+                LoginCredentialManager.Logout();
+            }
+        }
     }
 }

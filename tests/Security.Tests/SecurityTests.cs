@@ -192,6 +192,36 @@ namespace Security.Tests
             LoginCredentialManager.Logout();
         }
 
+        /// <summary>
+        /// A login replaces the thread's user and its cached permissions, even after a login that
+        /// was not made current and a logout.
+        /// </summary>
+        [Fact]
+        public void Login_ReplacesTheThreadsUserAndCachedPermissions()
+        {
+            var application = NewApplication();
+            var scope = R.Applications.Scopes.List(application).Single();
+            User pam = NewUser(), quin = NewUser();
+            var office = NewOffice(true, pam, quin);
+            var invoice = NewClass(application);
+            var approve = NewOperation(invoice, "Approve");
+            R.Permissions.CreatePermission(new Permission { Actor = pam, Member = approve, Scope = scope, Access = true, OfficeId = office.OfficeID });
+            Func<PermissionResult[]> check = () => R.Permissions.CheckPermission(office.OfficeID, scope.QualifiedName, application, new Resource[] { invoice }, new[] { approve });
+
+            LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(pam.QualifiedName, "pw", false);
+            Assert.Single(check());
+            LoginCredentialManager.Logout();
+            LoginCredentialManager.CreateEnterpriseFrameworkLogin(quin.QualifiedName, "pw", true);
+            try
+            {
+                Assert.Empty(check());
+            }
+            finally
+            {
+                LoginCredentialManager.Logout();
+            }
+        }
+
         [Fact]
         public void RoleAndOfficeSelection_AndTheUsersDirectory()
         {
@@ -415,6 +445,17 @@ namespace Security.Tests
             Assert.DoesNotContain(application.ID, applications.List().Select(a => a.ID));
         }
 
+        /// <summary>
+        /// A task without operations is created with an empty operation list.
+        /// </summary>
+        [Fact]
+        public void Task_WithoutOperations_IsCreated()
+        {
+            var task = new Task { Name = Unique("task"), Title = "Approving", Scope = R.Applications.Scopes.List(NewApplication()).Single() };
+            R.Applications.Scopes.Tasks.Create(task);
+            Assert.Empty(R.Applications.Scopes.Tasks.ListOperations(task));
+        }
+
         [Fact]
         public void Permissions_ByTheirParts_AndThroughTheHierarchy()
         {
@@ -463,6 +504,19 @@ namespace Security.Tests
             permissions.DeletePermission(own);
             Assert.Empty(permissions.List(user));
             Assert.Single(permissions.GetHierarchyPermissionOfActor(user));
+        }
+
+        /// <summary>
+        /// The caller's permission gets the ID the service gave it.
+        /// </summary>
+        [Fact]
+        public void CreatePermission_GivesTheCallersPermissionItsId()
+        {
+            var application = NewApplication();
+            var user = NewUser();
+            var permission = new Permission { Actor = user, Member = NewOperation(NewClass(application), "Approve"), Scope = R.Applications.Scopes.List(application).Single(), Access = true };
+            R.Permissions.CreatePermission(permission);
+            Assert.Equal(R.Permissions.List(user).Single().PermissionID, permission.PermissionID);
         }
 
         /// <summary>
