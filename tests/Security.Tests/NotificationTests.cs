@@ -191,14 +191,20 @@ namespace Security.Tests
             finally { Close(client); }
         }
 
-        SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null)
+        SubscribeRequestBuilder Request(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string endTo = null)
         {
             var builder = new SubscribeRequestBuilder();
             builder.AddTopic(topic);
             builder.AddDeliveryMode(mode);
             builder.AddEventSinkNotifyTo(notifyTo);
-            builder.AddEventSinkReportTo(_host.End);
+            builder.AddEventSinkReportTo(endTo ?? _host.End);
             builder.AddExpire(expires);
+            return builder;
+        }
+
+        SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null, string endTo = null)
+        {
+            var builder = Request(topic, mode, notifyTo, expires, endTo);
             if (symbol != null)
                 builder.AddXPathFilter(new[] { new PrefixNameSpacePair("t", "http://tempuri.org/") }, "//t:Symbol = '" + symbol + "'");
             return Call(c => c.Subscribe(builder.Build()));
@@ -337,6 +343,18 @@ namespace Security.Tests
             var end = Assert.Single(WaitForEnds(1, 10000, subscription));
             Assert.Equal(SubscriptionEndCode.DeliveryFailure, end.End.Code);
             Assert.ThrowsAny<FaultException>(() => GetStatus(subscription));
+        }
+
+        [Fact]
+        public void SubscribeStillWorksAfterTheHostLogsAnError()
+        {
+            // Its expiry can't reach EndTo, which the host logs before it lets the subscription go.
+            var unreachable = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(1), endTo: _host.Nobody);
+            Thread.Sleep(3000);
+            Assert.ThrowsAny<FaultException>(() => GetStatus(unreachable));
+
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));
+            Assert.Equal(SubscriptionEndCode.TimeoutExpiration, Assert.Single(WaitForEnds(1, 10000, subscription)).End.Code);
         }
 
         [Fact]
