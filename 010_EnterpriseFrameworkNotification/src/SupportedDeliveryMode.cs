@@ -15,7 +15,7 @@ namespace EnterpriseFramework.Notification
 	/// <summary>
 	/// Supported delivery mode by source
 	/// </summary>
-	[XmlSchemaProvider(null, IsAny=true)]
+	[XmlRoot("SupportedDeliveryMode", Namespace = Namespaces.WSEventing)]
 	public class SupportedDeliveryMode : ISerializableElement, IXmlSerializable
 	{
 		private List<string> _modes;

@@ -13,7 +13,7 @@ namespace EnterpriseFramework.Notification
 	/// <summary>
 	/// SupportedDialect element
 	/// </summary>
-	[XmlSchemaProvider(null, IsAny=true)]
+	[XmlRoot("SupportedDialect", Namespace = Namespaces.WSEventing)]
 	public class SupportedDialect : ISerializableElement, IXmlSerializable
 	{
 		private List<string> _dialects;

@@ -384,6 +384,17 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void UnsupportedDialectReachesTheClientAsTheServicesFault()
+        {
+            var builder = Request(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            builder.AddCustomFilter("urn:no-such-dialect", new PrefixNameSpacePair[0], "IBM");
+
+            var fault = Assert.Throws<FaultException<SupportedDialect>>(() => Call(c => c.Subscribe(builder.Build())));
+            Assert.Equal("FilteringRequestedUnavailable", fault.Code.SubCode.Name);
+            Assert.Equal(new[] { "http://www.w3.org/TR/1999/REC-xpath-19991116" }, fault.Detail.Dialects);
+        }
+
+        [Fact]
         public void SubscribeBuilderRefusesMissingRepeatedAndTooDistantParts()
         {
             var builder = new SubscribeRequestBuilder();

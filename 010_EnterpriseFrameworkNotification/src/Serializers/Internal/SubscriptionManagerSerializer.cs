@@ -144,28 +144,29 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 		}
 
 		/// <summary>
-		/// Each text item inside the element is added as one mode; the Mode child tags written by
-		/// Write are not matched by name here.
+		/// Each Mode child inside the element is added as one mode.
 		/// </summary>
 		public void Read(XmlReader reader) {
 			reader.ReadStartElement("SupportedDeliveryMode", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
 
 			while(reader.NodeType != XmlNodeType.EndElement) {
-				_mode.Modes.Add(reader.ReadContentAsString());
+				_mode.Modes.Add(reader.ReadElementContentAsString());
 				reader.MoveToContent();
 			}
 
 			reader.ReadEndElement();
 		}
 
+		/// <summary>
+		/// Writes the Mode children only: the SupportedDeliveryMode element around them is written by
+		/// the serializer, from the type's XmlRoot.
+		/// </summary>
 		public void Write(XmlWriter writer) {
-			writer.WriteStartElement("wse", "SupportedDeliveryMode", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
 			if(_mode.Modes != null && _mode.Modes.Count > 0) {
 				foreach(string mode in _mode.Modes) {
 					writer.WriteElementString("Mode", mode);
 				}
 			}
-			writer.WriteEndElement();
 		}
 
 	}
@@ -185,7 +186,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			reader.ReadStartElement("SupportedDialect", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
 
 			while(reader.NodeType != XmlNodeType.EndElement) {
-				_dialect.Dialects.Add(reader.ReadContentAsString());
+				_dialect.Dialects.Add(reader.ReadElementContentAsString());
 				reader.MoveToContent();
 			}
 
@@ -193,15 +194,11 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 		}
 
 		public void Write(XmlWriter writer) {
-			writer.WriteStartElement("wse", "SupportedDialect", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
-			
 			if(_dialect.Dialects != null && _dialect.Dialects.Count > 0) {
 				foreach(string dialect in _dialect.Dialects) {
 					writer.WriteElementString("Dialect", dialect);
 				}
 			}
-			
-			writer.WriteEndElement();
 		}
 	}
 
