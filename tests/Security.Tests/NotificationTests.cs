@@ -358,6 +358,19 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void FailedSubscribeLeavesNoSubscription()
+        {
+            var topic = Topic + Guid.NewGuid();
+            var request = Request(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10)).Build();
+            // Past what the expiry timer counts (the builder refuses it), so creating the timer fails.
+            request.Expires = new Expires(DateTime.UtcNow.AddDays(100));
+            Assert.ThrowsAny<FaultException>(() => Call(c => c.Subscribe(request)));
+
+            Fire(topic, "IBM");
+            Assert.Empty(_host.Received.WaitFor(i => i.Topic == topic, 1, 1500));
+        }
+
+        [Fact]
         public void UnsubscribedOrCancelledSubscriptionDoesNotExpireAfterwards()
         {
             var unsubscribed = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));

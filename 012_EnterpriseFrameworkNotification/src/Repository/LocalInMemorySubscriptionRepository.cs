@@ -69,12 +69,13 @@ namespace EnterpriseFramework.Notification.Repository
                     }
                 }
 
+                // Created under the lock, before the watcher is stored, so a subscription whose timer
+                // can't be created is not kept. An expiry that fires early blocks on the writer lock
+                // until Create releases it.
+                watcher.CreateTimer(this);
+
                 // Added after the renewal scan, so the new watcher cannot match and expire itself.
                 Context.Watchers.Add(watcher);
-
-                // Created last and under the lock. An expiry that fires early blocks on the writer
-                // lock until Create releases it.
-                watcher.CreateTimer(this);
 
                 return true;
             }
