@@ -91,7 +91,7 @@ namespace EnterpriseFramework.Notification
                 EndpointAddress to = cancel.EndTo;
                 string scheme = to.Uri.Scheme;
 
-                using (ChannelFactory<IUniversalOneWay> factory = new ChannelFactory<IUniversalOneWay>(scheme, to))
+                using (ChannelFactory<IUniversalOneWay> factory = new ChannelFactory<IUniversalOneWay>(scheme, new EndpointAddress(to.Uri)))
                 {
                     IUniversalOneWay channel = null;
 
@@ -99,6 +99,7 @@ namespace EnterpriseFramework.Notification
                     try
                     {
                         Message message = Message.CreateMessage(MessageVersion.Soap12WSAddressing10, "http://schemas.xmlsoap.org/ws/2004/08/eventing/SubscriptionEnd", cancel.SubscriptionEnd);
+                        AddReferenceParameters(message, to);
                         channel = factory.CreateChannel();
                         channel.Write(message);
                     }
@@ -106,6 +107,18 @@ namespace EnterpriseFramework.Notification
                 }
             }
             catch (Exception ex) { ExceptionLogger.Log(ex); }
+        }
+
+        /// <summary>
+        /// Adds each reference parameter of the subscriber's address as a header of the message sent
+        /// to it, with its text as the address was read. Mono's channels add none (and Mono has no
+        /// AddressHeader.ToMessageHeader), so the senders open their channels on the address without
+        /// them, which keeps .NET's channels from adding them a second time.
+        /// </summary>
+        internal static void AddReferenceParameters(Message message, EndpointAddress to)
+        {
+            foreach (AddressHeader header in to.Headers)
+                message.Headers.Add(MessageHeader.CreateHeader(header.Name, header.Namespace, Identifier.TextOf(header)));
         }
     }
 }

@@ -39,6 +39,7 @@ namespace Security.Tests
             public Uri To;
             public string Topic;
             public SubscriptionEnd End;
+            public MessageHeaders Headers;
         }
 
         readonly List<Item> _items = new List<Item>();
@@ -49,7 +50,7 @@ namespace Security.Tests
 
         void Add(Message message)
         {
-            var item = new Item { To = message.Headers.To };
+            var item = new Item { To = message.Headers.To, Headers = new MessageHeaders(message.Headers) };
             var topic = message.Headers.FirstOrDefault(h => h.Name == "SubscriptionTopic");
             if (topic != null)
                 item.Topic = message.Headers.GetHeader<string>(topic.Name, topic.Namespace);
@@ -302,6 +303,21 @@ namespace Security.Tests
             Assert.Equal(2, _host.Received.WaitFor(i => i.Topic == topic, 2).Count);
             var received = _host.Received.WaitFor(i => i.Topic == topic, 3, 1500);
             Assert.Equal(new[] { _host.Ack, _host.Push }, received.Select(i => i.To.ToString()).OrderBy(to => to));
+        }
+
+        [Fact]
+        public void CustomHeadersReachTheDeliveredEventAndTheSubscriptionEnd()
+        {
+            var topic = Topic + Guid.NewGuid();
+            var builder = Request(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            builder.AddCustomHeader(CustomHeaderType.NotifyTo, "Tag", "urn:sink", "event");
+            builder.AddCustomHeader(CustomHeaderType.ReportTo, "Tag", "urn:sink", "end");
+            var subscription = Call(c => c.Subscribe(builder.Build()));
+
+            Fire(topic, "IBM");
+            Assert.Equal("event", Assert.Single(_host.Received.WaitFor(i => i.Topic == topic, 1)).Headers.GetHeader<string>("Tag", "urn:sink"));
+            Cancel(topic);
+            Assert.Equal("end", Assert.Single(WaitForEnds(1, 10000, subscription)).Headers.GetHeader<string>("Tag", "urn:sink"));
         }
 
         [Fact]

@@ -52,12 +52,19 @@ namespace EnterpriseFramework.Notification.Elements
 			// Throws if the address has no Identifier header, because the header found here is
 			// used without a check.
 			AddressHeader header = epa.Headers.FindHeader("Identifier", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
-			// The header's text is the identifier. It is taken from the header as written, since
-			// Mono's AddressHeader wraps the value in one more element and its reader starts before it.
+			// The header's text is the identifier.
+			Value = new UniqueId(TextOf(header));
+		}
+
+		/// <summary>
+		/// The text of an address header, taken from the header as written, since Mono's
+		/// AddressHeader wraps the value in one more element and its reader starts before it.
+		/// </summary>
+		internal static string TextOf(AddressHeader header) {
 			XDocument written = new XDocument();
 			using(XmlWriter writer = written.CreateWriter())
 				header.WriteAddressHeader(writer);
-			Value = new UniqueId(written.Root.Value);
+			return written.Root.Value;
 		}
 
 		#region IXmlSerializable Members

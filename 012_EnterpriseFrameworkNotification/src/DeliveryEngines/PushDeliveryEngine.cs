@@ -25,13 +25,14 @@ namespace EnterpriseFramework.Notification.DeliveryEngines
                 // The client endpoint configuration is picked by URI scheme. For example, an http
                 // NotifyTo uses "oneway/http".
                 using (ChannelFactory<IUniversalOneWay> channelFactory =
-                                    new ChannelFactory<IUniversalOneWay>("oneway/" + scheme, ea))
+                                    new ChannelFactory<IUniversalOneWay>("oneway/" + scheme, new EndpointAddress(ea.Uri)))
                 {
                     IUniversalOneWay channel = channelFactory.CreateChannel();
 
                     // The event keeps the To of the notification manager it came to; Mono's channel sends
                     // it unchanged, so it is addressed to the subscriber here.
                     firestate.Message.Headers.To = ea.Uri;
+                    MessageSender.AddReferenceParameters(firestate.Message, ea);
                     channel.Write(firestate.Message);
                 }
             }

@@ -21,13 +21,14 @@ namespace EnterpriseFramework.Notification.DeliveryEngines
                 // The client endpoint configuration is picked by URI scheme. For example, an http
                 // NotifyTo uses the "flow/http" endpoint.
                 using (ChannelFactory<IUniversalRequestReply> channelFactory =
-                                    new ChannelFactory<IUniversalRequestReply>("flow/" + scheme, ea))
+                                    new ChannelFactory<IUniversalRequestReply>("flow/" + scheme, new EndpointAddress(ea.Uri)))
                 {
                     IUniversalRequestReply channel = channelFactory.CreateChannel();
 
                     // The event keeps the To of the notification manager it came to; Mono's channel sends
                     // it unchanged, so it is addressed to the subscriber here.
                     fire.Message.Headers.To = ea.Uri;
+                    MessageSender.AddReferenceParameters(fire.Message, ea);
                     channel.Write(fire.Message);
                 }
             }

@@ -35,7 +35,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			while( reader.NodeType != XmlNodeType.EndElement )
 			{
 				if( reader.IsStartElement("NotifyTo", Namespaces.WSEventing ) )
-					_delivery.NotifyTo = EndpointAddress.ReadFrom(AddressingVersion.WSAddressing10, reader);
+					_delivery.NotifyTo = SubscriptionManagerSerializer.ReadEndpointReference(reader, "NotifyTo");
 				else
 					reader.Skip();
 				reader.MoveToContent();
@@ -49,7 +49,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			if ( _delivery.DeliveryMode != null )
 				writer.WriteAttributeString("Mode", _delivery.DeliveryMode);
 			if ( _delivery.NotifyTo != null )
-				_delivery.NotifyTo.WriteTo(AddressingVersion.WSAddressing10, writer, "NotifyTo", Namespaces.WSEventing);
+				SubscriptionManagerSerializer.WriteEndpointReference(writer, "NotifyTo", _delivery.NotifyTo);
 			writer.WriteEndElement();
 		}
 	}

@@ -29,7 +29,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			while( reader.NodeType != XmlNodeType.EndElement )
 			{
 				if( reader.IsStartElement("EndTo", Namespaces.WSEventing ) )
-					_body.EndTo		= EndpointAddress.ReadFrom(AddressingVersion.WSAddressing10, reader);
+					_body.EndTo		= SubscriptionManagerSerializer.ReadEndpointReference(reader, "EndTo");
 				else if( reader.IsStartElement("Delivery", Namespaces.WSEventing ) )
 					_body.Delivery		= new Delivery( reader );
 				else if( reader.IsStartElement("Expires", Namespaces.WSEventing ) )
@@ -50,7 +50,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			// Optional parts are written in this fixed order, and only when set.
 			writer.WriteStartElement("wse", "Subscribe", Namespaces.WSEventing );
 			if ( _body.EndTo != null )
-				_body.EndTo.WriteTo(AddressingVersion.WSAddressing10, writer, "EndTo", Namespaces.WSEventing);
+				SubscriptionManagerSerializer.WriteEndpointReference(writer, "EndTo", _body.EndTo);
 			if( _body.Delivery != null )
 				SerializerFactory.CreateWriter(_body.Delivery).Write( writer );
 			if( _body.Expires != null )

@@ -26,10 +26,18 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 		}
 
 		public void Read(XmlReader reader) {
+			_mng.EndpointAddress = ReadEndpointReference(reader, "SubscriptionManager");
+		}
+
+		/// <summary>
+		/// Reads the endpoint reference element of this name in the eventing namespace (the
+		/// SubscriptionManager, a NotifyTo, an EndTo).
+		/// </summary>
+		internal static EndpointAddress ReadEndpointReference(XmlReader reader, string name) {
 			// The whole element, including its start and end tags, is consumed, so the reader ends
 			// after it. Read by hand, since Mono's EndpointAddress.ReadFrom cannot read reference
 			// parameters; each one is kept with its text, as the Identifier is.
-			reader.ReadStartElement("SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			reader.ReadStartElement(name, "http://schemas.xmlsoap.org/ws/2004/08/eventing");
 			Uri address = new Uri(reader.ReadElementString("Address", WSAddressing10));
 			List<AddressHeader> headers = new List<AddressHeader>();
 			if(reader.IsStartElement("ReferenceParameters", WSAddressing10) && !reader.IsEmptyElement) {
@@ -43,25 +51,33 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			while(reader.IsStartElement())
 				reader.Skip();
 			reader.ReadEndElement();
-			_mng.EndpointAddress = new EndpointAddress(address, headers.ToArray());
+			return new EndpointAddress(address, headers.ToArray());
 		}
 
 		public void Write(XmlWriter writer) {
 			// A null address writes nothing at all, not even an empty element, so a reader of this
 			// output sees no SubscriptionManager child.
+			if(_mng.EndpointAddress != null)
+				WriteEndpointReference(writer, "SubscriptionManager", _mng.EndpointAddress);
+		}
+
+		/// <summary>
+		/// Writes the address as an endpoint reference element of this name in the eventing
+		/// namespace.
+		/// </summary>
+		internal static void WriteEndpointReference(XmlWriter writer, string name, EndpointAddress address) {
 			// Written by hand as a WS-Addressing 1.0 endpoint reference, since Mono's
-			// EndpointAddress.WriteTo leaves out the reference parameters that carry the Identifier.
-			if(_mng.EndpointAddress != null) {
-				writer.WriteStartElement("wse", "SubscriptionManager", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
-				writer.WriteElementString("wsa", "Address", WSAddressing10, _mng.EndpointAddress.Uri.AbsoluteUri);
-				if(_mng.EndpointAddress.Headers.Count > 0) {
-					writer.WriteStartElement("wsa", "ReferenceParameters", WSAddressing10);
-					foreach(AddressHeader header in _mng.EndpointAddress.Headers)
-						header.WriteAddressHeader(writer);
-					writer.WriteEndElement();
-				}
+			// EndpointAddress.WriteTo leaves out the reference parameters (the Identifier, custom
+			// headers).
+			writer.WriteStartElement("wse", name, "http://schemas.xmlsoap.org/ws/2004/08/eventing");
+			writer.WriteElementString("wsa", "Address", WSAddressing10, address.Uri.AbsoluteUri);
+			if(address.Headers.Count > 0) {
+				writer.WriteStartElement("wsa", "ReferenceParameters", WSAddressing10);
+				foreach(AddressHeader header in address.Headers)
+					header.WriteAddressHeader(writer);
 				writer.WriteEndElement();
 			}
+			writer.WriteEndElement();
 		}
 	}
 
