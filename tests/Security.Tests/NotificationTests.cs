@@ -37,6 +37,7 @@ namespace Security.Tests
             public Uri To;
             public string Topic;
             public SubscriptionEnd End;
+            public MessageHeaders Headers;
         }
 
         readonly List<Item> _items = new List<Item>();
@@ -47,7 +48,7 @@ namespace Security.Tests
 
         void Add(Message message)
         {
-            var item = new Item { To = message.Headers.To };
+            var item = new Item { To = message.Headers.To, Headers = new MessageHeaders(message.Headers) };
             var topic = message.Headers.FirstOrDefault(h => h.Name == "SubscriptionTopic");
             if (topic != null)
                 item.Topic = message.Headers.GetHeader<string>(topic.Name, topic.Namespace);
@@ -157,14 +158,20 @@ namespace Security.Tests
             finally { ServiceProvider.CloseChannel(client); }
         }
 
-        SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null)
+        SubscribeRequestBuilder Request(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string endTo = null)
         {
             var builder = new SubscribeRequestBuilder();
             builder.AddTopic(topic);
             builder.AddDeliveryMode(mode);
             builder.AddEventSinkNotifyTo(notifyTo);
-            builder.AddEventSinkReportTo(_host.End);
+            builder.AddEventSinkReportTo(endTo ?? _host.End);
             builder.AddExpire(expires);
+            return builder;
+        }
+
+        SubscribeResponse Subscribe(string topic, DeliveryMode mode, string notifyTo, TimeSpan expires, string symbol = null, string endTo = null)
+        {
+            var builder = Request(topic, mode, notifyTo, expires, endTo);
             if (symbol != null)
                 builder.AddXPathFilter(new[] { new PrefixNameSpacePair("t", "http://tempuri.org/") }, "//t:Symbol = '" + symbol + "'");
             return Call(c => c.Subscribe(builder.Build()));
@@ -265,6 +272,21 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void CustomHeadersReachTheDeliveredEventAndTheSubscriptionEnd()
+        {
+            var topic = Topic + Guid.NewGuid();
+            var builder = Request(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            builder.AddCustomHeader(CustomHeaderType.NotifyTo, "Tag", "urn:sink", "event");
+            builder.AddCustomHeader(CustomHeaderType.ReportTo, "Tag", "urn:sink", "end");
+            var subscription = Call(c => c.Subscribe(builder.Build()));
+
+            Fire(topic, "IBM");
+            Assert.Equal("event", Assert.Single(_host.Received.WaitFor(i => i.Topic == topic, 1)).Headers.GetHeader<string>("Tag", "urn:sink"));
+            Cancel(topic);
+            Assert.Equal("end", Assert.Single(WaitForEnds(1, 10000, subscription)).Headers.GetHeader<string>("Tag", "urn:sink"));
+        }
+
+        [Fact]
         public void CancelRemovesEachSubscriptionOfTheTopicAndEndsIt()
         {
             var topic = Topic + Guid.NewGuid();
@@ -306,6 +328,31 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void SubscribeStillWorksAfterTheHostLogsAnError()
+        {
+            // Its expiry can't reach EndTo, which the host logs before it lets the subscription go.
+            var unreachable = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(1), endTo: _host.Nobody);
+            Thread.Sleep(3000);
+            Assert.ThrowsAny<FaultException>(() => GetStatus(unreachable));
+
+            var subscription = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));
+            Assert.Equal(SubscriptionEndCode.TimeoutExpiration, Assert.Single(WaitForEnds(1, 10000, subscription)).End.Code);
+        }
+
+        [Fact]
+        public void FailedSubscribeLeavesNoSubscription()
+        {
+            var topic = Topic + Guid.NewGuid();
+            var request = Request(topic, DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10)).Build();
+            // Past what the expiry timer counts (the builder refuses it), so creating the timer fails.
+            request.Expires = new Expires(DateTime.UtcNow.AddDays(100));
+            Assert.ThrowsAny<FaultException>(() => Call(c => c.Subscribe(request)));
+
+            Fire(topic, "IBM");
+            Assert.Empty(_host.Received.WaitFor(i => i.Topic == topic, 1, 1500));
+        }
+
+        [Fact]
         public void UnsubscribedOrCancelledSubscriptionDoesNotExpireAfterwards()
         {
             var unsubscribed = Subscribe(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromSeconds(2));
@@ -329,6 +376,17 @@ namespace Security.Tests
 
             Assert.Equal(DateTime.MaxValue, Call(c => c.Renew(renew.Build())).Expires.Value);
             Assert.Equal(DateTime.MaxValue, GetStatus(subscription).Expires.Value);
+        }
+
+        [Fact]
+        public void UnsupportedDialectReachesTheClientAsTheServicesFault()
+        {
+            var builder = Request(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10));
+            builder.AddCustomFilter("urn:no-such-dialect", new PrefixNameSpacePair[0], "IBM");
+
+            var fault = Assert.Throws<FaultException<SupportedDialect>>(() => Call(c => c.Subscribe(builder.Build())));
+            Assert.Equal("FilteringRequestedUnavailable", fault.Code.SubCode.Name);
+            Assert.Equal(new[] { "http://www.w3.org/TR/1999/REC-xpath-19991116" }, fault.Detail.Dialects);
         }
 
         [Fact]
