@@ -441,17 +441,24 @@ namespace Security.Tests
             Assert.Contains("3", row.Error);
         }
 
+        /// <summary>
+        /// Registers a string attribute-extender column of this name on the row and gives its property.
+        /// </summary>
+        static PropertyDescriptor ExtenderColumn(BindableDTO row, string name)
+        {
+            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
+            handler.RegisterAttribute(name, typeof(string), null);
+            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, name) };
+            row.Extender.Register(handler, row, row);
+            return TypeDescriptor.GetProperties(row)[name];
+        }
+
         [Fact]
         public void AttributeExtender_ColumnsAreReadWrittenAndSaved()
         {
             var ds = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), new ItemAssembler());
             var row = ds.Single();
-            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
-            handler.RegisterAttribute("Color", typeof(string), null);
-            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, "Color") };
-            row.Extender.Register(handler, row, row);
-
-            var color = TypeDescriptor.GetProperties(row)["Color"];
+            var color = ExtenderColumn(row, "Color");
             color.SetValue(row, "red");
             Assert.Equal("red", color.GetValue(row));
             Assert.Equal(EntityState.NewVolatile, row.RowState);
@@ -465,11 +472,7 @@ namespace Security.Tests
         {
             var ds = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), null);
             var row = ds.Single();
-            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
-            handler.RegisterAttribute("Weight", typeof(string), null);
-            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, "Weight") };
-            row.Extender.Register(handler, row, row);
-            var weight = TypeDescriptor.GetProperties(row)["Weight"];
+            var weight = ExtenderColumn(row, "Weight");
             weight.SetValue(row, "Weight edited");
             ds.GetChanges();
             ds.AcceptChanges();
