@@ -223,7 +223,7 @@ namespace Common.Audit
                 auditRequest.Action = AuditAction.I;
 
                 var values = addedEntity.CurrentValues;
-                for (int i = 0; i < values.FieldCount - 1; i++)
+                for (int i = 0; i < values.FieldCount; i++)
                 {
                     var fieldName = values.GetName(i);
                     var value = values.GetValue(i);
@@ -293,7 +293,7 @@ namespace Common.Audit
                 auditRequest.Action = AuditAction.I;
 
                 var values = addedEntity.CurrentValues;
-                for (int i = 0; i < values.FieldCount - 1; i++)
+                for (int i = 0; i < values.FieldCount; i++)
                 {
                     var fieldName = values.GetName(i);
                     var value = values.GetValue(i);
@@ -356,7 +356,7 @@ namespace Common.Audit
                 auditRequest.Action = AuditAction.D;
                 
                 var values = deletedEntity.OriginalValues;
-                for (int i = 0; i < values.FieldCount - 1; i++)
+                for (int i = 0; i < values.FieldCount; i++)
                 {
                     var fieldName = values.GetName(i);
                     var value = values.GetValue(i);
@@ -391,7 +391,7 @@ namespace Common.Audit
                 auditRequest.Action = AuditAction.D;
 
                 var values = deletedEntity.OriginalValues;
-                for (int i = 0; i < values.FieldCount - 1; i++)
+                for (int i = 0; i < values.FieldCount; i++)
                 {
                     var fieldName = values.GetName(i);
                     var value = values.GetValue(i);
