@@ -99,7 +99,8 @@ namespace Common
         public void AddAndCriteria(Criteria cr)
         {
             checkAndState();
-            this.conds.Append(cr.GetWhereColuse());
+            var where = cr.GetWhereColuse();
+            this.conds.Append(where.Length == 0 ? where : "(" + where + ")");
         }
 
         public string GetWhereColuse()
