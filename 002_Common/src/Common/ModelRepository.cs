@@ -118,7 +118,7 @@ namespace Common
         {
             var sourceModelName = GetEntityModelName(source);
             var targetModelName = GetEntityModelName(target);
-            var relationDefination = entityDictionary.Values.Where(p => p.Relations.Where(itm1 => itm1.Target == sourceModelName).Count() > 0)
+            var relationDefination = entityDictionary.Values.Where(p => p.ModelName == targetModelName && p.Relations.Where(itm1 => itm1.Target == sourceModelName).Count() > 0)
                                                               .FirstOrDefault();
             return relationDefination.Relations.Where(itm => itm.Target == sourceModelName).FirstOrDefault().TargetKey;
 
