@@ -128,7 +128,7 @@ namespace Common
             T obj = default(T);
             using (var reader = new FileStream(filePath, FileMode.Open))
             {
-                var ss = new DataContractSerializer(typeof(T));
+                var ss = new DataContractSerializer(typeof(T), KnownTypeHelper.KnownTypes);
                 obj = (T)ss.ReadObject(reader);
                 reader.Close();
             }
