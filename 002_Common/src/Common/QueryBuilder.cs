@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Common
 {
@@ -34,7 +35,7 @@ namespace Common
             if (deepModel.Length > 1 && !string.IsNullOrWhiteSpace(condition))
             {
                 queryBuilder.Append(" where ");
-                condition = condition.Replace("aa", "ref0");
+                condition = Regex.Replace(condition, @"\baa\.", "ref0.");
                 queryBuilder.Append(condition);
             }
             return queryBuilder.ToString();

@@ -7,6 +7,7 @@ using System.Data.EntityClient;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using EnterpriseFramework.Entity.Projection;
 
 namespace Common
@@ -67,7 +68,7 @@ namespace Common
             string strWhereClause = "";
             if (!string.IsNullOrWhiteSpace(condition))
             {
-                condition = condition.Replace("it", "aa");
+                condition = Regex.Replace(condition, @"\bit\.", "aa.");
                 strWhereClause = " Where ";
                 strWhereClause += condition;
             }
@@ -145,7 +146,7 @@ namespace Common
                     }
                     catch (Exception ex)
                     {
-                        string a = ex.Message;
+                        throw;
                     }
 
 
@@ -153,7 +154,7 @@ namespace Common
             }
             catch (Exception ex)
             {
-                string a = ex.Message;
+                throw;
             }
             #endregion
 
