@@ -114,12 +114,12 @@ namespace EnterpriseFramework.BaseArchitect.DDD.DL.Common.ServiceResponse.Exp
         }
 
         /// <summary>
-        /// The full exception text, including the stack trace, goes into Description. The message
+        /// The exception message (for a ResponseException, its inner exception's) goes into Description. The message
         /// is added to the first response that has no entity, or to a new one under serviceName.
         /// </summary>
         private static void AddUnknownExp(ServiceResponseContainer src, Exception exp, string serviceName)
         {
-            var msg = exp.ToString();
+            var msg = (exp is ResponseException ? exp.InnerException ?? exp : exp).Message;
             ResponseMessage responseMsg = new OtherException() { OtherExceptionType = OtherExceptionEnum.UnKnown };
             responseMsg.Description = msg;
             ServiceResponse serviceResponse = null;
