@@ -184,12 +184,11 @@ namespace EnterpriseFramework.Client.ServiceProvider
                 DTOContainer container = null;
                 DTOContainer container2 = null;
                 string crc = string.Empty;
-                // On refresh, the old entry is removed before the call. If the call then throws
-                // and fallback is off, the key stays empty.
+                // On refresh, the old entry stays readable until the new one replaces it, also
+                // when the call throws and fallback is off.
                 if (Cache.Instance.ContainsKey(path) & refresh)
                 {
                     var oldInfo = GetProxyList(path);
-                    Cache.Instance.RemoveItem(path);
 
                     container = oldInfo.Container;
                     crc = oldInfo.CRC;

@@ -160,12 +160,11 @@ namespace EnterpriseFramework.Client.ServiceProvider
                 DTOContainer container = null;
                 DTOContainer container2 = null;
                 string crc = string.Empty;
-                // On refresh, the current entry is removed and its container and checksum are used
-                // as the fallback base.
+                // On refresh, the current entry's container and checksum are used as the fallback
+                // base; the entry stays readable until the new one replaces it.
                 if (Cache.Instance.ContainsKey(path) & refresh)
                 {
                     var oldInfo = GetProxyList(path);
-                    Cache.Instance.RemoveItem(path);
 
                     container = oldInfo.Container;
                     crc = oldInfo.CRC;
