@@ -23,7 +23,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
         {
             /// <summary>
             /// Static cache of marked properties per entity type, shared by all providers; it is
-            /// read and filled without locking.
+            /// filled under a lock on its SyncRoot.
             /// </summary>
             private static Hashtable loadedProperties = new Hashtable();
             private Object _entity;
@@ -35,10 +35,13 @@ namespace EnterpriseFramework.Entity.ChangeTracker
                
                // The attribute scan runs once per type; later entities of the same type reuse the
                // cached Property array.
-               if (!loadedProperties.ContainsKey(entityType))
+               lock (loadedProperties.SyncRoot)
                {
-                   prs = new PropertyFinder().ListProperty(typeof(PropertyChangeTrackAttribute), _entity,entityType);
-                   loadedProperties.Add(entityType, prs);
+                   if (!loadedProperties.ContainsKey(entityType))
+                   {
+                       prs = new PropertyFinder().ListProperty(typeof(PropertyChangeTrackAttribute), _entity,entityType);
+                       loadedProperties.Add(entityType, prs);
+                   }
                }
                prs = loadedProperties[entityType] as Property[];
                 _properties = new Hashtable();
