@@ -395,9 +395,9 @@ namespace EnterpriseFramework.Entity.ChangeTracker
         {
             get
             {
-                // The cast throws when the underlying entity does not implement IDataErrorInfo; it
-                // never yields null.
-                IDataErrorInfo e = (IDataErrorInfo)Underlay.Entity;
+                // The conversion yields null when the underlying entity does not implement
+                // IDataErrorInfo.
+                IDataErrorInfo e = Underlay.Entity as IDataErrorInfo;
                 if (e != null)
                     return e.Error;
                 return string.Empty;
@@ -412,7 +412,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
         {
             get
             {
-                IDataErrorInfo e = (IDataErrorInfo)Underlay.Entity;
+                IDataErrorInfo e = Underlay.Entity as IDataErrorInfo;
                 if (e != null)
                     return e[columnName];
                 return string.Empty;
