@@ -151,12 +151,16 @@ namespace EnterpriseFramework.Entity.Projection
                 catch
                 {
                     // If the setter throws, the value is written straight into a private field
-                    // named "_" plus the target name. If no such field exists, the value is
-                    // dropped without an error.
+                    // named "_" plus the target name. If no such field exists, the setter's
+                    // exception is rethrown.
                     FieldInfo field = targetObject.GetType().GetField("_" + map.Target, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (field != null)
                     {
                         field.SetValue(targetObject, sourceValue);
+                    }
+                    else
+                    {
+                        throw;
                     }
                 }
             }

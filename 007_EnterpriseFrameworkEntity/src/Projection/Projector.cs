@@ -166,11 +166,13 @@ namespace EnterpriseFramework.Entity.Projection
                 catch
                 {
                     // If the property setter fails, the value is written to a non-public field
-                    // named "_" plus the target name. If no such field exists, the value is
-                    // silently dropped.
+                    // named "_" plus the target name. If no such field exists, the setter's
+                    // exception is rethrown.
                     var f = targetObject.GetType().GetField("_" + map.Target, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (f != null)
                         f.SetValue(targetObject, value);
+                    else
+                        throw;
                 }
             }
 
