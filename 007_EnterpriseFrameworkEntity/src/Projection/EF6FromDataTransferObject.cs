@@ -69,15 +69,14 @@ namespace EnterpriseFramework.Entity.Projection
             PropertyMap[] maps = null;
             if (sources.Length > 0)
             {
-                // The type and the property map are taken from the first element only. Every
-                // source must therefore be of that same type, or the lookup and the copy use the
-                // wrong map.
                 sType = sources[0].GetType();
                 maps = PropertyMapHelper.CreateMapDTO(sources[0]);
             }
             for (int i = 0; i < sources.Length; i++)
             {
                 object source = sources[i];
+                sType = source.GetType();
+                maps = PropertyMapHelper.CreateMapDTO(source);
                 object target = null;
                 TypeMap map = typeMaps.Where<TypeMap>(t => t.Type == sType).FirstOrDefault<TypeMap>();
                 if (map == null)
@@ -243,6 +242,8 @@ namespace EnterpriseFramework.Entity.Projection
             for (int i = 0; i < sources.Length; i++)
             {
                 object source = sources[i];
+                sType = source.GetType();
+                maps = PropertyMapHelper.CreateMapDTO(source);
                 object target = null;
                 TypeMap map = null;
                 foreach (TypeMap candidate in typeMaps)

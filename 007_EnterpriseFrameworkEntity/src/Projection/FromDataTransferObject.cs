@@ -158,8 +158,8 @@ namespace EnterpriseFramework.Entity.Projection
 
         /// <summary>
         /// Creates a new target for each source, using the ProjectionMapAttribute maps found on
-        /// dtoMappedTypes. The source type and the property map are taken from sources[0] only, so
-        /// every element is treated as that type.
+        /// dtoMappedTypes. The source type and the property map are taken from each element in
+        /// turn.
         /// </summary>
         public override object[] CopyAbstracts(Type[] dtoMappedTypes, object[] sources)
         {
@@ -180,6 +180,8 @@ namespace EnterpriseFramework.Entity.Projection
             for (int i = 0; i < sources.Length; i++)
             {
                 var source = sources[i];
+                sType = source.GetType();
+                maps = PropertyMapHelper.CreateMapDTO(source);
                 object target = null;
                 var typeMap = mappers.Where(t => t.Type == sType).FirstOrDefault();
                 if (typeMap == null)
@@ -224,6 +226,8 @@ namespace EnterpriseFramework.Entity.Projection
             for (int i = 0; i < sources.Length; i++)
             {
                 var source = sources[i];
+                sType = source.GetType();
+                maps = PropertyMapHelper.CreateMapDTO(source);
                 var target = (object)null;
                 TypeMap typeMap = null;
                 foreach (TypeMap t in mappers)
