@@ -54,7 +54,7 @@ namespace EnterpriseFramework.Entity.Projection
                 }
                 ProjectionMapAttribute attribute = null;
                 Type sourceValueType = (sourceValue == null) ? null : sourceValue.GetType();
-                if (targetPropertyInfo.PropertyType.IsEnum)
+                if (targetPropertyInfo.PropertyType.IsEnum && sourceValue != null)
                 {
                     sourceValue = Enum.Parse(targetPropertyInfo.PropertyType, sourceValue.ToString());
                 }
@@ -62,11 +62,10 @@ namespace EnterpriseFramework.Entity.Projection
                 {
                     object targetValue = targetPropertyInfo.GetValue(targetObject, null);
                     // A nested entity is replaced by a fresh copy of the target property's current
-                    // type. This requires the target property to already hold an instance, because
-                    // its runtime type decides the copy.
-                    if (this.HasAttribute(targetValue.GetType(), out attribute))
+                    // type, or of its declared type while it holds no instance.
+                    if (this.HasAttribute(targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType, out attribute))
                     {
-                        Type entityType = targetValue.GetType();
+                        Type entityType = targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType;
                         object objEntity = Activator.CreateInstance(entityType);
                         if (objEntity.GetType().GetProperty("Key") != null)
                         {

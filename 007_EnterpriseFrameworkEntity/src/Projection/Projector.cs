@@ -84,7 +84,7 @@ namespace EnterpriseFramework.Entity.Projection
                 }
                 ProjectionMapAttribute pma = null;
                 Type valueType = value == null ? null : value.GetType();
-                if (targetProperty.PropertyType.IsEnum)
+                if (targetProperty.PropertyType.IsEnum && value != null)
                 {
                     // Enums are converted by name, so the value's ToString text must be a valid
                     // member name.
@@ -93,9 +93,9 @@ namespace EnterpriseFramework.Entity.Projection
                 else if ((value != null) && ((typeof(EntityObject).IsAssignableFrom(valueType))))
                 {
                     var targetPropertyValue = targetProperty.GetValue(targetObject, null);
-                    if (HasAttribute(targetPropertyValue.GetType(), out pma))
+                    if (HasAttribute(targetPropertyValue != null ? targetPropertyValue.GetType() : targetProperty.PropertyType, out pma))
                     {
-                        var targetTypeOfProperty = targetPropertyValue.GetType();
+                        var targetTypeOfProperty = targetPropertyValue != null ? targetPropertyValue.GetType() : targetProperty.PropertyType;
                         object t = Activator.CreateInstance(targetTypeOfProperty); ;
                         if (t.GetType().GetProperty("Key") != null)
                             t.GetType().GetProperty("Key").
