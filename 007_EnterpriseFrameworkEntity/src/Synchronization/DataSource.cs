@@ -171,6 +171,7 @@ namespace EnterpriseFramework.Entity.Synchronization
 
 
                 this.Items.Add(findBindable);
+                _originalList.Add(findBindable);
                 findBindable.PropertyChanged += new PropertyChangedEventHandler(item_PropertyChanged);
 
                 #region "   Adding masster child rowss   "
@@ -769,7 +770,7 @@ namespace EnterpriseFramework.Entity.Synchronization
 
         public void IntroduceExtenderProperty(Type dtoType, AttributeExtendHandler ephandler)
         {
-            externalProperty.Add(dtoType, ephandler);
+            externalProperty[dtoType] = ephandler;
         }
 
         public void AttacheExtenderData(IList<BindableEntity>extendeData)
@@ -1223,7 +1224,7 @@ namespace EnterpriseFramework.Entity.Synchronization
         /// <summary>
         /// Temporary placeholder rows are dropped before the real row goes in, so the insert index
         /// is moved back by how many were removed. Example: index 3 with one placeholder removed
-        /// inserts at 2. _originalList still uses the unadjusted index.
+        /// inserts at 2. _originalList uses the unadjusted index, or its end when that is shorter.
         /// </summary>
         protected override void InsertItem(int index, BindableEntity item)
         {
@@ -1232,15 +1233,15 @@ namespace EnterpriseFramework.Entity.Synchronization
             int removedCount = removeTemporaryItems();
             CreateDefaultPivotCoumns(item);
             base.InsertItem(index - removedCount, item);
-            _originalList.Insert(index, item);
+            _originalList.Insert(Math.Min(index, _originalList.Count), item);
             InjectRelation(item);
             // InjectRelation leaves emptyInject set during its nested call; it is reset here so
             // the next injection can fill one level of child placeholders again.
             emptyInject = false;
             ((IEditableObject)item).BeginEdit();
-            lastPosNew = index;
+            lastPosNew = index - removedCount;
             OnRecordAdded(item);
-            lastNewPosition = index;
+            lastNewPosition = index - removedCount;
         }
 
         /// <summary>
@@ -1250,7 +1251,7 @@ namespace EnterpriseFramework.Entity.Synchronization
         public override void CancelNew(int itemIndex)
         {
             if (lastPosNew >= 0)
-                _originalList.RemoveAt(lastPosNew);
+                _originalList.Remove(this.Items[lastPosNew]);
             // The removal goes through RemoveItem, so a New row is dropped directly and an empty
             // list gets a placeholder again.
             if (lastPosNew >= 0 && lastPosNew == itemIndex)
@@ -1288,6 +1289,7 @@ namespace EnterpriseFramework.Entity.Synchronization
                 // recorded.
                 if (removing.RowState == EntityState.Temporary || removing.RowState == EntityState.New)
                 {
+                    _originalList.Remove(removing);
                     base.RemoveItem(index);
                 }
                 else if (removing.RowState == EntityState.Original || removing.RowState == EntityState.Modified)
@@ -1308,6 +1310,7 @@ namespace EnterpriseFramework.Entity.Synchronization
                         }
                     }
                     RemovedItems.Add(removing);
+                    _originalList.Remove(removing);
                     base.RemoveItem(index);
                 }
             }
@@ -2125,13 +2128,15 @@ namespace EnterpriseFramework.Entity.Synchronization
         }
         /// <summary>
         /// The list is rebuilt from _originalList using the MelroVan strategy. Rows the filter
-        /// rejects stay in _originalList. An empty result gets a New row through AddNew.
+        /// rejects stay in _originalList. An empty result gets a Temporary placeholder row.
         /// </summary>
         private void doFilter()
         {
             if (string.IsNullOrEmpty(_filter))
                 return;
             this.Items.Clear();
+            if (_dataSourceFilter == null)
+                _dataSourceFilter = new MelroVanFilter();
             FilterStrategy.Initialize();
             for (int i = 0; i < _originalList.Count; i++)
             {
@@ -2148,7 +2153,7 @@ namespace EnterpriseFramework.Entity.Synchronization
                     throw new Exception("Filter expression error", ex);
                 }
             }
-            if(!(this.Items.Count > 0)) AddNew();
+            if(!(this.Items.Count > 0)) _originalList.Remove((BindableEntity)AddNewCore(EntityState.Temporary));
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
             RaiseListChangedEvents = true;
         }
