@@ -25,8 +25,10 @@ namespace EnterpriseFramework.Entity.SmartCommon
 
         internal void OnStateChanged(EntityState state, BindableDTO masterRow)
         {
-            // Throws if no callback has been assigned to extender_ExtenderAdded.
-            extender_ExtenderAdded(new ExtendedEventArgs(state, masterRow));
+            // Does nothing if no callback has been assigned to extender_ExtenderAdded.
+            ExtenderStateChangedHandler handler = extender_ExtenderAdded;
+            if (handler != null)
+                handler(new ExtendedEventArgs(state, masterRow));
         }
 
         private IObjectPropertyProvider _provider;
