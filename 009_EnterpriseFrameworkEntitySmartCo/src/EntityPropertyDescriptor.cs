@@ -39,7 +39,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
         {
             BindableDTO listObject = component as BindableDTO;
             
-            if (listObject.Extender != null)
+            if (listObject.Extender != null && listObject.Extender.ExtenderProvider != null)
                 return listObject.Extender.ExtenderProvider.ReadValue(property.Name);
             else
                 return null;
