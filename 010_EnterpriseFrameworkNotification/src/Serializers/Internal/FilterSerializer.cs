@@ -47,6 +47,7 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 			else
 				throw new Exception("Dialect attribute is required");
 
+			reader.MoveToElement();
 			_filter.Query = reader.ReadElementContentAsString();
 		}
 
