@@ -22,8 +22,11 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 
 		public void Read(XmlReader reader)
 		{
+			reader.MoveToContent();
+			bool isEmpty = reader.IsEmptyElement;
 			reader.ReadStartElement("GetStatus", Namespaces.WSEventing);
-			reader.ReadEndElement();
+			if (!isEmpty)
+				reader.ReadEndElement();
 		}
 
 		public void Write(XmlWriter writer)

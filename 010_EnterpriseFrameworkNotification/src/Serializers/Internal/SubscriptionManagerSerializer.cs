@@ -227,8 +227,11 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 		}
 
 		public void Read(XmlReader reader) {
+			reader.MoveToContent();
+			bool isEmpty = reader.IsEmptyElement;
 			reader.ReadStartElement("Unsubscribe", "http://schemas.xmlsoap.org/ws/2004/08/eventing");
-			reader.ReadEndElement();
+			if (!isEmpty)
+				reader.ReadEndElement();
 		}
 
 		public void Write(XmlWriter writer) {
