@@ -33,13 +33,16 @@ namespace EnterpriseFramework.Notification.Serializers.Internal
 
 			// locale
 			reader.MoveToContent();
-			// Reason must carry xml:lang, e.g. "en-US"; without it lang is null and the
-			// CultureInfo constructor throws.
-			string lang = reader.GetAttribute("lang", "http://www.w3.org/XML/1998/namespace");
-			reader.ReadStartElement("Reason", Namespaces.WSEventing );
-			end.CultureInfo = new CultureInfo( lang );
-			end.Reason = reader.ReadString();
-			reader.ReadEndElement();
+			if ( reader.IsStartElement("Reason", Namespaces.WSEventing ) )
+			{
+				// Reason must carry xml:lang, e.g. "en-US"; without it lang is null and the
+				// CultureInfo constructor throws.
+				string lang = reader.GetAttribute("lang", "http://www.w3.org/XML/1998/namespace");
+				reader.ReadStartElement("Reason", Namespaces.WSEventing );
+				end.CultureInfo = new CultureInfo( lang );
+				end.Reason = reader.ReadString();
+				reader.ReadEndElement();
+			}
 
 			reader.ReadEndElement();
 		}
