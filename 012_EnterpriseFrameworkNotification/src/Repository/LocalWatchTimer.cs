@@ -29,7 +29,7 @@ namespace EnterpriseFramework.Notification.Repository
         public void Start(DateTime datetime, ITimeoutCallback callback)
         {
             this._callback = callback;
-            _timer.Interval = (datetime - DateTime.Now).TotalMilliseconds;
+            _timer.Interval = Math.Max(1, (datetime - DateTime.Now).TotalMilliseconds);
             _timer.Elapsed += new ElapsedEventHandler(_timer_Elapsed);
             _timer.AutoReset = false;
             _timer.Enabled = true;
@@ -37,7 +37,7 @@ namespace EnterpriseFramework.Notification.Repository
 
         public void Renew(DateTime datetime)
         {
-            _timer.Interval = (datetime - DateTime.Now).TotalMilliseconds;
+            _timer.Interval = Math.Max(1, (datetime - DateTime.Now).TotalMilliseconds);
             _timer.Enabled = true;
         }
 
