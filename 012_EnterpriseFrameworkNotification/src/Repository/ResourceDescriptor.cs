@@ -97,6 +97,7 @@ namespace EnterpriseFramework.Notification.Repository
                 Expires = rd.Expires;
                 Created = rd.Created;
                 Updated = rd.Updated;
+                Duplex = rd.Duplex;
             }
         }
 
