@@ -44,6 +44,7 @@ namespace EnterpriseFramework.Notification
             ///Could be handle at an extension attribute...
             ///-------------------------------------------------------------
             if (((Subscribe)request).Expires != null) { ((Subscribe)request).Expires.IsValidTime(false); }
+            else { ((Subscribe)request).Expires = new Expires(DateTime.MaxValue); }
 
             ///-------------------------------------------------------------
             ///Could be handle at an extension attribute...
@@ -89,6 +90,10 @@ namespace EnterpriseFramework.Notification
             /// --------------------------------------------
             string error = string.Empty;
             Repository.RepositoryAccess.Create(data, subscription, out error);
+            if (!string.IsNullOrEmpty(error))
+            {
+                throw new FaultException(error);
+            }
 
             ///-----------------------------------------
             /// Create Response
