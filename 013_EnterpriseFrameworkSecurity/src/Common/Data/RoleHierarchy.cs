@@ -50,7 +50,8 @@ namespace EnterpriseFramework.Security.Common.Data
 
         public RoleHierarchy()
         {
-      
+            _childs = new ReadOnlyCollection<RoleHierarchy>(_listChilds);
+            _parents = new ReadOnlyCollection<RoleHierarchy>(_listParents);
         }
 
         #endregion
