@@ -57,8 +57,6 @@ namespace EnterpriseFramework.Security
             }
         }
 
-        private static LoginCredential _AnonCredential;
-
         private static object GetContext()
         {
             if(WebHostingHelper.IsHosted)
@@ -87,27 +85,24 @@ namespace EnterpriseFramework.Security
                 }
                 else
                 {
-                    if(_AnonCredential == null)
-                    {
-                        string data = WebHostingHelper.Authentication.GetAnonymousAuthenticatedData();
+                    string data = WebHostingHelper.Authentication.GetAnonymousAuthenticatedData();
 
-                        JavaScriptSerializer serializer = new JavaScriptSerializer();
-                        _AnonCredential = serializer.Deserialize<LoginCredential>(data);
-                        try
+                    JavaScriptSerializer serializer = new JavaScriptSerializer();
+                    LoginCredential anonCredential = serializer.Deserialize<LoginCredential>(data);
+                    try
+                    {
+                        if( HttpContext.Current != null && anonCredential != null)
                         {
-                            if( HttpContext.Current != null && _AnonCredential != null)
-                            {
-                                if (_AnonCredential.User != null)
-                                    _AnonCredential.User.QualifiedName = HttpContext.Current.Server.UrlDecode(_AnonCredential.User.QualifiedName);
-                                if (_AnonCredential.SecurityUser != null)
-                                    _AnonCredential.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(_AnonCredential.SecurityUser.QualifiedName);
-                            }
-                        }
-                        catch  
-                        {
+                            if (anonCredential.User != null)
+                                anonCredential.User.QualifiedName = HttpContext.Current.Server.UrlDecode(anonCredential.User.QualifiedName);
+                            if (anonCredential.SecurityUser != null)
+                                anonCredential.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(anonCredential.SecurityUser.QualifiedName);
                         }
                     }
-                    return _AnonCredential;
+                    catch  
+                    {
+                    }
+                    return anonCredential;
                 }
             }
             else

@@ -59,7 +59,7 @@ namespace EnterpriseFramework.Security.Common
             if (_httpContext != null && _httpContext.Response != null)
                 _httpContext.Response.Cookies.Add(cookie);
         }
-        private static string _anonymousData = "";
+        private string _anonymousData = "";
         public virtual string GetAnonymousAuthenticatedData()
         {
             if (!string.IsNullOrEmpty(_anonymousData))
