@@ -5,6 +5,8 @@ namespace logger
 {
     public class WebLogger
     {
+        private static readonly object fileLock = new object();
+
         public WebLogger()
         {
         }
@@ -21,18 +23,21 @@ namespace logger
             {
                 if (writeLogToFile)
                 {
-                    if (File.Exists(fileName))
+                    lock (fileLock)
                     {
-                        using (var w = File.AppendText(fileName))
+                        if (File.Exists(fileName))
                         {
-                            w.WriteLine(log);
+                            using (var w = File.AppendText(fileName))
+                            {
+                                w.WriteLine(log);
+                            }
                         }
-                    }
-                    else
-                    {
-                        using (var w = File.CreateText(fileName))
+                        else
                         {
-                            w.WriteLine(log);
+                            using (var w = File.CreateText(fileName))
+                            {
+                                w.WriteLine(log);
+                            }
                         }
                     }
                 }

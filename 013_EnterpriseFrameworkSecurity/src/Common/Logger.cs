@@ -6,6 +6,7 @@ namespace EnterpriseFramework.Security.Common
 {
     public class Logger
     {
+        private static readonly object fileLock = new object();
 
         public Logger()
         {
@@ -21,22 +22,25 @@ namespace EnterpriseFramework.Security.Common
             {
                 if (write)
                 {
-                    if (File.Exists(path))
+                    lock (fileLock)
                     {
-                        using (StreamWriter sw = File.AppendText(path))
+                        if (File.Exists(path))
                         {
-                            sw.WriteLine(log);
+                            using (StreamWriter sw = File.AppendText(path))
+                            {
+                                sw.WriteLine(log);
+                            }
                         }
-                    }
-                    else
-                    {
-                        using (StreamWriter sw = File.CreateText(path))
+                        else
                         {
-                            sw.WriteLine(log);
+                            using (StreamWriter sw = File.CreateText(path))
+                            {
+                                sw.WriteLine(log);
+
+                            }
+
 
                         }
-
-
                     }
                 }
             }
@@ -59,22 +63,25 @@ namespace EnterpriseFramework.Security.Common
             {
                 if (write)
                 {
-                    if (File.Exists(path))
+                    lock (fileLock)
                     {
-                        using (StreamWriter sw = File.AppendText(path))
+                        if (File.Exists(path))
                         {
-                            sw.WriteLine(log);
+                            using (StreamWriter sw = File.AppendText(path))
+                            {
+                                sw.WriteLine(log);
+                            }
                         }
-                    }
-                    else
-                    {
-                        using (StreamWriter sw = File.CreateText(path))
+                        else
                         {
-                            sw.WriteLine(log);
+                            using (StreamWriter sw = File.CreateText(path))
+                            {
+                                sw.WriteLine(log);
+
+                            }
+
 
                         }
-
-
                     }
                 }
             }
