@@ -68,6 +68,8 @@ namespace EnterpriseFramework.Security
                         return null;
                     JavaScriptSerializer serializer = new JavaScriptSerializer();
                     LoginCredential cred = serializer.Deserialize<LoginCredential>( data );
+                    if (cred != null)
+                        cred.IsAuthenticated = true;
                     try
                     {
                         if (HttpContext.Current != null && cred != null)
@@ -89,6 +91,8 @@ namespace EnterpriseFramework.Security
 
                     JavaScriptSerializer serializer = new JavaScriptSerializer();
                     LoginCredential anonCredential = serializer.Deserialize<LoginCredential>(data);
+                    if (anonCredential != null)
+                        anonCredential.IsAuthenticated = true;
                     try
                     {
                         if( HttpContext.Current != null && anonCredential != null)
@@ -254,7 +258,7 @@ namespace EnterpriseFramework.Security
             if (CurrentOffice != null && CurrentOffice.OfficeID == officeId)
                 return;
 
-            var selectedOffice = Offices.Where(itm => itm.OfficeID == officeId).FirstOrDefault();
+            var selectedOffice = Offices == null ? null : Offices.Where(itm => itm.OfficeID == officeId).FirstOrDefault();
             if (selectedOffice!=null)
             {
                 CurrentOffice = selectedOffice;
@@ -266,7 +270,7 @@ namespace EnterpriseFramework.Security
             if (CurrentOffice != null && CurrentOffice.OfficeRef == gnr_office_Id)
                 return;
 
-            var selectedOffice = Offices.Where(itm => itm.OfficeRef == gnr_office_Id).FirstOrDefault();
+            var selectedOffice = Offices == null ? null : Offices.Where(itm => itm.OfficeRef == gnr_office_Id).FirstOrDefault();
             if (selectedOffice != null)
             {
                 CurrentOffice = selectedOffice;
