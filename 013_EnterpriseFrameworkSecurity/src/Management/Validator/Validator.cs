@@ -159,9 +159,8 @@ namespace EnterpriseFramework.Security.Management.Validator
             if (scope.Delegator.ID == Guid.Empty)
             {
                 ArgumentNullCheck.IfNullOrEmptyFail(scope.Delegator.QualifiedName);
-                // The Role test is made on Owner, yet the casts below are on Delegator, so a
-                // delegator that is not a Role reaches a null and throws.
-                if (scope.Owner is Role)
+                // The Role checks apply only when the delegator itself is a Role.
+                if (scope.Delegator is Role)
                 {
                     ArgumentNullCheck.IfTrueFail((scope.Delegator as Role).ApplicationID == 0);
                     ArgumentNullCheck.IfNullOrEmptyFail((scope.Delegator as Role).ScopeName);
@@ -378,7 +377,7 @@ namespace EnterpriseFramework.Security.Management.Validator
             if (scope.Delegator.ID == Guid.Empty)
             {
                 ArgumentNullCheck.IfNullOrEmptyFail(scope.Delegator.QualifiedName);
-                if (scope.Owner is Role)
+                if (scope.Delegator is Role)
                 {
                     ArgumentNullCheck.IfTrueFail((scope.Delegator as Role).ApplicationID == 0);
                     ArgumentNullCheck.IfNullOrEmptyFail((scope.Delegator as Role).ScopeName);
