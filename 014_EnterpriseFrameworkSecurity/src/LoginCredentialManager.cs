@@ -219,6 +219,7 @@ namespace EnterpriseFramework.Security
                 catch (Exception ex)
                 {
                     global::Common.LogHandler.Error(ex);
+                    throw;
                 }
                 return login;
             }
@@ -243,6 +244,7 @@ namespace EnterpriseFramework.Security
             var login = CreateCredential("EnterpriseFramework", userName);
             if (!login.User.PasswordCompare(password))
             {
+                SecurityLoginLog.unSuccessLogin(userName, SecurityLoginLog.GetIP());
                 throw new AuthenticationException(AUTHENTCATION_EXCEPTION_MESSAGE)
                 {
                     UserName = userName,
@@ -375,12 +377,15 @@ namespace EnterpriseFramework.Security
             var ip = SecurityLoginLog.GetIP();
             login.UserIP = ip;
             if (!login.User.PasswordCompare(password))
+            {
+                SecurityLoginLog.unSuccessLogin(userName, ip);
                 throw new AuthenticationException(AUTHENTCATION_EXCEPTION_MESSAGE)
                 {
                     UserName = userName,
                     Reason =
                         AuthenticationFailureReason.WrongPassword
                 };
+            }
 
             Logout();
 
@@ -398,13 +403,13 @@ namespace EnterpriseFramework.Security
 
         public static Guid GetUserGuidId(long Id)
         {
-            var s = userMapping.Cast<DictionaryEntry>().Where(i => (long)i.Value == Id).Select(i => (Guid)i.Key).FirstOrDefault();
+            var s = Users.Where(_user => _user.ID_Long == Id).Select(_user => _user.ID_Guid).FirstOrDefault();
 
             return s;
         }
         public static SecurityUser GetUser(long Id)
         {
-            var user = _users.Where(_user => _user.ID_Long == Id).FirstOrDefault();
+            var user = Users.Where(_user => _user.ID_Long == Id).FirstOrDefault();
             return user;
         }
         /// <summary>
@@ -412,7 +417,7 @@ namespace EnterpriseFramework.Security
         /// </summary>
         public static SecurityUser GetUser(Guid Id)
         {
-            var user = _users.Where(_user => _user.ID_Guid == Id).FirstOrDefault();
+            var user = Users.Where(_user => _user.ID_Guid == Id).FirstOrDefault();
             return user;
         }
         private static IList<SecurityUser> _users;
