@@ -38,8 +38,9 @@ namespace EnterpriseFramework.Security.Management
             applicationIdOrInfo.Accept(Repository.Instance.ReadValidator);
             Application applicationNeeded = MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IApplicationService, ApplicationDTO>("Read", MapSecurityDataType.Map(applicationIdOrInfo)));
             // A result fetched from the service is added even if an entry with the same name
-            // already exists.
-            visitedApplications.Add(applicationNeeded);
+            // already exists; none is added when the service finds no application.
+            if (applicationNeeded != null)
+                visitedApplications.Add(applicationNeeded);
             return applicationNeeded;
         }
 
@@ -75,6 +76,8 @@ namespace EnterpriseFramework.Security.Management
             foreach (Application app in applications)
                 app.Accept(Repository.Instance.DeleteValidator);
             ServiceProvider.AnonymousCall<IApplicationService>("Delete", MapSecurityDataType.GetContainerFromArray(applications));
+            foreach (Application app in applications)
+                removeVisitedApplication(app);
         }
 
         public void Update(Application applicationDTO, params string[]  properties)
@@ -82,6 +85,7 @@ namespace EnterpriseFramework.Security.Management
             FailNullOrEmptyArgument(applicationDTO, properties);
             applicationDTO.Accept(Repository.Instance.UpdateValidator);
             ServiceProvider.AnonymousCallWithParams<IApplicationService>("Update", MapSecurityDataType.Map(applicationDTO), properties);
+            removeVisitedApplication(applicationDTO);
         }
 
         public IResourceManager Resources
@@ -97,6 +101,12 @@ namespace EnterpriseFramework.Security.Management
         public Application GetApplicaionByResource(string resourceName)
         {
             return MapSecurityDataType.Map(ServiceProvider.AnonymousCallWithResult<IApplicationService, ApplicationDTO>("GetApplicaionByResource", resourceName));
+        }
+
+        private static void removeVisitedApplication(Application application)
+        {
+            foreach (Application cached in visitedApplications.Where(a => a.Name == application.Name || a.ID == application.ID).ToList())
+                visitedApplications.Remove(cached);
         }
 
         private int[] createApplicationIds(List<Application> list)
