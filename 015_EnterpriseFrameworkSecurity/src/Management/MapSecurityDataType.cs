@@ -252,7 +252,8 @@ namespace EnterpriseFramework.Security.Management
                 ScopeName = permissionResult.ScopeName,
                 AppliacationId = permissionResult.AppliacationId,
                 OfficeId = permissionResult.OfficeId,
-                ResourceType = (int)permissionResult.ResourceType
+                ResourceType = (int)permissionResult.ResourceType,
+                Operator = (short)permissionResult.Operator
             };
         }
 
