@@ -19,7 +19,14 @@ namespace EnterpriseFramework.Security.Management
                 Version = "1.0.0.0"
             };
 
-            _workFlowApp = Repository.Instance.Applications.Read(_workFlowApp);
+            try
+            {
+                _workFlowApp = Repository.Instance.Applications.Read(_workFlowApp);
+            }
+            catch (Exception)
+            {
+                _workFlowApp = null;
+            }
         }
 
         static public EnterpriseFramework.Security.Common.Data.Application HumanWorkflowApplication
