@@ -302,13 +302,14 @@ namespace EnterpriseFramework.Security.Management
                     foreach (Role _rchild in rc)
                     {
                         RoleHierarchy rh_child = new RoleHierarchy(_rchild);
-                        // A new entry is added only if none with the same ID exists. However,
-                        // rh_child is still attached as a child below, even when it was not added
-                        // to the list.
-                        if (find(listRoles, _rchild.ID).Length == 0) 
+                        // A new entry is added only if none with the same ID exists. Otherwise the
+                        // existing entry is attached as the child below.
+                        RoleHierarchy[] existing = find(listRoles, _rchild.ID);
+                        if (existing.Length == 0) 
                         {
                             listRoles.Add(rh_child);
                         }
+                        else rh_child = existing[0];
 
                         // find never returns null and may return several entries with the same ID.
                         // Each one gets the child.
@@ -349,10 +350,10 @@ namespace EnterpriseFramework.Security.Management
 
             foreach (Role child in childs)
             {
-                // A child is attached only if its ID is already in listRoles. A new RoleHierarchy
-                // instance is created for it, not the existing entry.
-                if (listRoles.Any(x => x.ID == child.ID)) 
-                    hierarchyRole.AddChilds(new RoleHierarchy(child));
+                // A child is attached only if its ID is already in listRoles, as that existing entry.
+                RoleHierarchy existing = listRoles.FirstOrDefault(x => x.ID == child.ID);
+                if (existing != null) 
+                    hierarchyRole.AddChilds(existing);
             }
         }
 
