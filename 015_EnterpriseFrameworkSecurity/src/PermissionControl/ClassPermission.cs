@@ -82,9 +82,9 @@ namespace EnterpriseFramework.Security.PermissionControl
 			var invoker = current.GetFrame(1).GetMethod();
 
 			var resource = DataFactory
-			                     .CreateClassResource(0, SourceAddressFactory.CreateClassAddress(invoker.DeclaringType));
+			                     .CreateClassResource(Application.ID, SourceAddressFactory.CreateClassAddress(invoker.DeclaringType));
 			var operationData = DataFactory
-			                          .CreateOperation(0, SourceAddressFactory.CreateMethodAddress(invoker));
+			                          .CreateOperation(resource.ID, SourceAddressFactory.CreateMethodAddress(invoker));
 				
 			return CheckAccessCore(credential, Application, (ClassResource) resource, new Operation[] {operationData}, null)[0];
 		}
