@@ -79,7 +79,9 @@ namespace EnterpriseFramework.Security.TextTemplate
                                 StringBuilder sb = new StringBuilder();
                                 sb.Append(sqlNode.Select);
                                 for(int i = 0; i < sqlNode.ContinueOnNext; i++ ){
-                                    sb.Append(this.Interpret(variables));
+                                    Read(variables);
+                                    if (CurrentTemplate.HasSimpleValue())
+                                        sb.Append(CurrentTemplate.Value);
                                 }
                                 sqlNode.SetSelect(sb.ToString());
                                 result.Append(sqlNode.Value);
