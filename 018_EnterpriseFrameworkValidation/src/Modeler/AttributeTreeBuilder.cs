@@ -114,10 +114,9 @@ namespace EnterpriseFramework.Validation.Modeler
             if (parent == null)
                 return;
             RuleModelAttribute attribute = getAttributOf(currentRule);
-            string[] childIds = getAttributeChildsOf(attribute.Id);
-            foreach (string childName in childIds)
+            RuleModelAttribute[] childAttributes = getAttributeChildsOf(attribute.Id);
+            foreach (RuleModelAttribute childAttribute in childAttributes)
             {
-                RuleModelAttribute childAttribute = getAttributeById(childName);
                 ValidationRule childRule = null;
                 if (isAlreadyAdded(childAttribute) == false)
                 {
@@ -156,13 +155,13 @@ namespace EnterpriseFramework.Validation.Modeler
         /// <summary>
         /// A grouper without an Id has no children, since null never matches.
         /// </summary>
-        private string[] getAttributeChildsOf(string id)
+        private RuleModelAttribute[] getAttributeChildsOf(string id)
         {
-            List<string> _childList = new List<string>();
+            List<RuleModelAttribute> _childList = new List<RuleModelAttribute>();
             foreach (RuleModelAttribute child in _list)
             {
                 if (id != null && child.OwnedBy == id)
-                    _childList.Add(child.Id);
+                    _childList.Add(child);
             }
             return _childList.ToArray();
         }
