@@ -62,7 +62,7 @@ namespace EnterpriseFramework.Validation
                 ValidationEventArgs e = ValidateCore(target, modeler.GetModelSource(retriever), retriever);
                 
                 //e maybe null even CanBeValidated returned true.
-                if (e != null && validObjectGraph(e, retriever)) e.ValidationResult = Validate(e.ValidatedValue);
+                if (e != null && validObjectGraph(e, retriever)) e.ValidationResult = Validate(e.ValidatedValue) && e.ValidationResult != false;
                 // A null result, meaning no rules, does not fail the object.
                 if (e!=null && e.ValidationResult == false) rs = false;
             }
