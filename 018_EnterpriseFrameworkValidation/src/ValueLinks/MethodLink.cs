@@ -24,19 +24,16 @@ namespace EnterpriseFramework.Validation.ValueLinks
             set;
         }
 
-        protected internal static Type[] GetParameterTypes(MethodInfo mi)
+        protected internal static Type[] GetParameterTypes(MethodBase mi)
         {
             List<Type> types = new List<Type>();
             foreach (ParameterInfo pi in mi.GetParameters()) types.Add(pi.ParameterType);
             return types.ToArray();
         }
 
-        /// <summary>
-        /// The cast fails for a constructor parameter, whose Member is a ConstructorInfo.
-        /// </summary>
         protected internal static Type[] GetParameterTypes(ParameterInfo pi)
         {
-            return GetParameterTypes((MethodInfo)pi.Member);
+            return GetParameterTypes((MethodBase)pi.Member);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace EnterpriseFramework.Validation.ValueLinks
         public ParameterLink(object target, ParameterInfo pi, object value)
             : base(pi.Name, MethodLink.GetParameterTypes(pi))
         {
-            MethodName = ((MethodInfo)pi.Member).Name;
+            MethodName = ((MethodBase)pi.Member).Name;
             Value = value;
             _pi = pi;
             HasValueInitialized = true;
