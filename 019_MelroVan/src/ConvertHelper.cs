@@ -53,8 +53,8 @@ namespace MelroVan
             object retVal = null;
             try
             {
-                // Conversion of null succeeds here and returns null, so the empty-string fallback
-                // is only reached when Convert throws.
+                // Conversion of null succeeds here and returns null, which is mapped to an empty
+                // string on return.
                 retVal = Convert.ChangeType(value, typeof(string)) as string;
             }
             catch
@@ -78,7 +78,7 @@ namespace MelroVan
                 return typeConverter.ConvertToString(value);
             }
 
-            return (string)retVal;
+            return (string)retVal ?? string.Empty;
         }
 
         /// <summary>
