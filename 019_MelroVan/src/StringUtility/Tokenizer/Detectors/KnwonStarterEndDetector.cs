@@ -51,7 +51,7 @@ namespace MelroVan.StringUtility.Tokenizer.Detectors
             int foundIndex = findMatchOf(stream, startIndex, starterChars,ref addTo);
             if (foundIndex != 0)
                 return MatchResult.False ;
-            startIndex = addTo + 1;
+            startIndex = foundIndex + starterChars.Length;
             for(int i=startIndex ;i< stream.Count- stream.Position; i++)
             {
                 int foundEnds = findMatchOf(stream, i, endsWith, ref addTo);
