@@ -69,6 +69,8 @@ namespace MelroVan.StringUtility.Tokenizer
             do
             {
                 token = Next();
+                if (token == null)
+                    throw new FormatException(string.Format("Unrecognized character at line {0}, column {1}.", _line, _column));
                 list.Add(token);
             } while (token.DetectorType != DetectorType.EOF);
             return list.ToArray();
