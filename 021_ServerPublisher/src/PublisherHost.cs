@@ -29,8 +29,8 @@ namespace Server.Publisher
 
         /// <summary>
         /// Opens the WCF host before the data load, so clients can connect while
-        /// PublisherService.Load runs on a background task. Errors from that task are not caught
-        /// here.
+        /// PublisherService.Load runs on a background task. Errors from that task are logged
+        /// when it faults.
         /// </summary>
         public override void LoadServices()
         {
@@ -39,7 +39,8 @@ namespace Server.Publisher
                 publisher = new ServiceHost(typeof(PublisherService));
 
                 publisher.Open();
-                Task.Factory.StartNew(new PublisherService().Load);
+                Task.Factory.StartNew(new PublisherService().Load)
+                    .ContinueWith(t => Common.LogHandler.Error(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {
