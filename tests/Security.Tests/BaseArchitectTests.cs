@@ -103,7 +103,9 @@ namespace Security.Tests
             Assert.Equal(3, read.GetExceptions(ExceptionEnum.All).Count);
 
             fault = Assert.Throws<FaultException<ServiceResponseContainer>>(() => ExpUtil.ThrowException("Svc", new Exception("plain")));
-            Assert.Equal("Svc", Assert.Single(fault.Detail.GetExceptions(ExceptionEnum.UnKnownExp)).ServiceName);
+            var unknown = Assert.Single(fault.Detail.GetExceptions(ExceptionEnum.UnKnownExp));
+            Assert.Equal("Svc", unknown.ServiceName);
+            Assert.Equal("plain", unknown.ResponseMessage.Description);
         }
     }
 }

@@ -156,6 +156,10 @@ namespace Security.Tests
             either.AddAndStartsWith("Name", "S");
             either.AddOREqualTo("Key", 1);
             Assert.Equal(new long[] { 1, 3 }, cache.GetData(typeof(PickItem), either).Select(i => i.Key));
+            var third = new Criteria();
+            third.AddEqualTo("Key", 3);
+            third.AddAndCriteria(either);
+            Assert.Equal(new long[] { 3 }, cache.GetData(typeof(PickItem), third).Select(i => i.Key));
 
             cache.UpdateCache(new[] { new PickItem { Key = 4, Name = "Nima" } }, new[] { new PickItem { Key = 1, Name = "Ali2" } }, new[] { new PickItem { Key = 2 } });
             Assert.Equal(new[] { "Ali2", "Nima" }, cache.GetItems(new List<object> { 1, 2, 4 }, typeof(PickItem)).Cast<PickItem>().Select(i => i.Name));

@@ -366,10 +366,15 @@ namespace Security.Tests
             Assert.Equal(1, ((IBindingList)ds).Find(title, "b"));
             ds.Filter = "me.Title = 'b' or Title = 'c'";
             Assert.Equal("b", ds.Single().GetPropertyValue("Title"));
+            ds.Filter = "me.Title = 'z'";
+            Assert.Empty(ds.GetChanges().PersitEnities);
             ds.RemoveFilter();
 
             ds[0].SetPropertyValue("Title", "x");
             ds.RemoveAt(1);
+            ds.Filter = "me.Title = 'b' or Title = 'x'";
+            Assert.Equal("x", ds.Single().GetPropertyValue("Title"));
+            ds.RemoveFilter();
             ds.AddNew();
             ds.RejectChanges();
             Assert.Equal(new object[] { "a", "b" }, ds.Select(r => r.GetPropertyValue("Title")).OrderBy(t => t));

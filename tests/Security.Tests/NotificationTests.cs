@@ -236,6 +236,10 @@ namespace Security.Tests
             Assert.StartsWith("uuid:", subscription.SubscriptionManager.Identifier.Value.ToString());
             Assert.InRange(subscription.Expires.Value, before.AddMinutes(10), DateTime.UtcNow.AddMinutes(10));
             Assert.Equal(subscription.Expires.Value, GetStatus(subscription).Expires.Value);
+
+            var request = Request(Topic + Guid.NewGuid(), DeliveryMode.Push, _host.Push, TimeSpan.FromMinutes(10)).Build();
+            request.Expires = null;
+            Assert.Equal(DateTime.MaxValue, GetStatus(Call(c => c.Subscribe(request))).Expires.Value);
         }
 
         [Fact]

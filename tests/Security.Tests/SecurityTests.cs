@@ -148,6 +148,12 @@ namespace Security.Tests
             }
             var locked = Assert.Throws<AuthenticationLockUserException>(() => LoginCredentialManager.CreateEnterpriseFrameworkLogin(name, "pw", false));
             Assert.Equal(15, locked.WaitMinutes);
+
+            var guesser = NewUser();
+            NewOffice(true, guesser);
+            for (int i = 0; i < 3; i++)
+                Assert.Throws<AuthenticationException>(() => LoginCredentialManager.CreateEnterpriseFrameworkLogin(guesser.QualifiedName, "wrong", false));
+            Assert.Throws<AuthenticationLockUserException>(() => LoginCredentialManager.CreateEnterpriseFrameworkLogin(guesser.QualifiedName, "pw", false));
         }
 
         [Fact]
@@ -395,6 +401,7 @@ namespace Security.Tests
             application.Description = "changed";
             applications.Update(application, "Description");
             Assert.Equal("changed", applications.List().First(a => a.ID == application.ID).Description);
+            Assert.Equal("changed", applications.Read(new Application { Name = application.Name }).Description);
             var sales = new Scope { ApplicationID = application.ID, QualifiedName = "Sales" };
             applications.Scopes.Create(sales);
             sales = applications.Scopes.List(application).Single(s => s.QualifiedName == "Sales");

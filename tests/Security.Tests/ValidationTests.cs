@@ -56,6 +56,17 @@ namespace Security.Tests
             [SmallerThan(100, false)] public double Rate { get; set; }
         }
 
+        public class Graded
+        {
+            [Between(1L, 10L), IncludeObjectGraph] public int Level { get; set; }
+        }
+
+        public class Coded
+        {
+            [Or("either", Priority = 0), PatternMatch("^a", OwnedBy = "either", Priority = 1), PatternMatch("^b", OwnedBy = "either", Priority = 2)]
+            public string Code { get; set; }
+        }
+
         [Fact]
         public void ObjectMembersAreValidatedWithLogsAndIntoTheObjectGraph()
         {
@@ -75,6 +86,17 @@ namespace Security.Tests
             customer.Name = "n";
             customer.Address.City = "c";
             Assert.True(Validator.ValidateObjectProperties(customer));
+
+            Assert.False(Validator.ValidateObjectProperties(new Graded { Level = 11 }));
+            Assert.True(Validator.ValidateObjectProperties(new Graded { Level = 5 }));
+        }
+
+        [Fact]
+        public void OrGroupHoldsEveryRuleItOwns()
+        {
+            Assert.True(Validator.ValidateObjectProperties(new Coded { Code = "a1" }));
+            Assert.True(Validator.ValidateObjectProperties(new Coded { Code = "b1" }));
+            Assert.False(Validator.ValidateObjectProperties(new Coded { Code = "c1" }));
         }
 
         [Fact]
