@@ -57,8 +57,6 @@ namespace EnterpriseFramework.Security
             }
         }
 
-        private static LoginCredential _AnonCredential;
-
         private static object GetContext()
         {
             if(WebHostingHelper.IsHosted)
@@ -70,6 +68,8 @@ namespace EnterpriseFramework.Security
                         return null;
                     JavaScriptSerializer serializer = new JavaScriptSerializer();
                     LoginCredential cred = serializer.Deserialize<LoginCredential>( data );
+                    if (cred != null)
+                        cred.IsAuthenticated = true;
                     try
                     {
                         if (HttpContext.Current != null && cred != null)
@@ -87,27 +87,26 @@ namespace EnterpriseFramework.Security
                 }
                 else
                 {
-                    if(_AnonCredential == null)
-                    {
-                        string data = WebHostingHelper.Authentication.GetAnonymousAuthenticatedData();
+                    string data = WebHostingHelper.Authentication.GetAnonymousAuthenticatedData();
 
-                        JavaScriptSerializer serializer = new JavaScriptSerializer();
-                        _AnonCredential = serializer.Deserialize<LoginCredential>(data);
-                        try
+                    JavaScriptSerializer serializer = new JavaScriptSerializer();
+                    LoginCredential anonCredential = serializer.Deserialize<LoginCredential>(data);
+                    if (anonCredential != null)
+                        anonCredential.IsAuthenticated = true;
+                    try
+                    {
+                        if( HttpContext.Current != null && anonCredential != null)
                         {
-                            if( HttpContext.Current != null && _AnonCredential != null)
-                            {
-                                if (_AnonCredential.User != null)
-                                    _AnonCredential.User.QualifiedName = HttpContext.Current.Server.UrlDecode(_AnonCredential.User.QualifiedName);
-                                if (_AnonCredential.SecurityUser != null)
-                                    _AnonCredential.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(_AnonCredential.SecurityUser.QualifiedName);
-                            }
-                        }
-                        catch  
-                        {
+                            if (anonCredential.User != null)
+                                anonCredential.User.QualifiedName = HttpContext.Current.Server.UrlDecode(anonCredential.User.QualifiedName);
+                            if (anonCredential.SecurityUser != null)
+                                anonCredential.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(anonCredential.SecurityUser.QualifiedName);
                         }
                     }
-                    return _AnonCredential;
+                    catch  
+                    {
+                    }
+                    return anonCredential;
                 }
             }
             else
@@ -259,7 +258,7 @@ namespace EnterpriseFramework.Security
             if (CurrentOffice != null && CurrentOffice.OfficeID == officeId)
                 return;
 
-            var selectedOffice = Offices.Where(itm => itm.OfficeID == officeId).FirstOrDefault();
+            var selectedOffice = Offices == null ? null : Offices.Where(itm => itm.OfficeID == officeId).FirstOrDefault();
             if (selectedOffice!=null)
             {
                 CurrentOffice = selectedOffice;
@@ -271,7 +270,7 @@ namespace EnterpriseFramework.Security
             if (CurrentOffice != null && CurrentOffice.OfficeRef == gnr_office_Id)
                 return;
 
-            var selectedOffice = Offices.Where(itm => itm.OfficeRef == gnr_office_Id).FirstOrDefault();
+            var selectedOffice = Offices == null ? null : Offices.Where(itm => itm.OfficeRef == gnr_office_Id).FirstOrDefault();
             if (selectedOffice != null)
             {
                 CurrentOffice = selectedOffice;

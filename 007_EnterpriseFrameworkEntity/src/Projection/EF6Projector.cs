@@ -54,7 +54,7 @@ namespace EnterpriseFramework.Entity.Projection
                 }
                 ProjectionMapAttribute attribute = null;
                 Type sourceValueType = (sourceValue == null) ? null : sourceValue.GetType();
-                if (targetPropertyInfo.PropertyType.IsEnum)
+                if (targetPropertyInfo.PropertyType.IsEnum && sourceValue != null)
                 {
                     sourceValue = Enum.Parse(targetPropertyInfo.PropertyType, sourceValue.ToString());
                 }
@@ -62,11 +62,10 @@ namespace EnterpriseFramework.Entity.Projection
                 {
                     object targetValue = targetPropertyInfo.GetValue(targetObject, null);
                     // A nested entity is replaced by a fresh copy of the target property's current
-                    // type. This requires the target property to already hold an instance, because
-                    // its runtime type decides the copy.
-                    if (this.HasAttribute(targetValue.GetType(), out attribute))
+                    // type, or of its declared type while it holds no instance.
+                    if (this.HasAttribute(targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType, out attribute))
                     {
-                        Type entityType = targetValue.GetType();
+                        Type entityType = targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType;
                         object objEntity = Activator.CreateInstance(entityType);
                         if (objEntity.GetType().GetProperty("Key") != null)
                         {
@@ -151,12 +150,16 @@ namespace EnterpriseFramework.Entity.Projection
                 catch
                 {
                     // If the setter throws, the value is written straight into a private field
-                    // named "_" plus the target name. If no such field exists, the value is
-                    // dropped without an error.
+                    // named "_" plus the target name. If no such field exists, the setter's
+                    // exception is rethrown.
                     FieldInfo field = targetObject.GetType().GetField("_" + map.Target, BindingFlags.NonPublic | BindingFlags.Instance);
                     if (field != null)
                     {
                         field.SetValue(targetObject, sourceValue);
+                    }
+                    else
+                    {
+                        throw;
                     }
                 }
             }
