@@ -65,18 +65,11 @@ namespace EnterpriseFramework.Entity.Projection
             }
             TypeMap[] typeMaps = base.GetTypeMaps(dtoMappedTypes);
             List<object> list = new List<object>();
-            Type sType = null;
-            PropertyMap[] maps = null;
-            if (sources.Length > 0)
-            {
-                sType = sources[0].GetType();
-                maps = PropertyMapHelper.CreateMapDTO(sources[0]);
-            }
             for (int i = 0; i < sources.Length; i++)
             {
                 object source = sources[i];
-                sType = source.GetType();
-                maps = PropertyMapHelper.CreateMapDTO(source);
+                Type sType = source.GetType();
+                PropertyMap[] maps = PropertyMapHelper.CreateMapDTO(source);
                 object target = null;
                 TypeMap map = typeMaps.Where<TypeMap>(t => t.Type == sType).FirstOrDefault<TypeMap>();
                 if (map == null)
@@ -232,18 +225,11 @@ namespace EnterpriseFramework.Entity.Projection
             }
             TypeMap[] typeMaps = base.GetTypeMaps(dtoMappedTypes);
             List<object> list = new List<object>();
-            Type sType = null;
-            PropertyMap[] maps = null;
-            if (sources.Length > 0)
-            {
-                sType = sources[0].GetType();
-                maps = PropertyMapHelper.CreateMapDTO(sources[0]);
-            }
             for (int i = 0; i < sources.Length; i++)
             {
                 object source = sources[i];
-                sType = source.GetType();
-                maps = PropertyMapHelper.CreateMapDTO(source);
+                Type sType = source.GetType();
+                PropertyMap[] maps = PropertyMapHelper.CreateMapDTO(source);
                 object target = null;
                 TypeMap map = null;
                 foreach (TypeMap candidate in typeMaps)

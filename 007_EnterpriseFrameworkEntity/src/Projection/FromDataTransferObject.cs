@@ -168,20 +168,11 @@ namespace EnterpriseFramework.Entity.Projection
             var mappers = this.GetTypeMaps(dtoMappedTypes);
             List<object> targets = new List<object>();
 
-            Type sType = null;
-            PropertyMap[] maps = null;
-            // An empty array gives an empty result, and mappers are never searched.
-            if (sources.Length > 0)
-            {
-                sType = sources[0].GetType();
-                maps = PropertyMapHelper.CreateMapDTO(sources[0]);
-            }
-
             for (int i = 0; i < sources.Length; i++)
             {
                 var source = sources[i];
-                sType = source.GetType();
-                maps = PropertyMapHelper.CreateMapDTO(source);
+                Type sType = source.GetType();
+                PropertyMap[] maps = PropertyMapHelper.CreateMapDTO(source);
                 object target = null;
                 var typeMap = mappers.Where(t => t.Type == sType).FirstOrDefault();
                 if (typeMap == null)
@@ -215,19 +206,11 @@ namespace EnterpriseFramework.Entity.Projection
             List<object> resultTargets = new List<object>();
 
 
-            Type sType = null;
-            PropertyMap[] maps = null;
-            if (sources.Length > 0)
-            {
-                sType = sources[0].GetType();
-                maps = PropertyMapHelper.CreateMapDTO(sources[0]);
-            }
-
             for (int i = 0; i < sources.Length; i++)
             {
                 var source = sources[i];
-                sType = source.GetType();
-                maps = PropertyMapHelper.CreateMapDTO(source);
+                Type sType = source.GetType();
+                PropertyMap[] maps = PropertyMapHelper.CreateMapDTO(source);
                 var target = (object)null;
                 TypeMap typeMap = null;
                 foreach (TypeMap t in mappers)
