@@ -63,9 +63,9 @@ namespace EnterpriseFramework.Entity.Projection
                     object targetValue = targetPropertyInfo.GetValue(targetObject, null);
                     // A nested entity is replaced by a fresh copy of the target property's current
                     // type, or of its declared type while it holds no instance.
-                    if (this.HasAttribute(targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType, out attribute))
+                    Type entityType = targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType;
+                    if (this.HasAttribute(entityType, out attribute))
                     {
-                        Type entityType = targetValue != null ? targetValue.GetType() : targetPropertyInfo.PropertyType;
                         object objEntity = Activator.CreateInstance(entityType);
                         if (objEntity.GetType().GetProperty("Key") != null)
                         {

@@ -93,9 +93,9 @@ namespace EnterpriseFramework.Entity.Projection
                 else if ((value != null) && ((typeof(EntityObject).IsAssignableFrom(valueType))))
                 {
                     var targetPropertyValue = targetProperty.GetValue(targetObject, null);
-                    if (HasAttribute(targetPropertyValue != null ? targetPropertyValue.GetType() : targetProperty.PropertyType, out pma))
+                    var targetTypeOfProperty = targetPropertyValue != null ? targetPropertyValue.GetType() : targetProperty.PropertyType;
+                    if (HasAttribute(targetTypeOfProperty, out pma))
                     {
-                        var targetTypeOfProperty = targetPropertyValue != null ? targetPropertyValue.GetType() : targetProperty.PropertyType;
                         object t = Activator.CreateInstance(targetTypeOfProperty); ;
                         if (t.GetType().GetProperty("Key") != null)
                             t.GetType().GetProperty("Key").
