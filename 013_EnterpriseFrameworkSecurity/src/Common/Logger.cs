@@ -16,8 +16,21 @@ namespace EnterpriseFramework.Security.Common
 
         public void  writeToFile(string log)
         {
+            appendToFile(createPath(), log);
+        }
+
+
+        public void writeToFile(string log, User user)
+        {
+            appendToFile(createPath(user), log);
+        }
+
+        /// <summary>
+        /// Both overloads write here, one at a time, so two writes to the same file never race.
+        /// </summary>
+        private void appendToFile(string path, string log)
+        {
             bool write = true;
-            string path = createPath();
             try
             {
                 if (write)
@@ -54,46 +67,6 @@ namespace EnterpriseFramework.Security.Common
 
         }
 
-
-        public void writeToFile(string log, User user)
-        {
-            bool write = true;
-            string path = createPath(user);
-            try
-            {
-                if (write)
-                {
-                    lock (fileLock)
-                    {
-                        if (File.Exists(path))
-                        {
-                            using (StreamWriter sw = File.AppendText(path))
-                            {
-                                sw.WriteLine(log);
-                            }
-                        }
-                        else
-                        {
-                            using (StreamWriter sw = File.CreateText(path))
-                            {
-                                sw.WriteLine(log);
-
-                            }
-
-
-                        }
-                    }
-                }
-            }
-            catch
-            {
-            
-                    throw new Exception("مسير فايل يراي گزارش گيري اشتباه است");
-            }
-
-
-
-        }
 
         public void writeToDb(string log)
         {
