@@ -66,47 +66,11 @@ namespace EnterpriseFramework.Security
                     string data = WebHostingHelper.Authentication.GetAuthenticatedData();
                     if(data == null)
                         return null;
-                    JavaScriptSerializer serializer = new JavaScriptSerializer();
-                    LoginCredential cred = serializer.Deserialize<LoginCredential>( data );
-                    if (cred != null)
-                        cred.IsAuthenticated = true;
-                    try
-                    {
-                        if (HttpContext.Current != null && cred != null)
-                        {
-                            if (cred.User != null)
-                                cred.User.QualifiedName = HttpContext.Current.Server.UrlDecode(cred.User.QualifiedName);
-                            if (cred.SecurityUser != null)
-                                cred.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(cred.SecurityUser.QualifiedName);
-                        }
-                    }
-                    catch
-                    {
-                    }
-                    return cred;
+                    return ReadCredential(data);
                 }
                 else
                 {
-                    string data = WebHostingHelper.Authentication.GetAnonymousAuthenticatedData();
-
-                    JavaScriptSerializer serializer = new JavaScriptSerializer();
-                    LoginCredential anonCredential = serializer.Deserialize<LoginCredential>(data);
-                    if (anonCredential != null)
-                        anonCredential.IsAuthenticated = true;
-                    try
-                    {
-                        if( HttpContext.Current != null && anonCredential != null)
-                        {
-                            if (anonCredential.User != null)
-                                anonCredential.User.QualifiedName = HttpContext.Current.Server.UrlDecode(anonCredential.User.QualifiedName);
-                            if (anonCredential.SecurityUser != null)
-                                anonCredential.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(anonCredential.SecurityUser.QualifiedName);
-                        }
-                    }
-                    catch  
-                    {
-                    }
-                    return anonCredential;
+                    return ReadCredential(WebHostingHelper.Authentication.GetAnonymousAuthenticatedData());
                 }
             }
             else
@@ -121,6 +85,32 @@ namespace EnterpriseFramework.Security
                 }
                 return result;
             }
+        }
+
+        /// <summary>
+        /// The credential kept in the authentication data of this request: signed in, with the
+        /// names AddContext encoded decoded again.
+        /// </summary>
+        private static LoginCredential ReadCredential(string data)
+        {
+            JavaScriptSerializer serializer = new JavaScriptSerializer();
+            LoginCredential cred = serializer.Deserialize<LoginCredential>( data );
+            if (cred != null)
+                cred.IsAuthenticated = true;
+            try
+            {
+                if (HttpContext.Current != null && cred != null)
+                {
+                    if (cred.User != null)
+                        cred.User.QualifiedName = HttpContext.Current.Server.UrlDecode(cred.User.QualifiedName);
+                    if (cred.SecurityUser != null)
+                        cred.SecurityUser.QualifiedName = HttpContext.Current.Server.UrlDecode(cred.SecurityUser.QualifiedName);
+                }
+            }
+            catch
+            {
+            }
+            return cred;
         }
 
         public static void AddContext(LoginCredential login , bool anonymous)
