@@ -399,8 +399,6 @@ namespace EnterpriseFramework.Security
 
         #region users
 
-        private static Hashtable userMapping = new Hashtable();
-
         public static Guid GetUserGuidId(long Id)
         {
             var s = Users.Where(_user => _user.ID_Long == Id).Select(_user => _user.ID_Guid).FirstOrDefault();
@@ -441,8 +439,6 @@ namespace EnterpriseFramework.Security
                         if (user is User)
                         {
                             long id_long = long.Parse(user.ID.GetHashCode().ToString());
-                            if (!userMapping.ContainsKey(user.ID))
-                                userMapping.Add(user.ID, id_long);
                             var sUser = new SecurityUser()
                             {
                                 Description = user.Description,

@@ -142,17 +142,6 @@ namespace EnterpriseFramework.Validation.Modeler
             return false;
         }
         /// <summary>
-        /// An OwnedBy-linked Id missing from the enabled list throws here, including children of
-        /// removed disabled entries.
-        /// </summary>
-        private RuleModelAttribute getAttributeById(string id)
-        {
-            foreach (RuleModelAttribute child in _list)
-                if (child.Id == id)
-                    return child;
-            throw new Exception("Invalid attribute refered as id: " + id);
-        }
-        /// <summary>
         /// A grouper without an Id has no children, since null never matches.
         /// </summary>
         private RuleModelAttribute[] getAttributeChildsOf(string id)
