@@ -162,10 +162,18 @@ namespace Security.Tests
 
         /// <summary>
         /// Mono has neither CertificateRequest nor a pfx export, so its own Mono.Security builds the
-        /// self-signed test certificate and its pfx.
+        /// self-signed test certificate and its pfx. Mono's pfx reader drops a private key one of whose
+        /// parts starts with a zero byte, so the key is drawn again until none does.
         /// </summary>
-        private static byte[] selfSigned(RSA key, string pw, out byte[] cer)
+        private static byte[] selfSigned(string pw, out byte[] cer)
         {
+            RSA key;
+            RSAParameters p;
+            do
+            {
+                key = new RSACryptoServiceProvider(1024);
+                p = key.ExportParameters(true);
+            } while (p.D[0] == 0 || p.DP[0] == 0 || p.DQ[0] == 0 || p.InverseQ[0] == 0);
             Assembly ms = Assembly.Load("Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
             Type bt = ms.GetType("Mono.Security.X509.X509CertificateBuilder", true);
             object b = Activator.CreateInstance(bt, (byte)3);
@@ -219,7 +227,7 @@ namespace Security.Tests
                 Assert.Throws<SecurityKeyException>(() => SecurityKeyFactory.CreateByFile(Path.Combine(dir, "key.txt"), null));
 
                 byte[] cerBytes;
-                File.WriteAllBytes(Path.Combine(dir, "test.PFX"), selfSigned(new RSACryptoServiceProvider(1024), "pw", out cerBytes));
+                File.WriteAllBytes(Path.Combine(dir, "test.PFX"), selfSigned("pw", out cerBytes));
                 File.WriteAllBytes(Path.Combine(dir, "test.cer"), cerBytes);
                 ISecurityKeyProvider pfx = SecurityKeyFactory.CreateByFile(Path.Combine(dir, "test.PFX"), "pw");
                 Assert.True(pfx.HasPrivateKey);
