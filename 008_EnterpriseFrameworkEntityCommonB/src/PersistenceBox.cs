@@ -22,6 +22,7 @@ namespace EnterpriseFramework.Entity.Common.Base
         private ConcurrentDictionary<string, object> _newEntitiesDic = new ConcurrentDictionary<string, object>();
         private ConcurrentDictionary<string, object> _modifiedEntitiesDic = new ConcurrentDictionary<string, object>();
         private ConcurrentDictionary<string, object> _deletedEntitiesDic = new ConcurrentDictionary<string, object>();
+        private ObjectIDGenerator _objectIds = new ObjectIDGenerator();
 
         public PersistenceBox()
         {
@@ -183,8 +184,8 @@ namespace EnterpriseFramework.Entity.Common.Base
             }
         }
         /// <summary>
-        /// Entities that do not implement IEntityKey all get key 0, so a second entity of the same
-        /// type counts as a duplicate and is dropped, e.g. "Order-0".
+        /// Entities that do not implement IEntityKey are keyed by the object itself, so only the
+        /// same object again counts as a duplicate, e.g. "PropertyEntityValue-2".
         /// </summary>
         private string GetEntityKeyValue(object entity)
         {
@@ -192,6 +193,12 @@ namespace EnterpriseFramework.Entity.Common.Base
             if (entity is IEntityKey)
             {
                 key = (entity as IEntityKey).Key;
+            }
+            else
+            {
+                bool firstTime;
+                lock (_objectIds)
+                    key = _objectIds.GetId(entity, out firstTime);
             }
 
             return string.Format("{0}-{1}", entity.GetType().Name, key.ToString());

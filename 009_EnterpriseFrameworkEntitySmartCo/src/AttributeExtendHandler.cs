@@ -17,7 +17,7 @@ namespace EnterpriseFramework.Entity.SmartCommon
     public class AttributeExtendHandler : IObjectPropertyProvider
     {
         private BindableDTO masterRow;
-        BindableDTO BindableRow { get; set; }
+        internal BindableDTO BindableRow { get; set; }
         public BindableDTO MasterRow
         { get { return masterRow; } set { masterRow = value; } }
         public String KeyName { get; set; }

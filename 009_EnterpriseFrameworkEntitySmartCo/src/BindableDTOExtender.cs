@@ -43,12 +43,15 @@ namespace EnterpriseFramework.Entity.SmartCommon
             // The provider needs its master row before any tracked write, because seState reads
             // MasterRow.Key.
             _provider.MasterRow = masterRow;
-            // Attributes without a stored value get the row's default model, which seState needs
-            // and through which the row hears of state changes.
+            // The row hears of every attribute's state changes, whichever model it holds.
+            // Attributes without a stored value get the row's default model, which seState needs.
             var handler = _provider as AttributeExtendHandler;
             if (handler != null)
+            {
+                handler.BindableRow = bindableRow;
                 foreach (var property in handler.GetAllProperties().Where(p => p.ExtenderObjectModel == null))
                     handler.RegisteDefaultExtenderObjectModel(bindableRow, property.Name);
+            }
             if (ExtenderAdded != null)
                 ExtenderAdded(this, EventArgs.Empty);
         }

@@ -447,15 +447,16 @@ namespace Security.Tests
         }
 
         /// <summary>
-        /// Registers a string attribute-extender column of this name on the row and gives its property.
+        /// Registers string attribute-extender columns of these names on the row and gives the first one's property.
         /// </summary>
-        static PropertyDescriptor ExtenderColumn(BindableDTO row, string name)
+        static PropertyDescriptor ExtenderColumn(BindableDTO row, params string[] names)
         {
             var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
-            handler.RegisterAttribute(name, typeof(string), null);
-            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, name) };
+            foreach (string name in names)
+                handler.RegisterAttribute(name, typeof(string), null);
+            row.Extender = new BindableDTOExtender { extender_ExtenderAdded = e => e.MasterRow.OnPropertyChanged(e.MasterRow, names[0]) };
             row.Extender.Register(handler, row, row);
-            return TypeDescriptor.GetProperties(row)[name];
+            return TypeDescriptor.GetProperties(row)[names[0]];
         }
 
         [Fact]
@@ -470,6 +471,25 @@ namespace Security.Tests
 
             var value = (PropertyEntityValue)ds.GetChanges().PersitEnities.Single().NewEnities.Single();
             Assert.Equal(new object[] { "Color", "red", row.Key }, new object[] { value.PropertyValue_Name, value.PropertyValue_Value, value.ParentKey });
+
+            // Two columns set on one row are both saved.
+            var twoColumns = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), new ItemAssembler());
+            var other = twoColumns.Single();
+            ExtenderColumn(other, "Color", "Size").SetValue(other, "red");
+            TypeDescriptor.GetProperties(other)["Size"].SetValue(other, "M");
+            Assert.Equal(new object[] { "Color", "Size" }, twoColumns.GetChanges().PersitEnities.Single().NewEnities
+                .Cast<PropertyEntityValue>().Select(v => v.PropertyValue_Name).OrderBy(n => n));
+
+            // A value model handed in for a column, not made by Register, tracks its writes too.
+            var handed = new SmartDataSource(typeof(ExtenderDTO), typeof(ItemDto), new ItemAssembler()).Single();
+            var handler = new EnterpriseFramework.Entity.SmartCommon.AttributeExtendHandler();
+            handler.RegisterAttribute("Size", typeof(string), "S");
+            var size = new PropertyEntityValue(null) { RowState = EntityState.Fetched, PropertyValue_Value = "S" };
+            handler.RegisteExtenderObjectModel(size, "Size");
+            handed.Extender = new BindableDTOExtender();
+            handed.Extender.Register(handler, handed, handed);
+            TypeDescriptor.GetProperties(handed)["Size"].SetValue(handed, "M");
+            Assert.Equal(new object[] { EntityState.Changed, "M" }, new object[] { size.RowState, size.PropertyValue_Value });
         }
 
         [Fact]
