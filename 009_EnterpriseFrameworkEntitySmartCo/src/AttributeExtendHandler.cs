@@ -95,9 +95,6 @@ namespace EnterpriseFramework.Entity.SmartCommon
         /// <param name="propertyName"></param>
         internal void RegisteDefaultExtenderObjectModel(BindableDTO tRow1, String propertyName)
         {
-            // This row later receives the state-change notifications from seState, so this must
-            // run before any tracked write.
-            BindableRow = tRow1;
             Property tmp = Properties[propertyName] as Property;
             var tmpExtenderValue = new PropertyEntityValue(tRow1);
             // Faked marks a placeholder that is not stored yet; a blank write keeps it out of the
