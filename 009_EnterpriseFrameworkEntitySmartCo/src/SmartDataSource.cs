@@ -381,9 +381,9 @@ namespace EnterpriseFramework.Entity.SmartCommon
                 removedItems.Key.RejectChange();
                 // A restored row is no longer pending deletion, so it can be deleted again.
                 _removedItems.Remove(removedItems.Key);
+                result = true;
             }
 
-            // This always returns false, whether or not a row was found.
             return result;
         }
 

@@ -125,7 +125,7 @@ namespace Log4net.Common
             }
 
             // A Like hit returns before Unlike is checked, so Like wins over Unlike.
-            if (string.IsNullOrEmpty(Unlike)) match = true;
+            if (string.IsNullOrEmpty(Unlike)) return match;
             // "*" in Unlike rejects every class not already admitted by Like.
             if (Unlike == "*") match = false;
             if (!string.IsNullOrEmpty(Unlike) || Unlike != "*")
@@ -209,7 +209,7 @@ namespace Log4net.Common
                 if (Like.Contains(name)) return true;
             }
 
-            if (string.IsNullOrEmpty(Unlike)) match = true;
+            if (string.IsNullOrEmpty(Unlike)) return match;
             if (Unlike == "*") match = false;
             if (!string.IsNullOrEmpty(Unlike) || Unlike != "*")
             {
@@ -262,7 +262,7 @@ namespace Log4net.Common
                 if (Like.ToUpper().Contains(name)) return true;
             }
 
-            if (string.IsNullOrEmpty(Unlike)) match = true;
+            if (string.IsNullOrEmpty(Unlike)) return match;
             if (Unlike == "*") match = false;
             if (!string.IsNullOrEmpty(Unlike) || Unlike != "*")
             {
@@ -315,7 +315,7 @@ namespace Log4net.Common
                 if (Like.Contains(cred.UserIP)) return true;
             }
 
-            if (string.IsNullOrEmpty(Unlike)) match = true;
+            if (string.IsNullOrEmpty(Unlike)) return match;
             if (Unlike == "*") match = false;
             if (!string.IsNullOrEmpty(Unlike) || Unlike != "*")
             {

@@ -316,6 +316,12 @@ namespace Security.Tests
             tracker.ClearHistory(line);
             Assert.Empty(tracker.GetChangeHistory(line));
             Assert.Empty(tracker.GetChangeHistory(line, "Qty"));
+
+            var order = new OrderRow { Title = "b" };
+            tracker.TrackAll(new object[0]);
+            tracker.TrackAll(new object[] { line, order });
+            order.Title = "c";
+            Assert.Equal("Title", tracker.GetChangeHistory(order).Single().PropertyName);
         }
 
         static DataSource Orders()
@@ -333,7 +339,9 @@ namespace Security.Tests
             Assert.Equal(new[] { 11L, 12L }, lines.Select(l => (long)l.RealObjectId));
             Assert.Equal(EntityState.Temporary, ds.GetRelation(ds[1], "lnkLines").Single().RowState);
 
+            Assert.False(ds[0].HasChild);
             lines[0].SetPropertyValue("Qty", 5);
+            Assert.True(ds[0].HasChild);
             var added = (BindableEntity)lines.AddNew();
             lines.RemoveAt(1);
             ds[1].SetPropertyValue("Title", "c");
@@ -427,7 +435,8 @@ namespace Security.Tests
             var rows = ItemRows();
             var ds = Items(rows, new List<string>());
             ds.Remove(rows[1]);
-            ds.RestoreDeleted(2);
+            Assert.True(ds.RestoreDeleted(2));
+            Assert.False(ds.RestoreDeleted(2));
             Assert.Equal(new[] { EntityState.Unchanged, EntityState.Unchanged }, ds.Select(r => r.RowState).ToArray());
 
             ((ItemRow)rows[0]).Name = "c";

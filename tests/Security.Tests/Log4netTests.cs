@@ -74,6 +74,13 @@ namespace Security.Tests
             {
                 Assert.True(filter.Match(typeof(Log4netTests)));
                 Assert.False(filter.Match(typeof(ChatTests)));
+                // A Like that leaves the type out rejects it, with or without an Unlike.
+                filter.ClassType.Like = "ChatTests";
+                filter.ClassType.Unlike = "";
+                filter.Layer.Like = "Chatter";
+                filter.Application.Like = "LogServer";
+                Assert.Equal(new[] { false, false, false },
+                    new[] { filter.ClassType.Match(typeof(Log4netTests)), filter.Layer.Match(typeof(Log4netTests)), filter.Application.Match(typeof(Log4netTests)) });
             }
             finally
             {

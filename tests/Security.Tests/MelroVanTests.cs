@@ -130,6 +130,8 @@ namespace Security.Tests
             Assert.Equal(new[] { "name", "12.5", "x_1" },
                 Array.ConvertAll(StringToken.Filter(words, DetectorType.Symbol, DetectorType.QuotedString, DetectorType.Keyword), t => t.Value));
             Assert.Throws<MelroVanException>(() => new StringTokenizerBuilder("x").BuildTokenizer());
+            Assert.Equal(new[] { "x", "ab" }, Array.ConvertAll(StringToken.FilterEmpty(tokenize("x \"ab")), t => t.Value));
+            Assert.Equal("", tokenize("\"")[0].Value);
         }
 
         [Fact]

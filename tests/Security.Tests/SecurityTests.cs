@@ -216,6 +216,8 @@ namespace Security.Tests
 
             LoginCredentialManager.CreateEnterpriseFrameworkLoginWithPolicy(pam.QualifiedName, "pw", false);
             Assert.Single(check());
+            var byIdentity = new Application { Name = application.Name, Namespace = application.Namespace, Version = application.Version };
+            Assert.Single(R.Permissions.CheckPermission(office.OfficeID, scope.QualifiedName, byIdentity, new Resource[] { invoice }, new[] { approve }));
             LoginCredentialManager.Logout();
             LoginCredentialManager.CreateEnterpriseFrameworkLogin(quin.QualifiedName, "pw", true);
             try
@@ -446,6 +448,8 @@ namespace Security.Tests
 
             resources.Delete(flow);
             applications.Scopes.Delete(sales);
+            var byId = new ScopeBehalf { ID = applications.Scopes.List(application).Single().ID, Owner = new User { ID = Guid.NewGuid() }, Delegator = new User { ID = Guid.NewGuid() } };
+            Assert.Equal("Default scope can not be deleted", Assert.Throws<Exception>(() => applications.Scopes.Delete(byId)).Message);
             Assert.DoesNotContain(flow.ID, resources.ReLoadList().Select(r => r.ID));
             Assert.Single(applications.Scopes.List(application));
             applications.Delete(application);

@@ -178,6 +178,9 @@ namespace Common
                     objectName = path;
                     modelNamePath = ModelRepository.Instance.GetEntityModelName(objectName);
                     esqlQuery = string.Format("select value d from {0}.{1} as d ", modelName, modelNamePath);
+                    // As in a joined path, the condition filters the path's first table.
+                    if (!string.IsNullOrWhiteSpace(condition))
+                        esqlQuery += " where " + Regex.Replace(condition, @"\baa\.", "d.");
                 }
 
                 cmd = ec.CreateCommand();

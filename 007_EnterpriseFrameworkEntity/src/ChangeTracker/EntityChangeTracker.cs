@@ -21,12 +21,10 @@ namespace EnterpriseFramework.Entity.ChangeTracker
         /// <param name="entities">Entities whom property to be tracked</param>
         public void TrackAll(Object[] entities)
         {
-            // The first entity's type is used for every item, so all entries are read through that
-            // one type's property list.
-            Type ent = entities[0].GetType();
+            // Each entity is read through its own type's property list.
             foreach (object item in entities)
             {
-                Track(item,ent);
+                Track(item,item.GetType());
             }
         }
         /// <summary>

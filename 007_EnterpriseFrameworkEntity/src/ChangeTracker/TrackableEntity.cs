@@ -314,6 +314,7 @@ namespace EnterpriseFramework.Entity.ChangeTracker
                 _properties[ep.Name] = ep;
             else
                 _properties.Add(ep.Name, ep);
+            if (typeof(DataSource).IsAssignableFrom(ep.Type)) Childs.Add(ep.Name);
             return ep;
         }
         /// <summary>

@@ -113,6 +113,8 @@ namespace EnterpriseFramework.Security.Management
 				Validator.ArgumentNullCheck.IfNullOrEmptyFail(applicationId.Name);
 				Validator.ArgumentNullCheck.IfNullOrEmptyFail(applicationId.Namespace);
 				Validator.ArgumentNullCheck.IfNullOrEmptyFail(applicationId.Version);
+				// The cached rows hold the application's ID, so it is read by its identity.
+				applicationId = Repository.Instance.Applications.Read(applicationId);
 			}
 
 			//Check resource
@@ -158,8 +160,6 @@ namespace EnterpriseFramework.Security.Management
 			bool isContactPermission = true;
 			if (isContactPermission == true)
 			{
-				// The filter compares applicationId.ID as given. An application passed with ID 0
-				// therefore matches only cached rows whose application ID is 0.
 				PermissionResult[] result = PermissionCache.Instance.GetContainer()
 				.Where(a => a.OfficeId == officeId && a.AppliacationId == applicationId.ID && a.ScopeName == scopeName &&
 				resourceNames.Any(itm => itm == a.ResourceName)

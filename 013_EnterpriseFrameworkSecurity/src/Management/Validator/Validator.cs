@@ -230,6 +230,9 @@ namespace EnterpriseFramework.Security.Management.Validator
         public override void Validate(ScopeBehalf scope)
         {
             base.Validate(scope);
+            // A scope given by its ID alone is read first, so its stored name is the one compared.
+            if (scope.ID != 0 && scope.QualifiedName == null)
+                Repository.Instance.Applications.Scopes.Read(scope);
             // The comparison ignores case, so any casing of "Default" is refused.
             if (string.Compare(scope.QualifiedName, "Default",true)==0)
                 throw new Exception("Default scope can not be deleted");

@@ -51,13 +51,16 @@ namespace MelroVan.StringUtility.Tokenizer
             get 
             { 
                 // Quoted tokens must carry a QuotedStringDetector, because its _removeQuote flag
-                // decides the result. When the flag is set, the first and last chars are stripped,
-                // so "\"ab\"" becomes "ab". Such a value needs at least two chars.
+                // decides the result. When the flag is set, the opening and closing quotes are
+                // stripped, so "\"ab\"" becomes "ab". A string left open at end of input has no
+                // closing quote: after its opening quote it ends in an even run of quotes, each
+                // pair an escaped quote, so "\"ab" becomes "ab".
                 if(_kind == DetectorType.QuotedString)
                 {
                     QuotedStringDetector det = Detector as QuotedStringDetector;
+                    int quotes = _value.Length - 1 - _value.Substring(1).TrimEnd('"').Length;
                     if (det._removeQuote)
-                        return _value.Substring(1, _value.Length-2);
+                        return _value.Substring(1, _value.Length - (quotes % 2 == 1 ? 2 : 1));
                     else
                         return _value;
                 }
