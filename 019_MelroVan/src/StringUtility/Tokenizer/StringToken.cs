@@ -58,9 +58,11 @@ namespace MelroVan.StringUtility.Tokenizer
                 if(_kind == DetectorType.QuotedString)
                 {
                     QuotedStringDetector det = Detector as QuotedStringDetector;
-                    int quotes = _value.Length - 1 - _value.Substring(1).TrimEnd('"').Length;
                     if (det._removeQuote)
+                    {
+                        int quotes = _value.Length - 1 - _value.Substring(1).TrimEnd('"').Length;
                         return _value.Substring(1, _value.Length - (quotes % 2 == 1 ? 2 : 1));
+                    }
                     else
                         return _value;
                 }
